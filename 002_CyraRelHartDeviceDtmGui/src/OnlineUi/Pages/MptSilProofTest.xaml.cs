@@ -1,0 +1,16 @@
+/*
+ * Empty user control whose only behaviour is loading its markup.
+ */
+using System.Windows.Controls;
+
+namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
+{
+    public partial class MptSilProofTest: UserControl
+    {
+        public MptSilProofTest()
+        {
+            // Loads the markup, which names the root element ThisControl.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,21 @@
+/*
+ * Declares, for COM interop, the part of the HTML document interface that sends editing commands.
+ */
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace mshtml
+{
+    [Guid("332C4425-26CB-11D0-B483-00C04FD90119")]
+    [TypeIdentifier]
+    [ComImport]
+    public interface IHTMLDocument2 : IHTMLDocument
+    {
+        /// <summary>
+        /// Calls are dispatched by this ID, and value is passed as a variant.
+        /// </summary>
+        [DispId(1065)]
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        bool execCommand([In][MarshalAs(UnmanagedType.BStr)] string cmdID, [Optional][In][DefaultParameterValue(false)] bool showUI, [Optional][In][MarshalAs(UnmanagedType.Struct)] object value);
+    }
+}

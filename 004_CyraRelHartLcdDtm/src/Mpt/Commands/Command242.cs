@@ -1,0 +1,26 @@
+using MmSoftware.DtmManager.Communication.Hart;
+using CyraRel.HartLcd.Dtm.Commands;
+
+namespace CyraRel.HartLcd.Dtm.Mpt.Commands
+{
+    class Command242 : HartCommand
+    {
+        public Command242() : base(242, CommandType.Write)
+        {
+            // Same layout as the other variant's write, under command 242. It must stay identical
+            // to Command243.
+            var p50 = new HartParameterCommandData(0, 56, HartCommandDataFormat.ASCII, ParameterIds.LcdUserUnitId);
+            var p51 = new HartParameterCommandData(56, 32, HartCommandDataFormat.PACKED_ASCII, ParameterIds.LcdRearrangeShiftId);
+            var p52 = new HartParameterCommandData(88, 32, HartCommandDataFormat.PACKED_ASCII, ParameterIds.LcdRearrangeAmplId);
+
+            // The same objects go into both lists, so the device's reply is decoded into the very
+            // parameters that were written.
+            ResponseData.Add(p50);
+            ResponseData.Add(p51);
+            ResponseData.Add(p52);
+            RequestData.Add(p50);
+            RequestData.Add(p51);
+            RequestData.Add(p52);
+        }
+    }
+}

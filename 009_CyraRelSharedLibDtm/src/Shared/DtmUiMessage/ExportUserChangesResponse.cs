@@ -1,0 +1,13 @@
+using System.Runtime.Serialization;
+using Fdt.Dtm;
+
+namespace CyraRel.SharedLib.Dtm.Shared.DtmUiMessage
+{
+	/// <summary>
+	/// Adds no members of its own and relies on the base response.
+	/// </summary>
+	[DataContract]
+	public class ExportUserChangesResponse : DtmResponseMessage
+	{
+	}
+}

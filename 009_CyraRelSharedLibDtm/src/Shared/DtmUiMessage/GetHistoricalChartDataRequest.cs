@@ -1,0 +1,18 @@
+using System;
+using MmSoftware.DtmManager.DtmUiMessages;
+using System.Runtime.Serialization;
+
+namespace CyraRel.SharedLib.Dtm.Shared.DtmUiMessage
+{
+	/// <summary>
+	/// Carries only the invoke id. The base handles correlating it with the response.
+	/// </summary>
+	[DataContract]
+	public class GetHistoricalChartDataRequest : RequestBase
+	{
+		public GetHistoricalChartDataRequest(Guid invokeId) : base(invokeId)
+		{
+
+		}
+	}
+}

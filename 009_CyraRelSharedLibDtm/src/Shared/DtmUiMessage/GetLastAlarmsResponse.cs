@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using Fdt.Dtm;
+using System.Runtime.Serialization;
+
+namespace CyraRel.SharedLib.Dtm.Shared.DtmUiMessage
+{
+	[DataContract]
+	public class GetLastAlarmsResponse : DtmResponseMessage
+	{
+		/// <summary>
+		/// This is the only serialized member here. It can be null unless the sender sets it.
+		/// </summary>
+		[DataMember]
+		public List<Alarm> Alarms
+		{
+			get;
+			set;
+		}
+	}
+}
