@@ -122,14 +122,14 @@ namespace CyraRel.HartLcd.Dtm
 				C(""),
 				true);
 
-			// The user unit text is limited to 8 characters; longer input is bounded by
+			// The user unit text is limited to 7 characters, the width of its command field; longer input is bounded by
 			// MaximumLength on the returned parameter.
 			model.AddStringParameter(
 				ParameterIds.LcdUserUnitId,
 				T(ParameterIds.LcdUserUnitId),
 				"",
 				C(""),
-				true).MaximumLength = 8;
+				true).MaximumLength = 7;
             
 			// Shift and amplification both start at 0 offline, so user rearrange has no effect
 			// until real values are set or read.

@@ -164,7 +164,7 @@ namespace CyraRel.HartLcd.Dtm
 				false);
 
 			// The user unit, shift and amplification are the only parameters whose fourth flag is
-			// true; all others pass false there. The 8 character limit matches the offline model.
+			// true; all others pass false there. The 7 character limit matches the offline model.
 			model.AddStringParameter(
 				ParameterIds.LcdUserUnitId,
 				T(ParameterIds.LcdUserUnitId),
@@ -174,7 +174,7 @@ namespace CyraRel.HartLcd.Dtm
 				true,
 				true,
 				true,
-				false).MaximumLength = 8;
+				false).MaximumLength = 7;
             
 			// Shift and amplification share the user unit's flag pattern (true, true, true, true,
 			// false), so treat these three as one group when changing flags.

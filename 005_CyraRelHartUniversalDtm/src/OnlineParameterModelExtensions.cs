@@ -1,12 +1,8 @@
 using CyraRel.HartUniversal.Dtm;
-using MmSoftware.DtmManager.Communication.Data;
-using MmSoftware.DtmManager.Communication.Services.HartStandardCommands;
 using MmSoftware.DtmManager.Globalization;
 using MmSoftware.DtmManager.Parameter;
 using MmSoftware.DtmManager.Parameter.Rules;
 using MmSoftware.DtmManager.Parameter.Types;
-using MmSoftware.DtmManager.StandardParameters;
-using MmSoftware.DtmManager.Storage;
 using System;
 using System.Linq;
 using static CyraRel.HartUniversal.Dtm.ExtensionBase;

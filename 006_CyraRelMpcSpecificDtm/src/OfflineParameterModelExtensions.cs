@@ -1,6 +1,5 @@
 using MmSoftware.DtmManager.Parameter;
 using MmSoftware.DtmManager.Parameter.Types;
-using MmSoftware.DtmManager.StandardParameters;
 using CyraRel.HartUniversal.Dtm;
 namespace CyraRel.MpcSpecific.Dtm
 {

@@ -163,9 +163,9 @@ namespace CyraRel.MspSpecific.Dtm
                 ParametersEnumeration.LcdDecimalPointEntries, ParametersEnumeration.LcdDecimalPointEntries[0], ExtensionBase.C(string.Empty),
                 true, true, true, true, false);
 
-            // MaximumLength caps the user unit text at 8 characters. It starts empty.
+            // MaximumLength caps the user unit text at 7 characters, the width of its command field. It starts empty.
             model.AddStringParameter(ParameterIds.LcdUserUnitId, ExtensionBase.T(ParameterIds.LcdUserUnitId), "", ExtensionBase.C(string.Empty),
-                true, true, true, true, false).MaximumLength = 8;
+                true, true, true, true, false).MaximumLength = 7;
 
             model.AddFloatParameter(ParameterIds.LcdRearrangeShiftId, ExtensionBase.T(ParameterIds.LcdRearrangeShiftId), 0.0f, ExtensionBase.C(string.Empty),
                 true, true, true, true, false);

@@ -1,4 +1,3 @@
-using Fdt.Datatypes;
 using System.Runtime.Serialization;
 
 namespace CyraRel.HartDevice.Dtm.Shared.DtmUiMessage

@@ -19,14 +19,14 @@ namespace CyraRel.HartLcd.Dtm.Commands
             var p254 = new HartParameterCommandData(22, 1, HartCommandDataFormat.UNSIGNED8, ParameterIds.LcdMeterRotationModeId);
             var p255 = new HartParameterCommandData(21, 1, HartCommandDataFormat.UNSIGNED8, ParameterIds.LcdMeterTestLCDModeId);
             var p256 = new HartParameterCommandData(20, 1, HartCommandDataFormat.UNSIGNED8, ParameterIds.LcdMeterLCDBiasRatioModeId);
-            var p257 = new HartParameterCommandData(24, 8, HartCommandDataFormat.FLOAT, ParameterIds.LcdMeterDispEBiasCntId);
+            var p257 = new HartParameterCommandData(24, 8, HartCommandDataFormat.UNSIGNED8, ParameterIds.LcdMeterDispEBiasCntId);
             // Display variable 1, variable 2 (two wide), unit and the read constant together span
             // 32 to 39. They are listed out of offset order, so keep each offset tied to its
             // parameter, not to its list position.
             var p258 = new HartParameterCommandData(39, 1, HartCommandDataFormat.UNSIGNED8, ParameterIds.LcdMeterDisplayVariable1Id);
             var p259 = new HartParameterCommandData(37, 2, HartCommandDataFormat.UNSIGNED8, ParameterIds.LcdMeterDisplayVariable2Id);
             var p260 = new HartParameterCommandData(36, 1, HartCommandDataFormat.ENUM, ParameterIds.LcdMeterDisplayUnitId);
-            var p261 = new HartParameterCommandData(32, 4, HartCommandDataFormat.FLOAT, ParameterIds.LcdMeterDisplayReadedConstId);
+            var p261 = new HartParameterCommandData(32, 4, HartCommandDataFormat.UNSIGNED8, ParameterIds.LcdMeterDisplayReadedConstId);
             var p262 = new HartParameterCommandData(40, 8, HartCommandDataFormat.UNSIGNED8, ParameterIds.LcdMeterDisplayDecimalPointId);
 
             // Order of adding need not follow offsets; each entry carries its own position.

@@ -124,7 +124,7 @@ namespace CyraRel.HartUniversal.Dtm.Commands
         /// <param name="ParameterId">The parameter identifier.</param>
         /// <param name="codeError">The code error.</param>
         /// <returns></returns>
-        public static string GetTranlatatedTextForResponseCode(string ParameterId, int? codeError)
+        public static string GetTranlatatedTextForResponseCode(this string ParameterId, int? codeError)
         {
             var tokenForResponseCode = GetTokenForResponseCode(ParameterId, codeError);
             return DtmUiVm.TranslateToken(new ResourceToken("", tokenForResponseCode));
@@ -136,7 +136,7 @@ namespace CyraRel.HartUniversal.Dtm.Commands
         /// <param name="commandId">The command identifier.</param>
         /// <param name="codeError">The code error.</param>
         /// <returns></returns>
-        public static string GetTranlatatedTextForResponseCode(int commandId, int? codeError)
+        public static string GetTranlatatedTextForResponseCode(this int commandId, int? codeError)
         {
             var tokenForResponseCode = GetTokenForResponseCode(commandId, codeError);
             return DtmUiVm.TranslateToken(new ResourceToken("", tokenForResponseCode));

@@ -14,6 +14,7 @@ namespace CyraRel.HartUniversal.Dtm.Commands
         DATA_ENTRY_ERROR = 3,
         MODE_ERROR = 4,
         PROCESS_ERROR = 5,
-        MISC_ERROR = 6
+        MISC_ERROR = 6,
+        Error = 7
     }
 }

@@ -1,4 +1,3 @@
-using CyraRel.HartUniversal.Dtm.Hart;
 using MmSoftware.DtmManager.Communication.Hart;
 
 namespace CyraRel.MpcSpecific.Dtm.Commands

@@ -33,13 +33,13 @@ namespace CyraRel.MspSpecific.Dtm.Commands
             this.ResponseData.Add(dataConfig4);
             this.ResponseData.Add(datConfig5);
             this.ResponseData.Add(dataConfig6);
-            // These two doubles have plain string ids rather than ParameterIds constants. Anything
+            // These two have plain string ids rather than ParameterIds constants. Anything
             // that looks them up must use these exact strings.
-            this.ResponseData.Add(new HartParameterCommandData(0, 8, HartCommandDataFormat.Double, "ReadedConst1"));
-            this.ResponseData.Add(new HartParameterCommandData(8, 8, HartCommandDataFormat.Double, "ReadedConst2"));
-            // Offsets 0, 8 and 16 with length 8 place the three doubles back to back before the
+            this.ResponseData.Add(new HartParameterCommandData(0, 8, HartCommandDataFormat.U8, "ReadedConst1"));
+            this.ResponseData.Add(new HartParameterCommandData(8, 8, HartCommandDataFormat.U8, "ReadedConst2"));
+            // Offsets 0, 8 and 16 with length 8 place the three bytes back to back before the
             // byte fields.
-            this.ResponseData.Add(new HartParameterCommandData(16, 8, HartCommandDataFormat.Double, ParameterIds.FiltrationId));
+            this.ResponseData.Add(new HartParameterCommandData(16, 8, HartCommandDataFormat.U8, ParameterIds.FiltrationId));
         }
     }
 }

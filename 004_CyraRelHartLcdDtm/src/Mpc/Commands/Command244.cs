@@ -10,8 +10,8 @@ namespace CyraRel.HartLcd.Dtm.Mpc.Commands
             // User unit at 0 (56 wide), then shift at 56 and amplitude at 88 (32 each). This
             // layout must stay identical to Command245.
             var p50 = new HartParameterCommandData(0, 56, HartCommandDataFormat.ASCII, ParameterIds.LcdUserUnitId);
-            var p51 = new HartParameterCommandData(56, 32, HartCommandDataFormat.PACKED_ASCII, ParameterIds.LcdRearrangeShiftId);
-            var p52 = new HartParameterCommandData(88, 32, HartCommandDataFormat.PACKED_ASCII, ParameterIds.LcdRearrangeAmplId);
+            var p51 = new HartParameterCommandData(56, 32, HartCommandDataFormat.FLOAT, ParameterIds.LcdRearrangeShiftId);
+            var p52 = new HartParameterCommandData(88, 32, HartCommandDataFormat.FLOAT, ParameterIds.LcdRearrangeAmplId);
 
             // The same objects go into both lists, so the device's reply is decoded into the very
             // parameters that were written.

@@ -561,6 +561,14 @@ namespace CyraRel.MpcSpecific.Dtm.Mpc5.StatusFlags
     }
 
     /// <summary>
+    /// Revisions without an analog-input board diagnostic: no flags.
+    /// </summary>
+    [Flags]
+    public enum AIBDiagnosticsFlagsNull : ushort
+    {
+    }
+
+    /// <summary>
     /// The recovery bits (0x2, 0x10) are listed alongside fault bits, so a nonzero word is not by
     /// itself a fault.
     /// </summary>

@@ -419,15 +419,15 @@ namespace CyraRel.MptSpecific.Dtm.Mpt.StatusFlags
     public enum SSModFlagsMPT10 : ushort
     {
         /// <summary>
-        /// Ad voltage out of range
-        /// </summary>
-        [Description("Ad voltage out of range")]
-        UCREF_FAULT = 1 << 0,
-
-        /// <summary>
         /// uC voltage out of range
         /// </summary>
         [Description("uC voltage out of range")]
+        UCREF_FAULT = 1 << 0,
+
+        /// <summary>
+        /// Ad voltage out of range
+        /// </summary>
+        [Description("Ad voltage out of range")]
         ADREF_FAULT = 1 << 1,
 
         /// <summary>

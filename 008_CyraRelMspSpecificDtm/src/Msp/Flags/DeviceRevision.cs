@@ -1,10 +1,5 @@
 using System;
-using MmSoftware.DtmManager.Dataexchange.Event;
 using MmSoftware.DtmManager.Globalization;
-using MmSoftware.DtmManager.HART.Codes;
-using MmSoftware.DtmManager.HART.Dataexchange;
-using MmSoftware.DtmManager.HART.Dataexchange.Event;
-using MmSoftware.DtmManager.HART.Information;
 using CyraRel.HartDevice.Dtm.Shared;
 
 namespace CyraRel.MspSpecific.Dtm.Msp.Flags

@@ -1,4 +1,4 @@
-namespace CyraRel.TelbeTra.Dtm
+namespace CyraRel.MpcSpecific.Dtm
 {
     public static class ParameterIds
     {

@@ -1,0 +1,56 @@
+// Stand-in for the DTM framework (MmSoftware.DtmManager.Communication.Hart): how a command field is coded.
+// Spellings of one meaning are aliases of one member.
+namespace MmSoftware.DtmManager.Communication.Hart
+{
+    public enum HartCommandDataFormat
+    {
+        /// <summary>IEEE-754 single precision, most significant byte first.</summary>
+        Float = 0,
+        FLOAT = Float,
+        FloatingPoint = Float,
+
+        /// <summary>Enumeration code; an 8-bit code of 128 or more is read as its signed value.</summary>
+        Enum = 1,
+        ENUM = Enum,
+        Enumeration = Enum,
+        Enumerated = Enum,
+        MultiStateEnumeration = Enum,
+
+        /// <summary>Unsigned integer, most significant bit first.</summary>
+        Unsigned = 2,
+        UnsignedInt = Unsigned,
+        U8 = Unsigned,
+        UINT8 = Unsigned,
+        UNSIGNED8 = Unsigned,
+        Byte = Unsigned,
+        Int8 = Unsigned,
+        Int64 = Unsigned,
+        MinMaxValueUnsignedIntegerEnterable = Unsigned,
+
+        /// <summary>Flags and codes of the MSP commands, whatever their width: read as unsigned.</summary>
+        CharacterString = Unsigned,
+
+        /// <summary>A group of bits read as one unsigned value.</summary>
+        BitEnumerated = 3,
+        BIT_ENUM = BitEnumerated,
+        U8b = BitEnumerated,
+
+        /// <summary>Text, one byte a character (ISO Latin-1).</summary>
+        Ascii = 4,
+        ASCII = Ascii,
+        String = Ascii,
+        ExtendedAsciiText = Ascii,
+
+        /// <summary>HART packed ASCII, four 6-bit characters in three bytes.</summary>
+        PACKED_ASCII = 5,
+
+        /// <summary>IEEE-754 double precision, most significant byte first.</summary>
+        Double = 6,
+
+        /// <summary>HART date: day, month, year - 1900.</summary>
+        DATE = 7,
+
+        /// <summary>HART time: unsigned count of 1/32 ms.</summary>
+        Time = 8,
+    }
+}

@@ -1,0 +1,43 @@
+// Stand-in for the DTM framework (MmSoftware.DtmManager.Gui.ViewModel): a parameter control holding a value of
+// type T, shown in a culture.
+using System;
+using System.Globalization;
+using MmSoftware.DtmManager.DtmUiMessages;
+
+namespace MmSoftware.DtmManager.Gui.ViewModel
+{
+    public class TypedParameterControlViewModel<T> : ParameterControlViewModel
+    {
+        private T value;
+        private CultureInfo currentCulture = CultureInfo.CurrentUICulture;
+
+        public TypedParameterControlViewModel(string id) : base(id)
+        {
+        }
+
+        public T Value
+        {
+            get { return this.value; }
+            set { this.SetProperty(ref this.value, value); }
+        }
+
+        public CultureInfo CurrentCulture
+        {
+            get { return this.currentCulture; }
+            set { this.SetProperty(ref this.currentCulture, value); }
+        }
+
+        internal override void Apply(ParameterUiInfo info)
+        {
+            base.Apply(info);
+            if (info.Value is T typed)
+            {
+                this.Value = typed;
+            }
+            else if (info.Value != null)
+            {
+                this.Value = (T)Convert.ChangeType(info.Value, typeof(T), this.CurrentCulture);
+            }
+        }
+    }
+}

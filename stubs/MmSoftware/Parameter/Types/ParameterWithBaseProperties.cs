@@ -1,0 +1,138 @@
+// Stand-in for the DTM framework (MmSoftware.DtmManager.Parameter.Types): the common part of every parameter:
+// label, unit, editable, visible, validity, extra properties by id, and the value (property 17). A parameter of a
+// working copy reads its value through to the dataset's parameter until it is set in the copy.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using MmSoftware.DtmManager.Globalization;
+using MmSoftware.DtmManager.Parameter.Interfaces.Base;
+
+namespace MmSoftware.DtmManager.Parameter.Types
+{
+    public abstract class ParameterWithBaseProperties : IParameter, IValueProperties, IBaseProperties, IOnlineProperties, INotifyPropertyChanged
+    {
+        private Dictionary<ushort, object> properties = new Dictionary<ushort, object>();
+        private ResourceToken unit;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public string Id { get; internal set; }
+
+        public ResourceToken Label { get; set; }
+
+        public ResourceToken Unit
+        {
+            get => this.unit;
+            set
+            {
+                this.unit = value;
+                this.OnPropertyChanged((ushort)PropertyNames.UNIT, nameof(this.Unit));
+            }
+        }
+
+        public bool IsEditable { get; set; } = true;
+
+        public bool Visible { get; set; } = true;
+
+        public bool IsValid { get; set; } = true;
+
+        public bool IsInsecure { get; set; }
+
+        public bool IsReadOnly { get; set; }
+
+        public bool HasBeenMapped { get; set; }
+
+        public bool IsSignificant { get; set; }
+
+        public bool Mappable { get; set; }
+
+        /// <summary>True when the value was set since the parameter was created or its changes were taken over.</summary>
+        public bool IsDirty { get; internal set; }
+
+        /// <summary>The dataset's parameter that this working-copy parameter reads through to.</summary>
+        internal ParameterWithBaseProperties Source { get; private set; }
+
+        internal Action<ParameterWithBaseProperties, ushort> Changed { get; set; }
+
+        protected bool ReadsThrough => this.Source != null && !this.IsDirty;
+
+        public abstract Type ValueType { get; }
+
+        public abstract object GetValue();
+
+        public abstract void SetValue(object value);
+
+        internal abstract void ApplyDefault();
+
+        internal abstract void TakeValue(ParameterWithBaseProperties copy);
+
+        public bool HasProperty(ushort propertyId)
+        {
+            return propertyId == (ushort)PropertyNames.VALUE || propertyId == (ushort)PropertyNames.LABEL || propertyId == (ushort)PropertyNames.UNIT
+                   || this.properties.ContainsKey(propertyId);
+        }
+
+        public object GetProperty(ushort propertyId)
+        {
+            switch ((PropertyNames)propertyId)
+            {
+                case PropertyNames.VALUE: return this.GetValue();
+                case PropertyNames.LABEL: return this.Label;
+                case PropertyNames.UNIT: return this.Unit;
+                case PropertyNames.EDITABLE: return this.IsEditable;
+                case PropertyNames.VISIBLE: return this.Visible;
+                default: return this.properties.TryGetValue(propertyId, out object value) ? value : null;
+            }
+        }
+
+        public T GetProperty<T>(ushort propertyId)
+        {
+            object value = this.GetProperty(propertyId);
+            if (value == null || value is T)
+            {
+                return (T)value;
+            }
+
+            return (T)Convert.ChangeType(value is ResourceToken token ? token.ToString() : value, typeof(T));
+        }
+
+        public void SetProperty(ushort propertyId, object value)
+        {
+            switch ((PropertyNames)propertyId)
+            {
+                case PropertyNames.VALUE: this.SetValue(value); break;
+                case PropertyNames.LABEL: this.Label = (ResourceToken)value; break;
+                case PropertyNames.UNIT: this.Unit = (ResourceToken)value; break;
+                case PropertyNames.EDITABLE: this.IsEditable = (bool)value; break;
+                case PropertyNames.VISIBLE: this.Visible = (bool)value; break;
+                default:
+                    this.properties[propertyId] = value;
+                    this.OnPropertyChanged(propertyId, null);
+                    break;
+            }
+        }
+
+        public Type GetPropertyType(ushort propertyId)
+        {
+            return propertyId == (ushort)PropertyNames.VALUE ? this.ValueType : this.GetProperty(propertyId)?.GetType();
+        }
+
+        /// <summary>A parameter for a working copy that reads through to this one.</summary>
+        internal ParameterWithBaseProperties CreateCopy()
+        {
+            var copy = (ParameterWithBaseProperties)this.MemberwiseClone();
+            copy.Source = this;
+            copy.IsDirty = false;
+            copy.PropertyChanged = null;
+            copy.Changed = null;
+            copy.properties = new Dictionary<ushort, object>(this.properties);
+            return copy;
+        }
+
+        protected void OnPropertyChanged(ushort propertyId, string name)
+        {
+            this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+            this.Changed?.Invoke(this, propertyId);
+        }
+    }
+}
