@@ -196,7 +196,7 @@ namespace CyraRel.MpcSpecific.Dtm
             model.AddFloatParameter(ParameterIds.DeviceVariablDampingValueId, ExtensionBase.T(ParameterIds.DeviceVariablDampingValueId), 0, ExtensionBase.C(String.Empty), false, true, false, true, false);
             model.AddFloatParameter(ParameterIds.DeviceVariableMinimumSpanId, ExtensionBase.T(ParameterIds.DeviceVariableMinimumSpanId), 0, ExtensionBase.C(String.Empty), false, true, false, true, false);
             model.AddEnumParameter(ParameterIds.DeviceVariableClassificationId, ExtensionBase.T(ParameterIds.DeviceVariableClassificationId), ParametersEnumeration.DeviceVariableClassificationEntires, ParametersEnumeration.DeviceVariableClassificationEntires[0], ExtensionBase.C(String.Empty), false, true, false, true, false);
-            model.AddEnumParameter(ParameterIds.DeviceVariableFamilyId, ExtensionBase.T(ParameterIds.DeviceVariableFamilyId), ParametersEnumeration.DeviceVariableFamilyEntires, ParametersEnumeration.DeviceVariableClassificationEntires[0], ExtensionBase.C(String.Empty), false, true, false, true, false);
+            model.AddEnumParameter(ParameterIds.DeviceVariableFamilyId, ExtensionBase.T(ParameterIds.DeviceVariableFamilyId), ParametersEnumeration.DeviceVariableFamilyEntires, ParametersEnumeration.DeviceVariableFamilyEntires[0], ExtensionBase.C(String.Empty), false, true, false, true, false);
             // The acquisition period starts at TimeSpan.Zero and, like the variable assignments,
             // passes true as the last argument.
             model.AddTimeSpanParameter(ParameterIds.AcquisitionPeriodId, ExtensionBase.T(ParameterIds.AcquisitionPeriodId), TimeSpan.Zero, ExtensionBase.C(String.Empty), false, true, false, true, true);

@@ -384,7 +384,7 @@ namespace CyraRel.MptSpecific.Dtm
       // Диагностика каналов
       // Единица измерения смещения
       model.AddEnumParameter(ParameterIds.BiasUnitId,
-                                                ExtensionBase.T(ParameterIds.WireResCompUnitId),
+                                                ExtensionBase.T(ParameterIds.BiasUnitId),
                                                 UnitsEnumeration.Entries,
                                                 UnitsEnumeration.Entries[0],
                                                 ExtensionBase.C(String.Empty),

@@ -1,6 +1,6 @@
 /*
- * Wraps a parameterless action as a WPF command whose executability is fixed at construction. The
- * parameter passed by the command source is ignored.
+ * Wraps a parameterless action as a WPF command whose executability is fixed at construction
+ * (executable unless told otherwise). The parameter passed by the command source is ignored.
  */
 using System;
 using System.Windows.Input;
@@ -12,6 +12,10 @@ namespace CyraRel.SharedLib.Dtm
         Action _action;
         bool _canExecute;
         public event EventHandler CanExecuteChanged;
+
+        public CommandHandler(Action action) : this(action, true)
+        {
+        }
 
         public CommandHandler(Action action, bool canExecute)
         {

@@ -32,7 +32,7 @@ namespace CyraRel.SharedLib.Dtm
         /// </summary>
         XmlClass xmlClass = new XmlClass
         {
-            FileName = Preferences.DtmsTempPath + "\\" + "UserPreferences.xml",
+            FileName = System.IO.Path.Combine(Preferences.DtmsTempPath, "UserPreferences.xml"),
             Root = "UserPreferences"
         };
 

@@ -12,5 +12,9 @@ namespace Fdt
         public FdtList(IEnumerable<T> items) : base(items)
         {
         }
+
+        public FdtList(params T[] items) : base(items)
+        {
+        }
     }
 }

@@ -1,7 +1,8 @@
 /*
  * Fallback scenario for popups without a matching scenario type: a single standard slide showing
- * an error text token, with no navigation.
+ * the translated error text, with no navigation.
  */
+using System.Windows.Controls;
 using CyraRel.SharedLib.Dtm.Gui.Controls.PopupControls;
 
 namespace CyraRel.SharedLib.Dtm.PopupScenarios
@@ -12,7 +13,7 @@ namespace CyraRel.SharedLib.Dtm.PopupScenarios
         {
             Title = "MissingScenario";
             var scenario = new StandardPopup();
-            scenario.TextLine1.Text = "ErrorMissingScenario";
+            scenario.TextLine1.SetBinding(TextBlock.TextProperty, GenerateTranslationBindingSource(scenario.TextLine1, scenario, "ErrorMissingScenario"));
             Slides.Add(new WizardSlide{Slide = scenario});
         }
     }

@@ -1,5 +1,5 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.Globalization): the translators of the loaded DTM,
-// looked up by token namespace; a key that no translator knows is shown as the key itself.
+// looked up by token namespace; a key that no translator knows is shown as "(key)".
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -20,7 +20,9 @@ namespace MmSoftware.DtmManager.Globalization
             this.translators.Add(translator);
         }
 
-        public string TranslateToken(ResourceToken token)
+        public string TranslateToken(ResourceToken token) => this.TranslateToken(token, Culture);
+
+        public string TranslateToken(ResourceToken token, CultureInfo culture)
         {
             if (token == null)
             {
@@ -34,8 +36,8 @@ namespace MmSoftware.DtmManager.Globalization
 
             return this.translators.Where(t => (t.Namespace ?? string.Empty) == token.Namespace)
                        .Concat(Default != this ? Default.translators.Where(t => (t.Namespace ?? string.Empty) == token.Namespace) : Enumerable.Empty<ResXResourceTranslator>())
-                       .Select(t => t.Translate(token.Key, Culture))
-                       .FirstOrDefault(text => text != null) ?? token.Key;
+                       .Select(t => t.Translate(token.Key, culture))
+                       .FirstOrDefault(text => text != null) ?? "(" + token.Key + ")";
         }
     }
 }

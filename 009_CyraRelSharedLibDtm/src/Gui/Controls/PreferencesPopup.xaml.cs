@@ -8,12 +8,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using MmSoftware.Diagnostics;
-using MmSoftware.DtmManager.ComponentModel;
 using MmSoftware.DtmManager.Gui.ViewModel;
-using MmSoftware.DtmManager.ParameterGui.Types;
 using MmSoftware.DtmManager.Parameter.Types;
-using MmSoftware.DtmManager.Diagnostics;
 
 namespace CyraRel.SharedLib.Dtm.Gui.Controls
 {

@@ -18,7 +18,6 @@ using MmSoftware.DtmManager.DtmUiMessages;
 using CyraRel.SharedLib.Dtm.DtmUiMessage;
 using Fdt.Dtm;
 using MmSoftware.DtmManager.Gui;
-using fdtDTMConfiguration;
 using MmSoftware.DtmManager.Globalization;
 using Fdt;
 using MmSoftware.DtmManager.ParameterExposure;
@@ -252,9 +251,10 @@ namespace CyraRel.SharedLib.Dtm.Gui.Controls
             GaugePrecision = 4;
             SelectedPrecision3 = true;
             // The precision option is written straight to the resource and to Preferences, because
-            // the handler has no branch for SelectedPrecision3.
+            // the handler has no branch for SelectedPrecision3, and then saved once more.
             UiControl.Resources["SelectedPrecisionResource"] = 3;
             Preferences.SelectedPrecision = 3;
+            SavePreferences();
         }
 
         private string Translate(string value)
@@ -380,17 +380,20 @@ namespace CyraRel.SharedLib.Dtm.Gui.Controls
         /// <summary>
         /// Builds a new command on every read. The parameter is the radio button's
         /// CommandParameter, so "RadioOption2" becomes 2 and is stored in both the resource and
-        /// Preferences.
+        /// Preferences, and saved.
         /// </summary>
-        public RelayCommand SelectedCommand
+        public CommandHandler<object> SelectedCommand
         {
             get
             {
-                return new RelayCommand(p => 
+                return new CommandHandler<object>(p => 
                 {
                    short seletedNum = Convert.ToInt16(((string)p).Replace("RadioOption", ""));
                    UiControl.Resources["SelectedPrecisionResource"] = seletedNum;
                    Preferences.SelectedPrecision = seletedNum;
+                   // Saved here, because the save raised by the radio button's IsChecked change
+                   // ran before the new precision was written.
+                   SavePreferences();
 
                 });
             }

@@ -8,7 +8,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using MmSoftware.DtmManager.ParameterGui.Types;
 
 namespace CyraRel.SharedLib.Dtm.Gui.Controls
 {

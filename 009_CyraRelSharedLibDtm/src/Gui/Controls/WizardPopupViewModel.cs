@@ -17,21 +17,13 @@ using Cyrarel.Sharedlib.Dtm.Properties;
 using CyraRel.SharedLib.Dtm.PopupScenarios;
 using Fdt;
 using Fdt.Dtm;
-using Fdt.Datatypes;
 using MmSoftware.DtmManager;
 using MmSoftware.DtmManager.Globalization;
 using MmSoftware.DtmManager.Gui;
 using MmSoftware.DtmManager.Gui.ViewModel;
-using MmSoftware.DtmManager.Gui.WpfView;
-using MmSoftware.DtmManager.Gui.Utility;
 using System.Threading;
 using MmSoftware.DtmManager.DtmUiMessages;
 using MmSoftware.DtmManager.ParameterExposure;
-using Fdt.Interfaces;
-using Fdt.Utility;
-using MmSoftware.DtmManager.Core;
-using MmSoftware.Interfaces.Parameter;
-using Fdt.Datatypes.ValueContainer;
 
 namespace CyraRel.SharedLib.Dtm.Gui.Controls
 {

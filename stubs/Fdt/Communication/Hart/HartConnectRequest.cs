@@ -1,0 +1,20 @@
+// Stand-in for the FDT common components (Fdt.Communication.Hart): connects to the HART device at an address.
+using System;
+using Fdt.Dtm.Network.Hart;
+
+namespace Fdt.Communication.Hart
+{
+    public class HartConnectRequest : ConnectRequest
+    {
+        public HartConnectRequest(Guid protocolId, string systemTag, HartDeviceAddress deviceAddress)
+            : base(protocolId)
+        {
+            this.SystemTag = systemTag;
+            this.DeviceAddress = deviceAddress;
+        }
+
+        public string SystemTag { get; }
+
+        public HartDeviceAddress DeviceAddress { get; }
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in for the FDT common components (Fdt.Dtm.Network): a data link layer of a port.
+using System;
+
+namespace Fdt.Dtm.Network
+{
+    public class DataLinkLayer
+    {
+        public DataLinkLayer(Guid id, string name)
+        {
+            this.Id = id;
+            this.Name = name;
+        }
+
+        public Guid Id { get; }
+
+        public string Name { get; }
+    }
+}

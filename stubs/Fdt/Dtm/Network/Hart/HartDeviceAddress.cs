@@ -1,0 +1,31 @@
+// Stand-in for the FDT common components (Fdt.Dtm.Network.Hart): the address of a HART device: poll address,
+// tags, and long address.
+namespace Fdt.Dtm.Network.Hart
+{
+    public class HartDeviceAddress
+    {
+        public HartDeviceAddress(int pollAddress, string tag, string longTag, AddressingModeSelection addressingMode, HartLongAddress longAddress)
+        {
+            this.PollAddress = pollAddress;
+            this.Tag = tag;
+            this.LongTag = longTag;
+            this.AddressingMode = addressingMode;
+            this.LongAddress = longAddress;
+        }
+
+        public enum AddressingModeSelection
+        {
+            Long
+        }
+
+        public int PollAddress { get; }
+
+        public string Tag { get; }
+
+        public string LongTag { get; }
+
+        public AddressingModeSelection AddressingMode { get; }
+
+        public HartLongAddress LongAddress { get; }
+    }
+}
