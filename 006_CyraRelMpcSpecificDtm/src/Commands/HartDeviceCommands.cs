@@ -13,7 +13,7 @@ namespace CyraRel.MpcSpecific.Dtm.Commands
       : base(129, CommandType.Read)
     {
       HartParameterCommandData unitCommandData =
-        new HartParameterCommandData(0, 8, HartCommandDataFormat.Unsigned, ParameterIds.SensorTrimPointUnitId); 
+        new HartParameterCommandData(0, 8, HartCommandDataFormat.Enumeration, ParameterIds.SensorTrimPointUnitId); 
       HartParameterCommandData lowerSensorTrimPointCommandData =
         new HartParameterCommandData(8, 32, HartCommandDataFormat.Float, ParameterIds.SensorLowerTrimPointId);
       HartParameterCommandData upperSensorTrimPointCommandData =
@@ -25,7 +25,7 @@ namespace CyraRel.MpcSpecific.Dtm.Commands
       // Declared after the current trim points but located at bit 72, between the sensor and
       // current blocks; keep the offset, not the declaration order, in step with the device.
       HartParameterCommandData currentUnitCommandData =
-        new HartParameterCommandData(72, 8, HartCommandDataFormat.Unsigned, ParameterIds.CurrentTrimPointUnitId); 
+        new HartParameterCommandData(72, 8, HartCommandDataFormat.Enumeration, ParameterIds.CurrentTrimPointUnitId); 
 
       ResponseData.Add(unitCommandData);
       ResponseData.Add(lowerSensorTrimPointCommandData);
@@ -46,7 +46,7 @@ namespace CyraRel.MpcSpecific.Dtm.Commands
       : base(130, CommandType.Write)
     {
       HartParameterCommandData unitCommandData =
-        new HartParameterCommandData(8, 8, HartCommandDataFormat.Unsigned, ParameterIds.SensorTrimPointUnitId);
+        new HartParameterCommandData(8, 8, HartCommandDataFormat.Enumeration, ParameterIds.SensorTrimPointUnitId);
       HartParameterCommandData upperSensorTrimPointCommandData =
         new HartParameterCommandData(16, 32, HartCommandDataFormat.Float, ParameterIds.SensorUpperTrimPointId);
 
@@ -71,7 +71,7 @@ namespace CyraRel.MpcSpecific.Dtm.Commands
       : base(131, CommandType.Write)
     {
       HartParameterCommandData unitCommandData =
-        new HartParameterCommandData(8, 8, HartCommandDataFormat.Unsigned, ParameterIds.SensorTrimPointUnitId);
+        new HartParameterCommandData(8, 8, HartCommandDataFormat.Enumeration, ParameterIds.SensorTrimPointUnitId);
       HartParameterCommandData lowerSensorTrimPointCommandData =
         new HartParameterCommandData(16, 32, HartCommandDataFormat.Float, ParameterIds.SensorLowerTrimPointId);
 

@@ -49,7 +49,7 @@ namespace CyraRel.MpcSpecific.Dtm.Commands
       HartParameterCommandData transducerSerialNumberCommandData =
         new HartParameterCommandData(8, 24, HartCommandDataFormat.BitEnumerated, ParameterIds.DeviceVariableTransducerSerialNumberId);
       HartParameterCommandData limitsUnitsCodeCommandData =
-        new HartParameterCommandData(32, 8, HartCommandDataFormat.Unsigned, ParameterIds.DeviceVariableLimitsMinimumSpanUnitsCodeId);
+        new HartParameterCommandData(32, 8, HartCommandDataFormat.Enumeration, ParameterIds.DeviceVariableLimitsMinimumSpanUnitsCodeId);
       // The three limits, damping and minimum span are 32-bit floats packed back to back: 40, 72,
       // 104 and 136, each offset 32 bits past the previous one.
       HartParameterCommandData upperTransducerLimitCommandData =

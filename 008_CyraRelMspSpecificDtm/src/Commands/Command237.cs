@@ -12,15 +12,15 @@ namespace CyraRel.MspSpecific.Dtm.Commands
         {
             // The units here are consistent with bits. Each unit takes 8 and each float 32, so the
             // fields are contiguous: 0, 8, 40 (0x28), 48, 80, 88, 120 and 128, ending at 160.
-            HartParameterCommandData dataMaxWorkPressUnit = new HartParameterCommandData(0x0, 8, HartCommandDataFormat.U8, ParameterIds.MaxWorkPressureUnitId);
+            HartParameterCommandData dataMaxWorkPressUnit = new HartParameterCommandData(0x0, 8, HartCommandDataFormat.Enumerated, ParameterIds.MaxWorkPressureUnitId);
             HartParameterCommandData dataMaxWorkPress = new HartParameterCommandData(0x8, 32, HartCommandDataFormat.Float, ParameterIds.MaxWorkPressureId);
-            HartParameterCommandData dataMinWorkPressUnit = new HartParameterCommandData(0x28, 8, HartCommandDataFormat.U8, ParameterIds.MinWorkPressureUnitId);
+            HartParameterCommandData dataMinWorkPressUnit = new HartParameterCommandData(0x28, 8, HartCommandDataFormat.Enumerated, ParameterIds.MinWorkPressureUnitId);
             HartParameterCommandData dataMinWorkPress = new HartParameterCommandData(0x30, 32, HartCommandDataFormat.Float, ParameterIds.MinWorkPressureId);
             // The temperature pairs appear as min then max by offset, but they are added to the
             // list max then min. Position comes from the offsets, not from the list order.
-            HartParameterCommandData dataMinWorkTempUnit = new HartParameterCommandData(0x50, 8, HartCommandDataFormat.U8, ParameterIds.MinWorkTemperatureUnitId);
+            HartParameterCommandData dataMinWorkTempUnit = new HartParameterCommandData(0x50, 8, HartCommandDataFormat.Enumerated, ParameterIds.MinWorkTemperatureUnitId);
             HartParameterCommandData dataMinWorkTemp = new HartParameterCommandData(0x58, 32, HartCommandDataFormat.Float, ParameterIds.MinWorkTemperatureId);
-            HartParameterCommandData dataMaxWorkTempUnit = new HartParameterCommandData(120, 8, HartCommandDataFormat.U8, ParameterIds.MaxWorkTemperatureUnitId);
+            HartParameterCommandData dataMaxWorkTempUnit = new HartParameterCommandData(120, 8, HartCommandDataFormat.Enumerated, ParameterIds.MaxWorkTemperatureUnitId);
             HartParameterCommandData dataMaxWorkTemp = new HartParameterCommandData(0x80, 0x20, HartCommandDataFormat.Float, ParameterIds.MaxWorkTemperatureId);
             this.ResponseData.Add(dataMaxWorkPressUnit);
             this.ResponseData.Add(dataMaxWorkPress);

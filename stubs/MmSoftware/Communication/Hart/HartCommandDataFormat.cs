@@ -16,6 +16,12 @@ namespace MmSoftware.DtmManager.Communication.Hart
         Enumerated = Enum,
         MultiStateEnumeration = Enum,
 
+        /// <summary>Signed byte codes of the MPT commands (0x80 is -128).</summary>
+        Int8 = Enum,
+
+        /// <summary>Codes and flags of the MSP commands: an 8-bit code of 128 or more is signed (0xF0 is -16).</summary>
+        CharacterString = Enum,
+
         /// <summary>Unsigned integer, most significant bit first.</summary>
         Unsigned = 2,
         UnsignedInt = Unsigned,
@@ -23,12 +29,8 @@ namespace MmSoftware.DtmManager.Communication.Hart
         UINT8 = Unsigned,
         UNSIGNED8 = Unsigned,
         Byte = Unsigned,
-        Int8 = Unsigned,
         Int64 = Unsigned,
         MinMaxValueUnsignedIntegerEnterable = Unsigned,
-
-        /// <summary>Flags and codes of the MSP commands, whatever their width: read as unsigned.</summary>
-        CharacterString = Unsigned,
 
         /// <summary>A group of bits read as one unsigned value.</summary>
         BitEnumerated = 3,

@@ -1,0 +1,75 @@
+using System;
+using CyraRel.HartDevice.Dtm.Shared;
+using Xunit;
+using Mpc3 = CyraRel.MpcSpecific.Dtm.Mpc3.StatusFlags;
+using Mpc5 = CyraRel.MpcSpecific.Dtm.Mpc5.StatusFlags;
+using Mpt = CyraRel.MptSpecific.Dtm.Mpt.StatusFlags;
+using Msp = CyraRel.MspSpecific.Dtm.Msp.Flags;
+
+namespace CyraRel.HartDevice.Dtm.Tests
+{
+    /// <summary>
+    /// Job 8: each IDeviceRevision picks the status-flag layout of the device revision it is initialised with.
+    /// </summary>
+    public class DeviceRevisionTests
+    {
+        [Fact]
+        public void Mpc3Rev7PicksRev7Flags()
+        {
+            IDeviceRevision revision = Initialized(new Mpc3.DeviceRevision(), 16, 7, 125, new Revision(1, 0));
+
+            Assert.Equal(typeof(Mpc3.SSModFlagsRev7), revision.GetSSmodFlagsEnumArray());
+            Assert.Equal("FLASH_CRC_ERROR", Enum.GetName(revision.GetSSmodFlagsEnumArray(), (ushort)0x2));
+            Assert.Equal(typeof(Mpc3.AlarmConfigFlagsMpc3_v7), revision.GetAlarmConfigFlagsEnumArray());
+            Assert.Equal("Rev7", revision.GetRevisionName());
+            Assert.True(revision.IsBitInversion);
+            Assert.Throws<NotSupportedException>(() => revision.GetStatusFlag(0, 0));
+        }
+
+        [Fact]
+        public void Mpc5PicksLayoutsByCpuRevision()
+        {
+            IDeviceRevision sil21 = Initialized(new Mpc5.DeviceRevision(), 2, 2, 126, Constants.Revision21);
+            IDeviceRevision old = Initialized(new Mpc5.DeviceRevision(), 2, 2, 126, Constants.Revision19);
+
+            Assert.Equal(typeof(Mpc5.SSModFlagsSil21), sil21.GetSSmodFlagsEnumArray());
+            Assert.Equal("2.1", sil21.GetRevisionName());
+            Assert.False(sil21.IsBitInversion);
+            Assert.Equal(typeof(Mpc5.AIBDiagnosticsFlags), sil21.GetAIBFlagsEnumArray());
+            Assert.Equal(typeof(Mpc5.TBDiagnosticsFlagsSil21), sil21.GetTBFlagsEnumArray());
+            Assert.Equal(typeof(Mpc5.SSModFlags), old.GetSSmodFlagsEnumArray());
+            Assert.True(old.IsBitInversion);
+            Assert.Equal(typeof(Mpc5.AIBDiagnosticsFlagsNull), old.GetAIBFlagsEnumArray());
+        }
+
+        [Fact]
+        public void MptPicksFlagsByTypeAndHardware()
+        {
+            IDeviceRevision revision = Initialized(new Mpt.DeviceRevision(), 1, 15, 0x7A, new Revision(1, 0));
+
+            Assert.Equal(typeof(Mpt.SSModFlagsMPT5), revision.GetSSmodFlagsEnumArray());
+            Assert.Equal("RAM_TEST_ERROR", Enum.GetName(revision.GetSSmodFlagsEnumArray(), (ushort)0x1));
+            Assert.Equal(typeof(Mpt.SSModFlagsMPT10), Initialized(new Mpt.DeviceRevision(), 1, 1, 0x75, new Revision(1, 0)).GetSSmodFlagsEnumArray());
+            Assert.Null(revision.GetAlarmConfigFlagsEnumArray());
+        }
+
+        [Fact]
+        public void MspNamesStatusBitsOfCommand48()
+        {
+            IDeviceRevision revision = Initialized(new Msp.DeviceRevision(), 1, 1, 0x80, new Revision(1, 4));
+
+            Assert.Equal("LcdHardwareError", revision.GetStatusFlag(3, 3));
+            Assert.Equal("DeviceConfigurationLocked", revision.GetStatusFlag(8, 7));
+            Assert.Null(revision.GetStatusFlag(2, 3));
+            Assert.Equal(typeof(Msp.DiagStatusFlags), revision.GetSSmodFlagsEnumArray());
+            Assert.Equal(typeof(Msp.MspSpecificOutputConfig), revision.GetAlarmConfigFlagsEnumArray());
+            Assert.Equal("v1.4", revision.GetRevisionName());
+        }
+
+        private static IDeviceRevision Initialized(IDeviceRevision revision, uint software, uint hardware, uint deviceType, Revision cpu)
+        {
+            revision.Initialize(software, hardware, deviceType, cpu);
+            return revision;
+        }
+    }
+}
