@@ -348,6 +348,10 @@ namespace CyraRel.HartDevice.Dtm
         protected override void CustomInitialize()
         {
             SetSupportedAuditTrail( SupportedAuditTrail.None );
+
+            // The DTM's folders: where it is installed, and a writable folder of its own (user preferences).
+            CyraRel.SharedLib.Dtm.Preferences.DtmsRootPath = System.IO.Path.GetDirectoryName(typeof(DeviceModel).Assembly.Location);
+            CyraRel.SharedLib.Dtm.Preferences.DtmsTempPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "CyraRel.HartDevice.Dtm");
         }
 
 

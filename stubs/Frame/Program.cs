@@ -27,6 +27,7 @@ namespace Frame
 
         private static DtmComponent dtm;
         private static HartChannel channel;
+        private static readonly List<string> pendingLog = new List<string>();
 
         public static int Main(string[] args)
         {
@@ -38,7 +39,7 @@ namespace Frame
 
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             dtm = new DtmComponent(Assembly.Load("CyraRel.HartDevice.Dtm"));
-            dtm.Logger.Logged += entry => Console.WriteLine("  log: " + entry.Replace("\r\n", " | "));
+            dtm.Logger.Logged += entry => pendingLog.Add(entry.Replace("\r\n", " | "));
             dtm.Functions.UiFunctionEventSent += message => Console.WriteLine("  event to the user interfaces: " + message.GetType().Name);
             dtm.DatasetSaved += () => Console.WriteLine("  dataset saved by the frame: " + dtm.SavedDataset.Count + " values");
             dtm.InitializeDtm(args[0], "FRAME-TAG");
@@ -60,6 +61,18 @@ namespace Frame
                     {
                         failed++;
                         Console.WriteLine("  failed: " + (ex.InnerException ?? ex).Message);
+                    }
+
+                    // The DTM's log entries of the command: the first three, and how many more.
+                    lock (pendingLog)
+                    {
+                        pendingLog.Take(3).ToList().ForEach(entry => Console.WriteLine("  log: " + (entry.Length > 160 ? entry.Substring(0, 160) + "..." : entry)));
+                        if (pendingLog.Count > 3)
+                        {
+                            Console.WriteLine("  log: ... {0} more entries", pendingLog.Count - 3);
+                        }
+
+                        pendingLog.Clear();
                     }
                 }
             }
@@ -168,10 +181,10 @@ namespace Frame
                 case "network":
                     foreach (BusCategory protocol in Model.NetworkData.ActiveProtocols)
                     {
-                        var address = (DeviceAddress<HartDeviceAddress>)Model.NetworkData.GetAddressInfo(protocol.ProtocolId).DeviceAddresses[0];
+                        var deviceAddress = (DeviceAddress<HartDeviceAddress>)Model.NetworkData.GetAddressInfo(protocol.ProtocolId).DeviceAddresses[0];
                         var data = (NetworkData<HartNetworkData>)Model.NetworkData.GetNetworkDataInfo(protocol.ProtocolId).NetworkDataItems[0];
-                        Console.WriteLine("  protocol {0}: address {1} (tag {2}, {3}), polling address {4} ({5}), network data protocol {6}", protocol.ProtocolId, address.Address,
-                                          address.ProtocolSpecificDeviceAddress.Tag, address.ProtocolSpecificDeviceAddress.AddressingMode,
+                        Console.WriteLine("  protocol {0}: address {1} (tag {2}, {3}), polling address {4} ({5}), network data protocol {6}", protocol.ProtocolId, deviceAddress.Address,
+                                          deviceAddress.ProtocolSpecificDeviceAddress.Tag, deviceAddress.ProtocolSpecificDeviceAddress.AddressingMode,
                                           data.ProtocolSpecificNetworkData.PollingAddress, data.ProtocolSpecificNetworkData.PollingAddressRange, Model.NetworkData.GetProtocolId(data));
                     }
 

@@ -15,9 +15,7 @@ using CyraRel.HartDevice.Dtm.Communication.SpecificOperations;
 using CyraRel.HartDevice.Dtm.Configuration;
 using MmSoftware.DtmManager.FdtIntegration;
 using CyraRel.HartUniversal.Dtm;
-using CyraRel.HartDevice.Dtm.HartUniversal;
 using Fdt.Dtm.Network;
-using AddressType = CyraRel.HartUniversal.Dtm.AddressType;
 using CyraRel.HartDevice.Dtm.Shared;
 
 namespace CyraRel.HartDevice.Dtm.Communication

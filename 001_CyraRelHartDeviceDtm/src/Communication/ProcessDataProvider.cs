@@ -4,19 +4,15 @@ namespace CyraRel.HartDevice.Dtm.Communication
     using System.Collections.Generic;
     using Fdt.Communication;
     using Fdt.Dtm.CommonComponent.Contract.DtmOperations;
-    using Fdt.Dtm.CommonComponent.Contract.Fault;
     using Fdt.Dtm.IO;
     using Fdt.Dtm.IO.Hart;
 
-    using Fdt.Protocol;
     using MmSoftware.DtmManager.Communication;
     using MmSoftware.DtmManager.Dataset;
     using MmSoftware.DtmManager.FdtIntegration;
 
     using Fdt;
-    using Fdt.Dtm.GR;
     using Fdt.Hart;
-    using Fdt.Dtm.CommonComponent.Contract.DtmOperations.GR;
 
     /// <summary>
     /// Declares the single analog primary value as process data, offered the same way for both HART

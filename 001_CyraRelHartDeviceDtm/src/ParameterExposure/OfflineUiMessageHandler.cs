@@ -6,17 +6,14 @@ using System.Windows;
 
 using Fdt;
 using Fdt.Dtm;
-using Fdt.Dtm.Service;
 
 using MmSoftware.DtmManager.Parameter.Types;
-using MmSoftware.DtmManager.Parameter.Error;
 using MmSoftware.DtmManager.ParameterExposure;
 using MmSoftware.DtmManager.FdtIntegration;
 using MmSoftware.DtmManager.DtmUiMessages;
 using MmSoftware.DtmManager.Globalization;
 
 using CyraRel.SharedLib.Dtm;
-using CyraRel.SharedLib.Dtm.Service;
 using CyraRel.SharedLib.Dtm.DtmUiMessage;
 using CyraRel.SharedLib.Dtm.Shared.DtmUiMessage;
 using CyraRel.HartDevice.Dtm;
@@ -45,8 +42,9 @@ namespace CyraRel.HartDevice.Dtm.ParameterExposure
         }
         
         /// <summary>
-        /// Control data and apply requests are also passed on to the base class after local
-        /// handling; the other recognised requests are answered here and never reach the base.
+        /// Control data requests are passed on to the base class after local handling, and apply
+        /// requests reach it from within their handler; the other recognised requests are answered
+        /// here and never reach the base.
         /// </summary>
         protected override DtmResponseMessage ProcessRequest(DtmRequestMessage request, ProgressCallback<FdtList<DtmResponseMessage>> progressCallback)
         {
@@ -70,9 +68,9 @@ namespace CyraRel.HartDevice.Dtm.ParameterExposure
             }
             else if (request is ApplyChangesRequest)
             {
-                // The return value is ignored here; the base processes the request again at the
-                // end of this method, since apply also calls the base internally.
-                this.HandleCatchApplyChangesRequest((ApplyChangesRequest)request, progressCallback);
+                // Apply calls the base itself, so its answer is returned here and the base does not
+                // process the request a second time.
+                return this.HandleCatchApplyChangesRequest((ApplyChangesRequest)request, progressCallback);
             }
             else if (request is GetUserLogsRequest)
             {
@@ -132,9 +130,8 @@ namespace CyraRel.HartDevice.Dtm.ParameterExposure
                 {
                     return new UpdateLinearParametersResponse();
                 }
-                // Counts from 0 to 59 are accepted; 60 and above change nothing, so the last row
-                // never becomes editable.
-                if (enter < 60 && enter>=0)
+                // Counts from 0 to 60, the table's size, are accepted; above 60 nothing changes.
+                if (enter <= 60 && enter>=0)
                 {
                     for (int i = 0; i < 60; i++)
                     {

@@ -2,7 +2,7 @@
 // copy through the bus mapping. Each HART command that carries a requested parameter is sent once, its request
 // encoded from the working copy and its response decoded into it; at the end the working copy's changes go into
 // the dataset. A command the device refuses marks its parameters with the response code (property ERROR_MSG of the
-// online dataset's parameter).
+// online dataset's parameter) and as insecure, and so does a parameter that no command reads or writes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +16,7 @@ using MmSoftware.DtmManager.Communication.Hart;
 using MmSoftware.DtmManager.FdtIntegration;
 using MmSoftware.DtmManager.Globalization;
 using MmSoftware.DtmManager.Parameter;
+using MmSoftware.DtmManager.Parameter.Interfaces.Base;
 using MmSoftware.DtmManager.Parameter.Types;
 
 namespace MmSoftware.DtmManager.Communication
@@ -75,6 +76,8 @@ namespace MmSoftware.DtmManager.Communication
         private void Execute(ProgressCallback progressCallback, object asyncState)
         {
             BusMappingModel mapping = this.deviceModel.GetBusMapping(this.deviceModel.CommunicationProvider.ProtocolId);
+            this.readIds.Where(id => mapping.GetReadCommand(id) == null).ToList().ForEach(id => this.MarkError(id, "No command reads the parameter."));
+            this.writeIds.Where(id => mapping.GetWriteCommand(id) == null).ToList().ForEach(id => this.MarkError(id, "No command writes the parameter."));
             List<HartCommand> commands = this.readIds.Select(mapping.GetReadCommand)
                                              .Concat(this.writeIds.Select(mapping.GetWriteCommand))
                                              .Where(c => c != null).Distinct().ToList();
@@ -105,26 +108,46 @@ namespace MmSoftware.DtmManager.Communication
 
             if (error == null)
             {
-                command.DecodeResponse(response.CommunicationData, (id, value) =>
+                var decoded = new List<string>();
+                try
                 {
-                    try
+                    command.DecodeResponse(response.CommunicationData, (id, value) =>
                     {
-                        (this.workingCopy.ParameterAccess.GetParameter(id) as IValueProperties)?.SetValue(value);
-                    }
-                    catch (Exception ex) when (ex is InvalidCastException || ex is FormatException || ex is OverflowException)
+                        decoded.Add(id);
+                        try
+                        {
+                            (this.workingCopy.ParameterAccess.GetParameter(id) as IValueProperties)?.SetValue(value);
+                        }
+                        catch (Exception ex) when (ex is InvalidCastException || ex is FormatException || ex is OverflowException)
+                        {
+                            this.MarkError(id, "Value " + value + " does not fit");
+                        }
+                    });
+                }
+                catch (ArgumentException ex)
+                {
+                    // A field the device filled with no valid value (a date of day 0, for example); the fields
+                    // after it stay undecoded.
+                    foreach (HartParameterCommandData field in command.ResponseData.OfType<HartParameterCommandData>().Where(f => !decoded.Contains(f.ParameterId)))
                     {
-                        this.MarkError(id, "Value " + value + " does not fit");
+                        this.MarkError(field.ParameterId, ex.Message);
                     }
-                });
+                }
             }
         }
 
+        /// <summary>Sets or clears the error of the online parameter; a parameter with an error is insecure.</summary>
         private void MarkError(string parameterId, string error)
         {
             IParameter parameter = this.deviceModel.OnlineDataset?.ParameterAccess.GetParameter(parameterId);
             if (parameter != null && (error != null || parameter.GetProperty((ushort)PropertyNames.ERROR_MSG) != null))
             {
                 parameter.SetProperty((ushort)PropertyNames.ERROR_MSG, error);
+            }
+
+            if (parameter is IOnlineProperties online)
+            {
+                online.IsInsecure = error != null;
             }
         }
     }

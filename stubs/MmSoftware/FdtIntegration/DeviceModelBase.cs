@@ -72,11 +72,16 @@ namespace MmSoftware.DtmManager.FdtIntegration
             return this.functionInfo;
         }
 
-        /// <summary>Hands the offline values to the frame, which keeps them as the DTM's data.</summary>
+        /// <summary>Hands the offline values to the frame, which keeps them as the DTM's data; saved values are no
+        /// longer dirty.</summary>
         public void SaveOfflineDatasetWithTransaction()
         {
             this.DtmComponent.SaveDataset(this.OfflineDataset.ParameterAccess.AllParameters
                                               .ToDictionary(p => p.Id, p => Convert.ToString(p.GetProperty((ushort)PropertyNames.VALUE), System.Globalization.CultureInfo.InvariantCulture)));
+            foreach (ParameterWithBaseProperties parameter in this.OfflineDataset.ParameterAccess.AllParameters)
+            {
+                parameter.IsDirty = false;
+            }
         }
 
         internal void Initialize(DtmComponent dtmComponent)

@@ -2,6 +2,7 @@
 // access to the DTM: the data items are the parameters of a dataset; a read answers each id with its value, a write
 // sets each value through a working copy (text is converted to the parameter's own type).
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Fdt;
@@ -100,7 +101,7 @@ namespace MmSoftware.DtmManager.ParameterExposure
         }
 
         /// <summary>Takes the written values of the working copy into the dataset.</summary>
-        protected abstract void Commit(IWorkingCopy workingCopy, System.Collections.Generic.IList<string> parameterIds);
+        protected abstract void Commit(IWorkingCopy workingCopy, IList<string> parameterIds);
 
         protected ResponseInfo Answer(string id, IParameter parameter)
         {

@@ -48,9 +48,9 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
                 // by input requests, and the index split below relies on that order.
                 this.ReadLinearizationForMpt("Output", 148);
                 this.ReadLinearizationForMpt("Input", 149);
-                // If the input probe failed or reported zero records, nothing further is read,
-                // output included.
-                if (this.InputTransactionRequest.Count > 0)
+                // The full read runs when either probe reported records, so an empty input table
+                // does not keep the output table from being read.
+                if (this.OutputTransactionRequest.Count > 0 || this.InputTransactionRequest.Count > 0)
                 {
                     foreach (TransactionRequest tr in this.InputTransactionRequest)
                     {

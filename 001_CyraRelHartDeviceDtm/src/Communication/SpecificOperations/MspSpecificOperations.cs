@@ -87,8 +87,7 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
 
             var deviceVariableResponses = new FdtList<TransactionResponse>();
             responses.ForEach(t => { if ((t as HartTransactionResponse).CommandNumber == DeviceVariableReadCmdNr) deviceVariableResponses.Add(t); });
-            // Device-variable replies are written to the offline dataset, except the maximum
-            // value, which MapReadDeviceVariableResponses looks up in the online dataset.
+            // Device-variable replies are written to the offline dataset.
             MapReadDeviceVariableResponses(deviceVariableResponses, _deviceModel.OfflineDataset);
 
             var ptInfoResponses = new FdtList<TransactionResponse>();
@@ -268,8 +267,8 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
         /// <summary>
         /// Reply layout: bytes 0-3 transducer serial number, byte 4 unit, floats at 5 (max), 9
         /// (min), 13 (minimum span) and 17 (damping), byte 21 classification, byte 22 family, bytes
-        /// 23-26 acquisition period, byte 27 properties. That is 28 bytes in all. Everything except
-        /// the maximum is written to ds.
+        /// 23-26 acquisition period, byte 27 properties. That is 28 bytes in all. Everything is
+        /// written to ds.
         /// </summary>
         public void MapReadDeviceVariableResponses(FdtList<TransactionResponse> responses, ParameterModelCore ds)
         {
@@ -297,7 +296,7 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
 
                     var unit = ds.ParameterAccess.GetParameter(unitId) as IValueProperties<int>;
                     var min = ds.ParameterAccess.GetParameter(minId) as IValueProperties<float>;
-                    var max = _deviceModel.OnlineDataset.ParameterAccess.GetParameter(maxId) as IValueProperties<float>;
+                    var max = ds.ParameterAccess.GetParameter(maxId) as IValueProperties<float>;
                     var damping = ds.ParameterAccess.GetParameter(dampingId) as IValueProperties<float>;
                     var transducerSn = ds.ParameterAccess.GetParameter(transducerSnId) as IValueProperties<uint>;
                     var minSpan = ds.ParameterAccess.GetParameter(minSpanId) as IValueProperties<float>;

@@ -87,9 +87,11 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
                     // Get Response
                     FdtList<TransactionResponse> responses = transactionJob.EndExecute(asyncResult);
                     // Both mappers receive the full combined reply list, so each must pick out
-                    // only its own replies; the Msp mapper runs even when no Msp requests were
-                    // added.
-                    this._mspOperations.MapResponses(responses);
+                    // only its own replies; the Msp mapper runs only when Msp requests were added.
+                    if (this._deviceDtmType.Contains("Msp"))
+                    {
+                        this._mspOperations.MapResponses(responses);
+                    }
                     this._mpcLinearizationOperations.MapResponses(responses);
                 }
                 catch (Exception e)
@@ -120,7 +122,7 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
                                delegate (ProgressInfo progressinfo, object asyncState)
                                {
                                    // Report transaciton progress
-                                   this.ReadDataJobProgress(progressinfo, asyncState, this._progressCallback);
+                                   this.ReadDataJobProgress(progressinfo, asyncState, this._progressCallback, "Writing Device Variables Parameters");
                                },
                                null);
 
@@ -177,13 +179,13 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
         /// Progress is forwarded only when both the info and the callback are present, so a null
         /// callback simply suppresses reporting.
         /// </summary>
-        private void ReadDataJobProgress(ProgressInfo progressinfo, object asyncState, ProgressCallback progressCallback)
+        private void ReadDataJobProgress(ProgressInfo progressinfo, object asyncState, ProgressCallback progressCallback, string message = "Reading Device Variables Parameters")
         {
             if (progressinfo != null && progressCallback != null)
             {
-                // The same message is shown for both reading and writing; only the percentage is
-                // carried over from the transaction's progress.
-                ProgressInfo progres = new ProgressInfo(progressinfo.PercentComplete) { Message = "Reading Device Variables Parameters" };
+                // Reading and writing each show their own message; only the percentage is carried
+                // over from the transaction's progress.
+                ProgressInfo progres = new ProgressInfo(progressinfo.PercentComplete) { Message = message };
                 progressCallback(progres, asyncState);
             }
         }
