@@ -103,8 +103,8 @@ namespace Frame
             {
                 "types", "functions", "info", "read Message DampingValue", "write Message FRAME ROUND", "write DampingValue 2.5",
                 "read Message DampingValue", "address 0", "device " + other, "connect", "disconnect", "device " + type, "connect",
-                "functions", "upload", "read Message DampingValue PollAddress", "write Message TO DEVICE", "download",
-                "write Message LOCAL ONLY", "upload", "read Message DampingValue", "deviceread Message DampingValue", "status",
+                "functions", "upload", "read Message DampingValue PollAddress", "write Message TO DEVICE", "write DampingValue 1.5", "download",
+                "write Message LOCAL ONLY", "write DampingValue 9", "upload", "read Message DampingValue", "deviceread Message DampingValue", "status",
                 "network", "process", "ports", "scan", "report", "disconnect"
             };
         }

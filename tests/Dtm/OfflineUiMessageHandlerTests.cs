@@ -22,14 +22,16 @@ namespace CyraRel.HartDevice.Dtm.Tests
             dtm.Component.DatasetSaved += () => saved++;
             Send(messaging, new RegisterPageRequest(Guid.Empty) { PageId = "page" });
 
-            var request = new GetControlDataRequest(Guid.Empty) { DataSource = MmSoftware.DtmManager.ParameterExposure.DataSource.Offline };
-            request.ParameterLookings.Add(new ParameterLookingInfo("Message"));
-            var response = (GetControlDataResponse)Send(messaging, request);
+            var response = (GetControlDataResponse)Send(messaging, new SetControlDataRequest(Guid.Empty) { ParameterId = "Message", Value = "EDITED" });
+            Assert.Equal("", dtm.Offline("Message"));
             DtmResponseMessage applied = Send(messaging, new ApplyChangesRequest(Guid.Empty) { Apply = true });
 
-            Assert.Single(response.ParameterInfos);
+            Assert.Equal("EDITED", Assert.Single(response.ParameterInfos).Value.Value);
             Assert.IsType<ApplyChangesResponse>(applied);
+            Assert.Equal("EDITED", dtm.Offline("Message"));
             Assert.Equal(1, saved);
+            var logs = (CyraRel.SharedLib.Dtm.DtmUiMessage.GetUserLogsResponse)Send(messaging, new CyraRel.SharedLib.Dtm.DtmUiMessage.GetUserLogsRequest(Guid.Empty));
+            Assert.Equal("EDITED", Assert.Single(logs.NewRecords).NewValue);
         }
 
         [Fact]

@@ -5,12 +5,11 @@
  * once the control loads. Closing runs the view model's close step, disposes the view model, then
  * completes the operation.
  */
+using Fdt;
 using Fdt.Deployment;
 using Fdt.Dtm;
-using Fdt.Dtm.CommonComponent.Configuration;
 using Fdt.Dtm.CommonComponent.Contract.Configuration;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
-using Fdt.Dtm.Resources;
 using Fdt.Dtm.Ui;
 using MmSoftware.DtmManager.Gui;
 using MmSoftware.DtmManager.Utils;

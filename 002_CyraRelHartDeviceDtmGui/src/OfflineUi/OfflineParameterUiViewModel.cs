@@ -707,8 +707,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi
 
             if (UiControl != null)
             {
-                // The Invoke goes to the dispatcher of the calling thread and runs synchronously.
-                Dispatcher.CurrentDispatcher.Invoke(() =>
+                // The Invoke goes to the control's own (UI) dispatcher and runs synchronously.
+                UiControl.Dispatcher.Invoke(() =>
                 {
                     ThemeSelector.SetCurrentThemeDictionary(UiControl, dictionaryString);
                     // The index is stored rather than the name, so a saved theme survives a

@@ -13,13 +13,11 @@ using Fdt;
 using Fdt.Deployment;
 using Fdt.Dtm;
 using Fdt.Dtm.Ui;
-using Fdt.Interfaces;
 using MmSoftware.DtmManager.Utils;
 using Fdt.Dtm.CommonComponent.Contract;
 using Fdt.Dtm.CommonComponent.Contract.Configuration;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Fdt.Frame;
-using Fdt.Interfaces.Logging;
 using MmSoftware.DtmManager.Gui;
 using OxyPlot;
 

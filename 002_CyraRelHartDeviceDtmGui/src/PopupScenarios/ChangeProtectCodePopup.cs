@@ -7,6 +7,7 @@
  * WizardScenarios in a single request.
  */
 using CyraRel.HartDevice.Dtm.Shared;
+using DtmUiMessage = CyraRel.HartDevice.Dtm.Shared.DtmUiMessage;
 using CyraRel.SharedLib.Dtm;
 using CyraRel.SharedLib.Dtm.Gui.Controls.PopupControls;
 using CyraRel.SharedLib.Dtm.PopupScenarios;

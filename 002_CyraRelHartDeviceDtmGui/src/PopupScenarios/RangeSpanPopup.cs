@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 
+using Fdt;
 using Fdt.Dtm;
 
 using CyraRel.HartDevice.Dtm.Shared.DtmUiMessage;

@@ -38,6 +38,7 @@ using System.Timers;
 using CyraRel.HartDevice.Dtm.Configuration;
 using CyraRel.HartDevice.Dtm.Shared.SilTest;
 using CyraRel.HartDevice.Dtm.Shared.SensorDisconnect;
+using DtmUiMessage = CyraRel.HartDevice.Dtm.Shared.DtmUiMessage;
 
 namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
 {

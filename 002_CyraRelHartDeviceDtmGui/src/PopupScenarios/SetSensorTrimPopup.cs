@@ -15,6 +15,7 @@ using System.Windows;
 using CyraRel.SharedLib.Dtm.Gui.Controls.PopupControls;
 using CyraRel.HartUniversal.Dtm.Commands;
 using CyraRel.HartDevice.Dtm.Shared;
+using DtmUiMessage = CyraRel.HartDevice.Dtm.Shared.DtmUiMessage;
 using System.Windows.Data;
 using System.Globalization;
 using Fdt;

@@ -29,7 +29,6 @@ using Fdt.Dtm;
 using Fdt.Frame.AuditTrail;
 using MmSoftware.DtmManager.Globalization;
 using MmSoftware.DtmManager.Gui.ViewModel;
-using MmSoftware.DtmManager.Gui.ViewModel.Popups;
 
 namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
 {

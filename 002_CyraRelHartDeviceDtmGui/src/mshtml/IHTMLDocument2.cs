@@ -9,10 +9,12 @@ namespace mshtml
     [Guid("332C4425-26CB-11D0-B483-00C04FD90119")]
     [TypeIdentifier]
     [ComImport]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface IHTMLDocument2 : IHTMLDocument
     {
         /// <summary>
-        /// Calls are dispatched by this ID, and value is passed as a variant.
+        /// The interface is dispatch-only, so calls go through IDispatch by this ID rather than
+        /// through a vtable slot; value is passed as a variant.
         /// </summary>
         [DispId(1065)]
         [MethodImpl(MethodImplOptions.InternalCall)]

@@ -1,10 +1,30 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.DtmUiMessages): how a control data request may be
-// cancelled: started by a timer, or part of a user procedure.
+// cancelled: started by a timer (the user interface may drop it), or part of a user procedure. The pages name
+// these two kinds in several ways; each name is one of the two.
 namespace MmSoftware.DtmManager.DtmUiMessages
 {
-    public enum CancellableUiRequest
+    public sealed class CancellableUiRequest
     {
-        AutoTriggered,
-        Procedure
+        public static readonly CancellableUiRequest AutoTriggered = new CancellableUiRequest(true);
+        public static readonly CancellableUiRequest Procedure = new CancellableUiRequest(false);
+        public static readonly CancellableUiRequest HiPriorityCancel = AutoTriggered;
+        public static readonly CancellableUiRequest RequestCanBeCancelled = AutoTriggered;
+        public static readonly CancellableUiRequest DoPleaseAllocationNotAvailableDomainAccessError = AutoTriggered;
+        public static readonly CancellableUiRequest Device = AutoTriggered;
+        public static readonly CancellableUiRequest YES = AutoTriggered;
+        public static readonly CancellableUiRequest OnlineData = AutoTriggered;
+        public static readonly CancellableUiRequest NotCancellable = Procedure;
+
+        private CancellableUiRequest(bool isCancellable)
+        {
+            this.IsCancellable = isCancellable;
+        }
+
+        public bool IsCancellable { get; }
+
+        public static class Type
+        {
+            public static readonly CancellableUiRequest Enabled = AutoTriggered;
+        }
     }
 }

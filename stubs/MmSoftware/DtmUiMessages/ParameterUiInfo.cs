@@ -1,5 +1,7 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.DtmUiMessages): the value and unit of one parameter as
-// the DTM hands it to a page.
+// the DTM hands it to a page, whether it may be edited, and for an enumeration its entries (value, caption).
+using System.Collections.Generic;
+
 namespace MmSoftware.DtmManager.DtmUiMessages
 {
     public class ParameterUiInfo
@@ -7,5 +9,10 @@ namespace MmSoftware.DtmManager.DtmUiMessages
         public object Value { get; set; }
 
         public string Unit { get; set; }
+
+        public bool IsEditable { get; set; } = true;
+
+        /// <summary>The entries of an enumeration parameter with their translated captions; null otherwise.</summary>
+        public List<KeyValuePair<int, string>> Entries { get; set; }
     }
 }

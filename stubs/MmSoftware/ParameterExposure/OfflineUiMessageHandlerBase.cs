@@ -1,10 +1,11 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.ParameterExposure): base of the handler of the offline user
 // interface. Each registered page edits its own working copy of the offline dataset; a page not registered shares
 // one working copy. It answers GetControlData (values and units from the working copy, or from the online dataset
-// for the other data sources), ApplyChanges (Guided: the page's working copy, otherwise all; applied changes are
-// saved) and RegisterPage.
+// for the other data sources), SetControlData (a value into the working copy), ApplyChanges (Guided: the page's
+// working copy, otherwise all; applied changes are saved) and RegisterPage.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 using Fdt;
 using Fdt.Dtm;
@@ -53,6 +54,11 @@ namespace MmSoftware.DtmManager.ParameterExposure
                 return this.GetControlData(controlData);
             }
 
+            if (request is SetControlDataRequest setControlData)
+            {
+                return this.SetControlData(setControlData);
+            }
+
             if (request is ApplyChangesRequest apply)
             {
                 return this.ApplyChanges(apply);
@@ -80,6 +86,24 @@ namespace MmSoftware.DtmManager.ParameterExposure
             }
 
             return response;
+        }
+
+        /// <summary>Sets the value in the page's working copy and answers with the value as the copy now holds it.</summary>
+        private DtmResponseMessage SetControlData(SetControlDataRequest request)
+        {
+            IParameter parameter = (this.GetWorkingCopy(request.InvokeId.ToString()) ?? this.SharedWorkingCopy()).ParameterAccess.GetParameter(request.ParameterId);
+            if (parameter == null || !((IBaseProperties)parameter).IsEditable)
+            {
+                return new ErrorResponse("The parameter " + request.ParameterId + " cannot be set.");
+            }
+
+            Type type = parameter.GetPropertyType((ushort)PropertyNames.VALUE);
+            ((IValueProperties)parameter).SetValue(request.Value is string text && type != typeof(string)
+                                                      ? TypeDescriptor.GetConverter(type).ConvertFromInvariantString(text)
+                                                      : request.Value);
+            var looking = new GetControlDataRequest(request.InvokeId) { DataSource = DataSource.Offline };
+            looking.ParameterLookings.Add(new ParameterLookingInfo(request.ParameterId));
+            return this.GetControlData(looking);
         }
 
         private DtmResponseMessage ApplyChanges(ApplyChangesRequest request)

@@ -5,13 +5,10 @@
  * reload the check boxes from the offline data set, so their ticks match the stored flags.
  */
 using Fdt;
-using Fdt.Datatypes.BasicBuildingBlocks;
 using Fdt.Dtm;
 using MmSoftware.DtmManager.DtmUiMessages;
-using MmSoftware.DtmManager.Gui.OfflineUI;
 using MmSoftware.DtmManager.Gui.ViewModel;
 using MmSoftware.DtmManager.ParameterExposure;
-using MmSoftware.DtmManager.Visualisation;
 
 namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages {
 

@@ -6,12 +6,10 @@
  */
 using CyraRel.SharedLib.Dtm;
 using Fdt;
-using Fdt.Datatypes.BasicBuildingBlocks;
+using Fdt.Dtm;
 using MmSoftware.DtmManager.DtmUiMessages;
-using MmSoftware.DtmManager.Gui.OfflineUI;
 using MmSoftware.DtmManager.Gui.ViewModel;
 using MmSoftware.DtmManager.ParameterExposure;
-using MmSoftware.DtmManager.Visualisation;
 
 namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages {
     public class DeviceRevisionsViewModel : PageViewModel {

@@ -11,14 +11,11 @@ using System.Windows;
 using CyraRel.SharedLib.Dtm;
 using CyraRel.HartDevice.Dtm.Configuration;
 using CyraRel.SharedLib.Dtm.Gui;
-using CyraRel.SharedLib.Dtm.Parameter;
 using Fdt;
-using Fdt.Datatypes.BasicBuildingBlocks;
+using Fdt.Dtm;
 using MmSoftware.DtmManager.DtmUiMessages;
-using MmSoftware.DtmManager.Gui.OfflineUI;
 using MmSoftware.DtmManager.Gui.ViewModel;
 using MmSoftware.DtmManager.ParameterExposure;
-using MmSoftware.DtmManager.Visualisation;
 
 namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages {
     public class HartOutputViewModel : PageViewModel {

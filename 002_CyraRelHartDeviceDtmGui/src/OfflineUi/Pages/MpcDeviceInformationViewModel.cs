@@ -9,7 +9,6 @@ using System;
 using Fdt;
 using Fdt.Dtm;
 using MmSoftware.DtmManager.DtmUiMessages;
-using MmSoftware.DtmManager.Gui.ViewCommand;
 using MmSoftware.DtmManager.Gui.ViewModel;
 using MmSoftware.DtmManager.ParameterExposure;
 using CyraRel.HartDevice.Dtm.Shared;

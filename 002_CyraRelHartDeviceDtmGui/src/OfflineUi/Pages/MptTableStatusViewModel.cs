@@ -8,11 +8,13 @@
  */
 using CyraRel.HartUniversal.Dtm;
 using CyraRel.MptSpecific.Dtm;
+using ParameterIds = CyraRel.MptSpecific.Dtm.ParameterIds;
 using MmSoftware.DtmManager.DtmUiMessages;
 using MmSoftware.DtmManager.Gui.ViewModel;
 using System;
 using System.Collections.ObjectModel;
 using CyraRel.HartDevice.Dtm.Shared.DtmUiMessage;
+using Fdt;
 using Fdt.Dtm;
 using MmSoftware.DtmManager.Globalization;
 
@@ -33,8 +35,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages
         }
 
         /// <summary>
-        /// In the code shown, the title is set only here, so it is assigned after the first culture
-        /// change.
+        /// Translates the title again after a culture change; CustomInitialize sets it first.
         /// </summary>
         private void CultureChanged(Object sender, EventArgs e)
         {
@@ -96,6 +97,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages
             TableNumbOfRecords.PropertyChanged += NumberOfRecordsChanged;
 
             this.DtmUiViewModel.CurrentCultureChanged += CultureChanged;
+            this.PageTitle = this.TranslateToken(_token);
 
         }
 

@@ -7,6 +7,7 @@
  */
 using CyraRel.MspSpecific.Dtm;
 using CyraRel.HartUniversal.Dtm;
+using ParameterIds = CyraRel.MspSpecific.Dtm.ParameterIds;
 using MmSoftware.DtmManager.DtmUiMessages;
 using MmSoftware.DtmManager.Gui.ViewModel;
 using System.Collections.ObjectModel;

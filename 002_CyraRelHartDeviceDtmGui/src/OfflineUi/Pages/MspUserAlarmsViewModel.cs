@@ -8,6 +8,7 @@
 using CyraRel.MspSpecific.Dtm;
 using Fdt;
 using Fdt.Dtm;
+using MmSoftware.DtmManager.DtmUiMessages;
 using MmSoftware.DtmManager.Gui.ViewModel;
 using MmSoftware.DtmManager.ParameterExposure;
 using System;

@@ -9,7 +9,6 @@
 using CyraRel.MpcSpecific.Dtm;
 using Fdt.Dtm;
 using MmSoftware.DtmManager.DtmUiMessages;
-using MmSoftware.DtmManager.Gui.OfflineUI;
 using MmSoftware.DtmManager.Gui.ViewModel;
 using MmSoftware.DtmManager.ParameterExposure;
 

@@ -7,7 +7,6 @@
 using Fdt;
 using Fdt.Dtm;
 using MmSoftware.DtmManager.DtmUiMessages;
-using MmSoftware.DtmManager.Gui.ViewCommand;
 using MmSoftware.DtmManager.Gui.ViewModel;
 using MmSoftware.DtmManager.ParameterExposure;
 using CyraRel.HartDevice.Dtm.Shared;

@@ -11,6 +11,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
     using CyraRel.HartUniversal.Dtm;
     using CyraRel.SharedLib.Dtm;
     using CyraRel.SharedLib.Dtm.Gui.Controls;
+    using Fdt;
     using Fdt.Dtm;
     using MmSoftware.DtmManager.DtmUiMessages;
     using MmSoftware.DtmManager.Gui.ViewModel;

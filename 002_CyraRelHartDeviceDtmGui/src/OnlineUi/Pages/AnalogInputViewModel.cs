@@ -22,6 +22,7 @@ using CyraRel.SharedLib.Dtm;
 
 using MmSoftware.DtmManager.Gui.ViewModel;
 
+using Fdt;
 using Fdt.Dtm;
 
 using MmSoftware.DtmManager.ParameterExposure;

@@ -18,6 +18,7 @@ using MpcParameterIds = CyraRel.MpcSpecific.Dtm.ParameterIds;
 
 using MmSoftware.DtmManager.Gui.ViewModel;
 
+using Fdt;
 using Fdt.Dtm;
 
 using MmSoftware.DtmManager.ParameterExposure;

@@ -111,7 +111,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
                     isParamVersionDone = true;
                     // Reads the newly added controls so they show device values at once instead of
                     // waiting for the next full refresh.
-                    RefreshControlData(ParameterExposure.DataSource.DtmItem);
+                    RefreshControlData(MmSoftware.DtmManager.ParameterExposure.DataSource.DtmItem);
                 }
             }
         }
@@ -160,7 +160,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
             // Each enumeration entry becomes a combo item whose caption is translated for the UI's
             // current culture and whose value is the raw entry value compared in
             // Filtration_PropertyChanged.
-            foreach (EnumerationEntry entry in ParametersEnumeration.FiltrationEntires)
+            foreach (EnumerationEntry entry in MpcSpecific.Dtm.ParametersEnumeration.FiltrationEntires)
             {
                 FiltrationItemsSource.Add(new ComboBoxItemViewModel
                 {
@@ -206,7 +206,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
                 // Reads from the DtmItem source only the parameter controls whose Refreshing flag
                 // is set, with a high-priority cancel request, and sends the replies to
                 // CyclicReadMessageHandler.
-                RefreshControlData(ParameterExposure.DataSource.DtmItem, CancellableUiRequest.HiPriorityCancel,
+                RefreshControlData(MmSoftware.DtmManager.ParameterExposure.DataSource.DtmItem, CancellableUiRequest.HiPriorityCancel,
                     model => model is ParameterControlViewModel && ((ParameterControlViewModel)model).Refreshing, CyclicReadMessageHandler);
             }
             catch

@@ -11,6 +11,7 @@
 using CyraRel.HartDevice.Dtm.Shared.DtmUiMessage;
 using CyraRel.HartLcd.Dtm;
 using CyraRel.HartUniversal.Dtm;
+using ParameterIds = CyraRel.HartUniversal.Dtm.ParameterIds;
 using MmSoftware.DtmManager.DtmUiMessages;
 using MmSoftware.DtmManager.Gui.ViewModel;
 using System;
@@ -106,7 +107,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
                 // Reads from the DtmItem source only those parameter controls whose Refreshing
                 // flag is set, with a high-priority cancel request, and routes the replies to
                 // CyclicReadMessageHandler rather than the default handler.
-                RefreshControlData(ParameterExposure.DataSource.DtmItem, CancellableUiRequest.HiPriorityCancel,
+                RefreshControlData(MmSoftware.DtmManager.ParameterExposure.DataSource.DtmItem, CancellableUiRequest.HiPriorityCancel,
                     model => model is ParameterControlViewModel && ((ParameterControlViewModel)model).Refreshing, CyclicReadMessageHandler);
             }
             catch

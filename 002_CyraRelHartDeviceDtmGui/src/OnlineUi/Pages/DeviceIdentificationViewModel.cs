@@ -14,7 +14,6 @@ using System.Windows;
 using CyraRel.HartUniversal.Dtm;
 using Fdt;
 using Fdt.Dtm;
-using Mms;
 using MmSoftware.DtmManager.DtmUiMessages;
 using MmSoftware.DtmManager.Gui.ViewModel;
 using MmSoftware.DtmManager.ParameterExposure;

@@ -17,6 +17,7 @@ using MmSoftware.DtmManager.DtmUiMessages;
 
 using MmSoftware.DtmManager.Gui.ViewModel;
 
+using Fdt;
 using Fdt.Dtm;
 
 using MmSoftware.DtmManager.ParameterExposure;

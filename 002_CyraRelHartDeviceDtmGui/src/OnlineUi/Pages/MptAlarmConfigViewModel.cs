@@ -11,10 +11,8 @@
 namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
 {
     using Fdt.Dtm;
-    using Fdt.Dtm.PageStubs;
     using MmSoftware.DtmManager.DtmUiMessages;
     using MmSoftware.DtmManager.Gui.ViewModel;
-    using MmSoftware.DtmManager.Gui.ViewModel.Factory;
     using MptSpecific.Dtm;
  
     /// <summary>

@@ -7,7 +7,6 @@
  */
 using Fdt;
 using Fdt.Dtm;
-using Mms;
 using MmSoftware.DtmManager.DtmUiMessages;
 using MmSoftware.DtmManager.Gui.ViewModel;
 using MmSoftware.DtmManager.ParameterExposure;

@@ -9,6 +9,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
 {
     using CyraRel.HartUniversal.Dtm;
     using CyraRel.SharedLib.Dtm;
+    using Fdt;
     using Fdt.Dtm;
     using MmSoftware.DtmManager.DtmUiMessages;
     using MmSoftware.DtmManager.Globalization;

@@ -10,7 +10,6 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
     using Fdt.Dtm;
     using MmSoftware.DtmManager.DtmUiMessages;
     using MmSoftware.DtmManager.Gui.ViewModel;
-    using MmSoftware.DtmManager.Gui.ViewModel.Factory;
     using MspSpecific.Dtm;
 
     public class MspAnalogOutputViewModel : PageViewModel

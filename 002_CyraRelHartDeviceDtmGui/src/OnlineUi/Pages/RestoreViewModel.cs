@@ -15,6 +15,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
     using CyraRel.HartDevice.Dtm.Shared.DtmUiMessage;
     using CyraRel.HartUniversal.Dtm;
     using CyraRel.SharedLib.Dtm;
+    using Fdt;
     using Fdt.Dtm;
     using MmSoftware.DtmManager.Gui.ViewModel;
     using MmSoftware.DtmManager.DtmUiMessages;

@@ -14,6 +14,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
     using CyraRel.HartDevice.Dtm.Shared.SilTest;
     using CyraRel.HartUniversal.Dtm;
     using CyraRel.SharedLib.Dtm;
+    using Fdt;
     using Fdt.Dtm;
     using MmSoftware.DtmManager.DtmUiMessages;
     using MmSoftware.DtmManager.Gui.ViewModel;

@@ -13,6 +13,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
     using CyraRel.SharedLib.Dtm.DtmUiMessage;
     using CyraRel.SharedLib.Dtm.Gui.Controls;
     using CyraRel.SharedLib.Dtm.Shared.DtmUiMessage;
+    using Fdt;
     using Fdt.Dtm;
     using Microsoft.Win32;
     using MmSoftware.DtmManager.DtmUiMessages;

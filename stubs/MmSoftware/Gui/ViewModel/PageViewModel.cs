@@ -1,12 +1,15 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.Gui.ViewModel): base of the view model of one page (or
-// popup) of a DTM user interface: its controls, and its requests to the DTM through the root view model.
+// popup) of a DTM user interface: its controls, and its requests to the DTM through the root view model. A value
+// the user edits in one of its parameter controls goes to the DTM as a SetControlDataRequest.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.Linq;
 using Fdt;
 using Fdt.Dtm;
 using MmSoftware.DtmManager.DtmUiMessages;
+using MmSoftware.DtmManager.Globalization;
 using MmSoftware.DtmManager.ParameterExposure;
 
 namespace MmSoftware.DtmManager.Gui.ViewModel
@@ -15,14 +18,21 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
     {
         private readonly Guid invokeId = Guid.NewGuid();
 
+        public PageViewModel()
+        {
+            this.ControlData.CollectionChanged += this.OnControlDataChanged;
+        }
+
         public DtmUiViewModel DtmUiViewModel { get; private set; }
 
         public ObservableCollection<ControlViewModel> ControlData { get; } = new ObservableCollection<ControlViewModel>();
 
-        /// <summary>Joins the page to its user interface, then builds its controls and runs its own set-up.</summary>
-        public void Initialize(DtmUiViewModel dtmUiViewModel)
+        /// <summary>Joins the page to its user interface and its DTM's events, then builds its controls and runs its
+        /// own set-up.</summary>
+        public void Initialize(IDtmUiViewModel dtmUiViewModel)
         {
-            this.DtmUiViewModel = dtmUiViewModel;
+            this.DtmUiViewModel = (DtmUiViewModel)dtmUiViewModel;
+            this.GetDtmUiMessaging().DtmSpecificEventOccured += this.HandleDtmSpecificEvent;
             this.CreateControlData();
             this.CustomInitialize();
         }
@@ -32,6 +42,11 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
         }
 
         protected virtual void CustomInitialize()
+        {
+        }
+
+        /// <summary>The page's view has been loaded (shown).</summary>
+        public virtual void PageControlLoaded()
         {
         }
 
@@ -66,16 +81,22 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
         {
         }
 
+        /// <summary>Reads all controls from the data set the user interface works on.</summary>
+        public void RefreshControlData()
+        {
+            this.RefreshControlData(this.DtmUiViewModel.OperationMode == OperationMode.Offline ? DataSource.Offline : DataSource.Device);
+        }
+
         public void RefreshControlData(DataSource dataSource)
         {
             this.RefreshControlData(dataSource, CancellableUiRequest.Procedure, control => true, this.DefaultMessageHandler);
         }
 
         /// <summary>Asks the DTM for the values of the parameter controls that pass <paramref name="filter"/>.</summary>
-        public void RefreshControlData(DataSource dataSource, CancellableUiRequest cancellable, Func<ControlViewModel, bool> filter, Action<IEnumerable<DtmResponseMessage>> callback)
+        public void RefreshControlData(DataSource dataSource, CancellableUiRequest cancellable, Predicate<ControlViewModel> filter, Action<IEnumerable<DtmResponseMessage>> callback)
         {
             var request = new GetControlDataRequest(this.GetInvokeId()) { DataSource = dataSource };
-            foreach (ParameterControlViewModel control in this.ControlData.Where(filter).OfType<ParameterControlViewModel>())
+            foreach (ParameterControlViewModel control in this.ControlData.Where(c => filter(c)).OfType<ParameterControlViewModel>())
             {
                 request.ParameterLookings.Add(new ParameterLookingInfo(control.Id));
             }
@@ -110,6 +131,34 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
         protected DtmUiMessaging GetDtmUiMessaging()
         {
             return this.DtmUiViewModel.GetDtmUiMessaging();
+        }
+
+        public string TranslateToken(ResourceToken token)
+        {
+            return this.DtmUiViewModel.TranslateToken(token);
+        }
+
+        public void LogException(string source, Exception exception)
+        {
+            this.DtmUiViewModel.LogException(source, exception);
+        }
+
+        private void OnControlDataChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            foreach (ParameterControlViewModel control in e.NewItems?.OfType<ParameterControlViewModel>() ?? Enumerable.Empty<ParameterControlViewModel>())
+            {
+                control.ValueEdited += this.OnValueEdited;
+            }
+        }
+
+        /// <summary>Hands the value the user entered to the DTM.</summary>
+        private void OnValueEdited(object sender, EventArgs e)
+        {
+            var control = (ParameterControlViewModel)sender;
+            this.SendRequestMessages(new FdtList<DtmRequestMessage>
+            {
+                new SetControlDataRequest(this.GetInvokeId()) { ParameterId = control.Id, Value = control.EditedValue }
+            });
         }
     }
 }

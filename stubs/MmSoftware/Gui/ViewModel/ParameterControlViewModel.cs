@@ -1,5 +1,8 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.Gui.ViewModel): a control that shows a parameter of the
-// DTM, with its unit.
+// DTM, with its unit. A value set from outside (by the user through the view, or by page code) is an edit: the
+// control is Modified, raises EditStarted, ValueEdited (the page sends it to the DTM) and EditFinished. Values the
+// DTM answers are taken over without an edit.
+using System;
 using MmSoftware.DtmManager.DtmUiMessages;
 
 namespace MmSoftware.DtmManager.Gui.ViewModel
@@ -7,10 +10,20 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
     public class ParameterControlViewModel : ControlViewModel
     {
         private string unit;
+        private bool visible = true;
+        private bool enabled = true;
+        private bool modified;
 
         public ParameterControlViewModel(string id) : base(id)
         {
         }
+
+        public event EventHandler EditStarted;
+
+        public event EventHandler EditFinished;
+
+        /// <summary>Raised when the user (or page code) changed the value; the page hands it to the DTM.</summary>
+        internal event EventHandler ValueEdited;
 
         /// <summary>Whether cyclic reads take this control in; cleared while the user edits it.</summary>
         public bool Refreshing { get; set; } = true;
@@ -21,6 +34,31 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
             set { this.SetProperty(ref this.unit, value); }
         }
 
+        public bool Visible
+        {
+            get { return this.visible; }
+            set { this.SetProperty(ref this.visible, value); }
+        }
+
+        /// <summary>False when the DTM marks the parameter as not editable.</summary>
+        public bool Enabled
+        {
+            get { return this.enabled; }
+            set { this.SetProperty(ref this.enabled, value); }
+        }
+
+        /// <summary>True once the value was edited and not yet read again from the DTM.</summary>
+        public bool Modified
+        {
+            get { return this.modified; }
+            set { this.SetProperty(ref this.modified, value); }
+        }
+
+        public ControlSyncState SyncState { get; set; }
+
+        /// <summary>The edited value as the DTM takes it.</summary>
+        internal virtual object EditedValue => null;
+
         /// <summary>Takes over what the DTM answered for this parameter.</summary>
         internal virtual void Apply(ParameterUiInfo info)
         {
@@ -28,6 +66,17 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
             {
                 this.Unit = info.Unit;
             }
+
+            this.Enabled = info.IsEditable;
+            this.Modified = false;
+        }
+
+        protected void OnEdited()
+        {
+            this.Modified = true;
+            this.EditStarted?.Invoke(this, EventArgs.Empty);
+            this.ValueEdited?.Invoke(this, EventArgs.Empty);
+            this.EditFinished?.Invoke(this, EventArgs.Empty);
         }
     }
 }

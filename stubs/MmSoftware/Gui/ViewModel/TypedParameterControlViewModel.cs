@@ -15,10 +15,17 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
         {
         }
 
+        /// <summary>Setting a new value is an edit (see ParameterControlViewModel).</summary>
         public T Value
         {
             get { return this.value; }
-            set { this.SetProperty(ref this.value, value); }
+            set
+            {
+                if (this.SetProperty(ref this.value, value))
+                {
+                    this.OnEdited();
+                }
+            }
         }
 
         public CultureInfo CurrentCulture
@@ -27,16 +34,18 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
             set { this.SetProperty(ref this.currentCulture, value); }
         }
 
+        internal override object EditedValue => this.value;
+
         internal override void Apply(ParameterUiInfo info)
         {
             base.Apply(info);
             if (info.Value is T typed)
             {
-                this.Value = typed;
+                this.SetProperty(ref this.value, typed, nameof(this.Value));
             }
             else if (info.Value != null)
             {
-                this.Value = (T)Convert.ChangeType(info.Value, typeof(T), this.CurrentCulture);
+                this.SetProperty(ref this.value, (T)Convert.ChangeType(info.Value, typeof(T), this.CurrentCulture), nameof(this.Value));
             }
         }
     }

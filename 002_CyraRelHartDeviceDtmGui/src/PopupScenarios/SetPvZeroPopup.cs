@@ -1,0 +1,117 @@
+/*
+ * Runs a three-slide wizard that sets the primary variable to zero (HART command 43, Set Primary
+ * Variable Zero) with the pressure now applied. The first slide explains the function, the second
+ * warns to calibrate only with a stable pressure, and the third slide's Execute button sends the
+ * command and closes the wizard.
+ */
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+
+using Fdt;
+using Fdt.Dtm;
+
+using CyraRel.HartDevice.Dtm.Shared.DtmUiMessage;
+
+using CyraRel.SharedLib.Dtm;
+using CyraRel.SharedLib.Dtm.PopupScenarios;
+using CyraRel.SharedLib.Dtm.Gui.Controls.PopupControls;
+
+namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
+{
+    public class SetPvZeroPopup : WizardScenarioModel
+    {
+        #region Constructor
+
+        public SetPvZeroPopup(WizardScenarios wizardScenarios)
+        {
+            Title = "SetPvZero";
+
+            WizardScenarios = wizardScenarios;
+
+            // First slide
+            var standardPopup = new StandardPopup();
+
+            standardPopup.TextLine1.SetBinding(
+                TextBlock.TextProperty,
+                GenerateTranslationBindingSource(standardPopup.TextLine1, standardPopup, Title + "_Slide1_Line1")
+            );
+            standardPopup.TextLine2.SetBinding(
+                TextBlock.TextProperty,
+                GenerateTranslationBindingSource(standardPopup.TextLine2, standardPopup, "PressNextToStart")
+            );
+
+            Slides.Add(new WizardSlide
+            {
+                Slide = standardPopup,
+
+                NextBtnVisible = Visibility.Visible,
+                NextBtnEnabled = true,
+                PreviousBtnVisible = Visibility.Hidden,
+                PreviousBtnEnabled = false,
+                NextBtn = new CommandHandler<object>(wizardScenarios.GoToNext),
+                PreviousBtn = new CommandHandler(wizardScenarios.GoToPrevious, true)
+            });
+
+            // Warning slide
+            standardPopup = new StandardPopup();
+
+            standardPopup.TextLine1.SetBinding(
+                TextBlock.TextProperty,
+                GenerateTranslationBindingSource(standardPopup.TextLine1, standardPopup, "WARN_SensorCalibration")
+            );
+            Slides.Add(new WizardSlide
+            {
+                Slide = standardPopup,
+
+                NextBtnVisible = Visibility.Visible,
+                NextBtnEnabled = true,
+                PreviousBtnVisible = Visibility.Visible,
+                PreviousBtnEnabled = true,
+                NextBtn = new CommandHandler<object>(wizardScenarios.GoToNext),
+                PreviousBtn = new CommandHandler(wizardScenarios.GoToPrevious, true)
+            });
+
+            // Last slide: its Next button reads Execute and sends the command.
+            standardPopup = new StandardPopup();
+
+            standardPopup.TextLine1.SetBinding(
+                TextBlock.TextProperty,
+                GenerateTranslationBindingSource(standardPopup.TextLine1, standardPopup, Title + "_Slide2")
+            );
+            Slides.Add(new WizardSlide
+            {
+                Slide = standardPopup,
+
+                NextBtnVisible = Visibility.Visible,
+                NextBtnEnabled = true,
+                NextBtnContent = nameof(Execute),
+                PreviousBtnVisible = Visibility.Visible,
+                PreviousBtnEnabled = true,
+                NextBtn = new CommandHandler<object>(Execute),
+                PreviousBtn = new CommandHandler(wizardScenarios.GoToPrevious, true)
+            });
+        }
+
+        #endregion Constructor
+
+        #region Private Helpers
+
+        private void Execute(object arg)
+        {
+            var callbackList = new FdtList<DtmRequestMessage>();
+
+            // The command has no request data; the empty parameter id asks for no read afterwards.
+            callbackList.Add(new ExecuteCommandRequest(WizardScenarios.WizardPopupViewModel.GetCustomPageInvokeId())
+            {
+                ParameterIds = new List<string>() { "" },
+                PageVM = WizardScenarios.WizardPopupViewModel,
+                CommandId = 43
+            });
+
+            WizardScenarios.ExecuteAndClose(callbackList);
+        }
+
+        #endregion Private Helpers
+    }
+}

@@ -1,0 +1,29 @@
+// Stand-in for the FDT common components (Fdt.Deployment): marks the class of a user interface function of the
+// DTM, by its kind or by its function id.
+using System;
+
+namespace Fdt.Deployment
+{
+    public enum DtmUserInterfaceFunctionTypeId
+    {
+        ConfigurationUi
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public class DtmUserInterfaceFunctionAttribute : Attribute
+    {
+        public DtmUserInterfaceFunctionAttribute(DtmUserInterfaceFunctionTypeId typeId)
+        {
+            this.TypeId = typeId;
+        }
+
+        public DtmUserInterfaceFunctionAttribute(int functionId)
+        {
+            this.FunctionId = functionId;
+        }
+
+        public new DtmUserInterfaceFunctionTypeId TypeId { get; }
+
+        public int FunctionId { get; }
+    }
+}

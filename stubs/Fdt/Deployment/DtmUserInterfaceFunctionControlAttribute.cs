@@ -1,0 +1,23 @@
+// Stand-in for the FDT common components (Fdt.Deployment): the kind of control a user interface function hands
+// the frame.
+using System;
+
+namespace Fdt.Deployment
+{
+    public enum UiControlType
+    {
+        Html,
+        FramePlugin
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public class DtmUserInterfaceFunctionControlAttribute : Attribute
+    {
+        public DtmUserInterfaceFunctionControlAttribute(UiControlType controlType)
+        {
+            this.ControlType = controlType;
+        }
+
+        public UiControlType ControlType { get; }
+    }
+}
