@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
+using System.Linq;
 using Fdt;
 using Fdt.Dtm;
 using MmSoftware.DtmManager.DtmUiMessages;
@@ -80,7 +81,10 @@ namespace MmSoftware.DtmManager.ParameterExposure
                     response.ParameterInfos[looking] = new ParameterUiInfo
                     {
                         Value = parameter.GetProperty((ushort)PropertyNames.VALUE),
-                        Unit = this.DeviceModel.ResourceProvider.TranslateToken((parameter as IBaseProperties)?.Unit)
+                        Unit = this.DeviceModel.ResourceProvider.TranslateToken((parameter as IBaseProperties)?.Unit),
+                        IsEditable = ((IBaseProperties)parameter).IsEditable,
+                        Entries = (parameter as EnumerationTypeParameter)?.Entries
+                            .Select(e => new KeyValuePair<int, string>(e.Value, this.DeviceModel.ResourceProvider.TranslateToken(e.Caption))).ToList()
                     };
                 }
             }
