@@ -202,8 +202,9 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi
         /// <summary>
         /// The family pages, by the parameter ids they read: MPC pages use the MPC ids (analog
         /// output, trims, temperatures, HART 7 others, alarm configuration), MPT pages the MPT ids,
-        /// MSP the MSP output and alarm ids. Then the pages every family shows after them, and the
-        /// requests for the device model's resources and the device revision.
+        /// MSP the MSP output and alarm ids; a SAFETY device name adds the family's SIL proof test.
+        /// Then the pages every family shows after them, and the requests for the device model's
+        /// resources and the device revision.
         /// </summary>
         private void InsertSpecificPages()
         {
@@ -216,12 +217,21 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi
                 AddPage("Temperatures", "Temperatures", typeof(Pages.MpcTemperatures), new Pages.MpcTemperaturesViewModel());
                 AddPage("Others", "Others", typeof(Pages.MpcOthers), new Pages.MpcOthersViewModel());
                 AddPage("AlarmsConfig", "AlarmsConfig", typeof(Pages.AlarmsConfig), new Pages.AlarmsConfigViewModel());
+                if (DeviceName.Contains("SAFETY"))
+                {
+                    AddPage("SilProofTest", "SilProofTest", typeof(Pages.SilProofTest), new Pages.SilProofTestViewModel());
+                }
             }
             else if (electronicType.Contains("Mpt"))
             {
                 AddPage("AnalogOutputCalib", "AnalogOutputCalib", typeof(Pages.MptAnalogOutputCalib), new Pages.MptAnalogOutputCalibViewModel());
+                AddPage("SensorTrim", "SensorTrim", typeof(Pages.MptSensorTrim), new Pages.MptSensorTrimViewModel());
                 AddPage("Temperatures", "Temperatures", typeof(Pages.MptTemperatures), new Pages.MptTemperaturesViewModel());
                 AddPage("AlarmConfig", "AlarmConfig", typeof(Pages.MptAlarmConfig), new Pages.MptAlarmConfigViewModel());
+                if (DeviceName.Contains("SAFETY"))
+                {
+                    AddPage("SilProofTest", "SilProofTest", typeof(Pages.MptSilProofTest), new Pages.MptSilProofTestViewModel());
+                }
             }
             else if (electronicType.Contains("Msp"))
             {

@@ -168,7 +168,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
                     ConnectionBackTest();
 
                     // The status cell gets the positive or negative token chosen from Result as it
-                    // stands at the moment the slide loads.
+                    // stands at the moment the slide loads; a failed check sets it to negative.
                     slideResult.TextLine1Right.SetBinding(TextBlock.TextProperty, GenerateTranslationBindingSource(
                      slideResult.TextLine1Left, slideResult, ResultValues[0].Result ? SilTestConstants.PositiveToken : SilTestConstants.NegativeToken));
                 };
@@ -312,9 +312,9 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
                     }
                     else if (code == -2) // Command not implemented
                     {
-                        // A code of -2 is shown with the text for response code -1, and Result is
-                        // left unchanged here too.
-                        WizardScenarios.WizardPopupViewModel.DeviceResponse = HartCommandExtensions.GetTranlatatedTextForResponseCode(cmd, -1);
+                        // A code of -2 is shown with the text of response code 64 (command not
+                        // implemented), and Result is left unchanged here too.
+                        WizardScenarios.WizardPopupViewModel.DeviceResponse = HartCommandExtensions.GetTranlatatedTextForResponseCode(cmd, 64);
                     }
                     else
                     {
@@ -329,8 +329,10 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
                      slideResult.TextBlock, slideResult, Title + "_ResponseFailed"));
 
                     // A failed connection check overrides a pass that was recorded during the
-                    // loop.
+                    // loop, in the status and in the row's status cell.
                     ResultValues[0].Result = false;
+                    slideResult.TextLine1Right.SetBinding(TextBlock.TextProperty, GenerateTranslationBindingSource(
+                     slideResult.TextLine1Right, slideResult, SilTestConstants.NegativeToken));
                 }
                 else
                 {

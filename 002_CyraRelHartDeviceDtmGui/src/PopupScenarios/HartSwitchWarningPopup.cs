@@ -7,6 +7,7 @@
 using System.Windows;
 using System.Windows.Controls;
 
+using Fdt;
 using Fdt.Dtm;
 
 using CyraRel.HartDevice.Dtm.Shared.DtmUiMessage;
@@ -56,9 +57,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
 
         private void Execute(object arg)
         {
-            // No request list is built here, so null is passed to ExecuteAndClose, unlike the
-            // range popups.
-            WizardScenarios.ExecuteAndClose(null);
+            // No request is sent; an empty list, as the other popups pass, only closes the popup.
+            WizardScenarios.ExecuteAndClose(new FdtList<DtmRequestMessage>());
         }
 
         #endregion Private Helpers

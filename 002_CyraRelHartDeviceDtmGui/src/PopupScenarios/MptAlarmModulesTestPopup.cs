@@ -3,8 +3,9 @@
  * slide and a result slide. When the execution slide loads it disables Next and sends command 189.
  * ExecutionResponseAction then turns the device's answer into the stored outcome and re-enables
  * Next. When the result slide loads it sends command 1 to check that communication has returned,
- * and shows Positive or Negative from the outcome stored earlier. The Done button saves that
- * outcome and a result table as a safety test status update, then closes the popup.
+ * and shows Positive or Negative from the outcome stored earlier, Negative once that check fails.
+ * The Done button saves that outcome and a result table as a safety test status update, then
+ * closes the popup.
  */
 using MmSoftware.DtmManager.Globalization;
 using System.Diagnostics.CodeAnalysis;
@@ -168,8 +169,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
                 ConnectionBackTest();
 
                 // The Positive or Negative text comes from the outcome set by the command 189
-                // response, not from the command 1 check, and anything other than true shows
-                // Negative.
+                // response, and anything other than true shows Negative; a failed command 1
+                // check sets it to Negative afterwards.
                 slideResult.TextLine1Right.SetBinding(
                 TextBlock.TextProperty,
                 GenerateTranslationBindingSource(
@@ -273,7 +274,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
         /// Hides the progress indicator and clears DeviceResponse on every response. With code 0,
         /// command 189 records Negative and command 1 reports a correct response. With code -1,
         /// command 189 records Positive. Any other code for command 189 shows the translated
-        /// response text and leaves the outcome unchanged.
+        /// response text and leaves the outcome unchanged. A failed command 1 records Negative.
         /// </summary>
         private void ExecutionResponseAction(int cmd, int? code, byte[] resposneBuffer)
         {
@@ -347,7 +348,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
                 return;
             }
 
-            // A non-zero code for command 1 means communication did not come back as expected.
+            // A non-zero code for command 1 means communication did not come back as expected,
+            // so the test is recorded as Negative, in the status and in the row's status cell.
             if (cmd == 1)
             {
                 slideResult.TextBlock.SetBinding(
@@ -356,6 +358,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
                                     slideResult.TextBlock,
                                     slideResult,
                                     basicTitle + "_ResponseFailed"));
+                ResultValues[0].Result = false;
+                slideResult.TextLine1Right.SetBinding(TextBlock.TextProperty, GenerateTranslationBindingSource(slideResult.TextLine1Right, slideResult, "Negative"));
                 return;
             }
 

@@ -33,9 +33,12 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
         /// </summary>
         private byte[] CommunicationData;
         /// <summary>
-        ///  Tłumaczenia nazwy opcji resetowania trim
+        ///  Tłumaczenia nazwy opcji resetowania trim, in the order of ResetTrim_Slide1_Line1:
+        ///  sensor, D/A (analog output) and zero (pressure) trim.
         /// </summary>
-        private ResourceToken[] TrimTokens;
+        private ResourceToken[] TrimTokens = { new ResourceToken("", "ResetTrim_UndoSensorTrim"),
+                                               new ResourceToken("", "ResetTrim_UndoAnalogOutputTrim"),
+                                               new ResourceToken("", "ResetTrim_UndoZeroTrim") };
         /// <summary>
         /// Indeks zaznaczonej opcji
         /// </summary>

@@ -98,10 +98,10 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
         /// </summary>
         private float TempPvIret;
         /// <summary>
-        /// Set by the polling loops right after sending a read, and cleared by the callback once
-        /// TempPvIret holds the reply.
+        /// Set by the polling loops just before sending a read, so a reply that comes back at once
+        /// is not overwritten, and cleared by the callback once TempPvIret holds the reply.
         /// </summary>
-        private bool WaitOnPvIret;
+        private volatile bool WaitOnPvIret;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="SensorDisconnectTestPopup"/> class.
@@ -320,8 +320,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
 
         /// <summary>
         /// Polls the loop current with command 237 about once a second until a reading exceeds the
-        /// limit (returns true) or 12 s pass (returns false). Each poll sends a request, sets
-        /// WaitOnPvIret and spins until the callback clears the flag. A reading at or below the
+        /// limit (returns true) or 12 s pass (returns false). Each poll sets WaitOnPvIret, sends a
+        /// request and spins until the callback clears the flag. A reading at or below the
         /// limit leads to another request. Example: readings of 3.0 then 4.0 mA return true on the
         /// second poll.
         /// </summary>
@@ -350,9 +350,9 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
                 };
 
                 commandsToExecute.Add(execCommandRequest);
+                WaitOnPvIret = true; //wait for response from server
                 this.WizardScenarios.Execute(commandsToExecute);
 
-                WaitOnPvIret = true; //wait for response from server
                 while(isTimeout==false)
                 {
                     // Once the callback has stored a reading, a pending cancellation throws.
@@ -399,9 +399,9 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
                 };
 
                 commandsToExecute.Add(execCommandRequest);
+                WaitOnPvIret = true; //wait for response from server
                 this.WizardScenarios.Execute(commandsToExecute);
 
-                WaitOnPvIret = true; //wait for response from server
                 while (isTimeout == false)
                 {
                     // Cancellation is checked on every spin, so a failed read, which cancels the

@@ -140,13 +140,13 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
             slideReadWrite = new StandardReadWriteParamPopup();
 
             slideReadWrite.TextLine1.SetBinding(TextBlock.TextProperty,
-    GenerateTranslationBindingSource(slideReadWrite.TextLine1, slideReadWrite, "LowSensTrim_Slide4_Line1"));
+    GenerateTranslationBindingSource(slideReadWrite.TextLine1, slideReadWrite, "UpperSensTrim_Slide4_Line1"));
 
             // The upper box shows the current online value through a binding supplied by
             // WizardScenarios. The user's new value goes in the second box.
             slideReadWrite.TextBoxL1.SetBinding(TextBox.TextProperty, wizardScenarios.GetBindingOnlineParameter1Value());
             slideReadWrite.TextLine2.SetBinding(TextBlock.TextProperty,
-    GenerateTranslationBindingSource(slideReadWrite.TextLine2, slideReadWrite, "LowSensTrim_Slide4_Line2"));
+    GenerateTranslationBindingSource(slideReadWrite.TextLine2, slideReadWrite, "UpperSensTrim_Slide4_Line2"));
 
             // Setting Source to this popup keeps the binding independent of the slide's
             // DataContext. The PropertyChanged trigger pushes each keystroke instead of waiting

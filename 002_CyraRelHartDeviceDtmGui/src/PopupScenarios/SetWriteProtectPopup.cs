@@ -36,9 +36,10 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
         /// </summary>
         private byte[] CommunicationData;
         /// <summary>
-        ///  Tłumaczenia nazwy WriteProtect 
+        ///  Tłumaczenia nazwy WriteProtect; index 0 unlocks and 1 locks, as the protection
+        ///  state's entries (Unblocked 0, Blocked 1).
         /// </summary>
-        private ResourceToken[] LockTokens;
+        private ResourceToken[] LockTokens = { new ResourceToken("", "SetProtect_Unlocked"), new ResourceToken("", "SetProtect_Locked") };
         /// <summary>
         /// Indeks zaznaczonej opcji
         /// </summary>

@@ -35,14 +35,14 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
         /// Order matters: a token's position is the byte Execute sends, so the third token (index
         /// 2) is sent as 2. Adding, removing or reordering tokens changes the values sent.
         /// </summary>
-        private ResourceToken[] TrimTokens = new ResourceToken[]{ new ResourceToken("CURVE_CUSTOM", ""),
-                                                              new ResourceToken("CURVE_LINEAR", ""),
-                                                              new ResourceToken("CURVE_SQUARE_ROOT", ""),
-                                                              new ResourceToken("CURVE_FLOW_2_X", ""),
-                                                              new ResourceToken("CURVE_FLOW_2_85", ""),
-                                                              new ResourceToken("CURVE_FLOW_2_466", ""),
-                                                              new ResourceToken("CURVE_FLOW_5_X", ""),
-                                                              new ResourceToken("CURVE_FLOW_5_7", "") };
+        private ResourceToken[] TrimTokens = new ResourceToken[]{ new ResourceToken("", "CURVE_CUSTOM"),
+                                                              new ResourceToken("", "CURVE_LINEAR"),
+                                                              new ResourceToken("", "CURVE_SQUARE_ROOT"),
+                                                              new ResourceToken("", "CURVE_FLOW_2_X"),
+                                                              new ResourceToken("", "CURVE_FLOW_2_85"),
+                                                              new ResourceToken("", "CURVE_FLOW_2_466"),
+                                                              new ResourceToken("", "CURVE_FLOW_5_X"),
+                                                              new ResourceToken("", "CURVE_FLOW_5_7") };
         /// <summary>
         /// Holds the translated text of each TrimToken, one per token and in the same order. Items
         /// are replaced in place on a culture change, so positions never shift.

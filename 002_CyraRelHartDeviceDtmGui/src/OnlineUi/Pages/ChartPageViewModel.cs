@@ -65,8 +65,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
                 _cyclicReadTimer.Change(_timerTick, -1);
             }
             // A new plot on every load, so earlier points are dropped; the historical request
-            // below refills it.
-            _chartComponent = new PlotViewModel();
+            // below refills it. Set through the property, so the view binds to the new plot.
+            ChartComponent = new PlotViewModel();
             ExportCommand = new CommandHandler(ExportDataRequest, true);
             GetHistoricalChartData();
         }

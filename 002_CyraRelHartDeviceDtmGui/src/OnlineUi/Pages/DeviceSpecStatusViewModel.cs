@@ -391,10 +391,10 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
 
                     _notInitializedWaitToRefresh = ((InitDiagnosticDeviceResponse)dtmResponseMessage).Success;
 
-                    // AddedAdditionalParams limits this block to one run; the two CPU revision
-                    // controls are added only when the electronic type of the device name is
-                    // exactly "Mpc5".
-                    if (_notInitializedWaitToRefresh == false && AddedAdditionalParams == false)
+                    // AddedAdditionalParams limits this block to one run after a successful init;
+                    // the two CPU revision controls are added only when the electronic type of
+                    // the device name is exactly "Mpc5".
+                    if (_notInitializedWaitToRefresh && AddedAdditionalParams == false)
                     {
                         if (DeviceCasing.GetDtmElectrnicType(((OnlineParameterUiViewModel)DtmUiViewModel).DeviceName) == "Mpc5")
                         {

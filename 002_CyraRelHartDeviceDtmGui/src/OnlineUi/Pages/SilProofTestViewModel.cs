@@ -112,8 +112,9 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
         /// <summary>
         /// Position matters: the test methods pick popup keys by index (1 to 5), and
         /// GenerateSilReport and PreparationTest index SilTestVM.Tests with the same numbering.
+        /// The MPT page sets its own tests in its constructor, with the same positions 0 and 5.
         /// </summary>
-        private string[] TestIds = new string[]
+        protected string[] TestIds = new string[]
             {
                 "ReadInfoVerifyConn",
                 "AOLoopTest",

@@ -83,8 +83,9 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
                                         { 
                                             // Tells the DTM how many records the list already
                                             // holds: for example 0 on the first load, or 25 on a
-                                            // later load after a first response added 25 records.
-                                            CurrentNumberOfRecords           = ParameterChangesControlVM.LogCollection.Count
+                                            // later load after a first response added 25 records;
+                                            // 0 while no resource provider has built the list.
+                                            CurrentNumberOfRecords           = ParameterChangesControlVM?.LogCollection.Count ?? 0
                                         }
                                     });
 

@@ -23,11 +23,11 @@ namespace CyraRel.HartDevice.Dtm.Gui.SilTest.SilReport
             base.Initialize(dtmVM);
             _silTestModel = silTestModel;
             WebControl = new WebBrowser();
-            // Test names containing "Mpt" use the Mpt folder and all others use Mpc. The culture
-            // name picks the language subfolder, so Mpt with de-DE ends in
-            // SilReadMe\Mpt/de-DE/html/Sil.html under the DTM root path. The cast requires dtmVM
-            // to implement ICurrentCultureInfo.
-            string deviceDir = _silTestModel.TestName.Contains("Mpt") ? "\\Mpt" : "\\Mpc";
+            // Device names containing "Mpt" use the Mpt folder and all others use Mpc (the test
+            // name is the same on both SIL pages). The culture name picks the language subfolder,
+            // so Mpt with de-DE ends in SilReadMe\Mpt/de-DE/html/Sil.html under the DTM root path.
+            // The cast requires dtmVM to implement ICurrentCultureInfo.
+            string deviceDir = DtmUiViewModel.DeviceName.Contains("Mpt") ? "\\Mpt" : "\\Mpc";
             var newspath = String.Format("file:///{0}/{1}/html/Sil.html",
                 $"{Preferences.DtmsRootPath}\\SilReadMe{deviceDir}", ((ICurrentCultureInfo)dtmVM).CurrentCulture.CompareInfo.Name);
             WebControl.Navigate(newspath);

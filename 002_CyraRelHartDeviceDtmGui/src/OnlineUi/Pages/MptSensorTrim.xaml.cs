@@ -1,0 +1,22 @@
+/*
+ * Page view; its markup binds the controls and commands of its page view model, which the page
+ * selector sets as its DataContext.
+ */
+namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
+{
+    using System.Windows.Controls;
+
+    /// <summary>
+    /// Interaction logic for MptSensorTrim.xaml.
+    /// </summary>
+    public partial class MptSensorTrim : UserControl
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="MptSensorTrim" /> class.
+        /// </summary>
+        public MptSensorTrim()
+        {
+            this.InitializeComponent();
+        }
+    }
+}
