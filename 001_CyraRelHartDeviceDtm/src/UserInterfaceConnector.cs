@@ -7,16 +7,17 @@ namespace CyraRel.HartDevice.Dtm
     /// <summary>
     /// Connects the DTM's user interface functions: 5 (offline parameters) and 6 (online parameters) are the classes of
     /// the GUI assembly that carry [DtmUserInterfaceFunction] with these ids. The GUI assembly references this one, so
-    /// its classes are bound by name. Requests of function 5 go to the OfflineUiMessageHandler; function 6 has no
-    /// message handler yet.
+    /// its classes are bound by name. Requests of function 5 go to the OfflineUiMessageHandler, those of function 6 to
+    /// the OnlineUiMessageHandler, which shares the offline one's preferences and user change log.
     /// </summary>
     public class UserInterfaceConnector : UserInterfaceAdapterBase
     {
         public UserInterfaceConnector(DeviceModelBase deviceModel)
             : base(deviceModel)
         {
-            BindUiFunction(Constants.OfflineParameterUiFunctionId, "CyraRel.HartDevice.Dtm.Gui.OfflineUi.OfflineParameterUiFunction, CyraRel.HartDevice.Dtm.Gui", new OfflineUiMessageHandler(deviceModel));
-            BindUiFunction(Constants.OnlineParameterUiFunctionId, "CyraRel.HartDevice.Dtm.Gui.OnlineUi.OnlineParameterUiFunction, CyraRel.HartDevice.Dtm.Gui", null);
+            var offlineHandler = new OfflineUiMessageHandler(deviceModel);
+            BindUiFunction(Constants.OfflineParameterUiFunctionId, "CyraRel.HartDevice.Dtm.Gui.OfflineUi.OfflineParameterUiFunction, CyraRel.HartDevice.Dtm.Gui", offlineHandler);
+            BindUiFunction(Constants.OnlineParameterUiFunctionId, "CyraRel.HartDevice.Dtm.Gui.OnlineUi.OnlineParameterUiFunction, CyraRel.HartDevice.Dtm.Gui", new OnlineUiMessageHandler(deviceModel, offlineHandler));
         }
 
         /// <summary>

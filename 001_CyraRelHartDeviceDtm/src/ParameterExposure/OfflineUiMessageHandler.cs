@@ -92,6 +92,13 @@ namespace CyraRel.HartDevice.Dtm.ParameterExposure
             return respons; 
             
         }
+        /// <summary>
+        /// Adds changes made elsewhere (the online user interface writes to the device) to the user change log.
+        /// </summary>
+        internal void AddUserLogs(IEnumerable<ParamChangeLog> logs)
+        {
+            _paramChangeLogsArray.AddRange(logs);
+        }
         private DtmResponseMessage HandleUpdateLinearParametersRequest(UpdateLinearParametersRequest updateRequest)
         {
             string type = "";
@@ -169,7 +176,7 @@ namespace CyraRel.HartDevice.Dtm.ParameterExposure
                 // The time uses the current culture's format, so the file depends on the machine's
                 // regional settings.
                 row += (log.Time.ToString() + delimiter);
-                row += (log.ParamId + delimiter);
+                row += (log.ParamIdToken + delimiter);
                 row += (log.OldValue + delimiter);
                 row += (log.NewValue + delimiter);
                 content +=  (row + Environment.NewLine);
