@@ -1,5 +1,6 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.Communication.BusMapping): which HART command reads and which
-// writes each parameter. A read command carries the parameter in its response, a write command in its request;
+// writes each parameter. A read command carries the parameter in its response, a write command in its request (a
+// command whose kind tells only its response length writes when it has request data, else it reads);
 // when several commands carry it, the first in the command list is taken.
 using System.Collections.Generic;
 using System.Linq;
@@ -23,6 +24,12 @@ namespace MmSoftware.DtmManager.Communication.BusMapping
         {
             foreach (HartCommand command in this.Commands)
             {
+                // A kind that tells only the response length writes when it sends data, else it reads.
+                if (command.CommandType == CommandType.ConstantLength || command.CommandType == CommandType.VariableLength)
+                {
+                    Map(command.RequestData.Count > 0 ? this.writeCommands : this.readCommands, command, command.RequestData.Count > 0 ? command.RequestData : command.ResponseData);
+                }
+
                 if (command.CommandType == CommandType.Read || command.CommandType == CommandType.ReadWrite)
                 {
                     Map(this.readCommands, command, command.ResponseData);
