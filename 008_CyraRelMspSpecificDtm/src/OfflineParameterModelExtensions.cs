@@ -59,7 +59,7 @@ namespace CyraRel.MspSpecific.Dtm
 			model.AddUIntParameter(ParameterIds.PinId, T(ParameterIds.PinId), 0, C(""), true);
 			model.AddEnumParameter(ParameterIds.Lcd2DisplayVariableId, T("LcdMeterDisplayVariable2"), ParametersEnumeration.LcdDeviceVariableAssignmentsEntires, ParametersEnumeration.LcdDeviceVariableAssignmentsEntires[0], C(""), true);
 			model.AddEnumParameter(ParameterIds.DisplayDecimalPointId, T("LcdMeterDisplayDecimalPoint"), ParametersEnumeration.LcdDecimalPointEntries, ParametersEnumeration.LcdDecimalPointEntries[0], C(""), true);
-			// The user unit text is capped at 8 characters.
+			// The user unit text is capped at 7 characters.
 			model.AddStringParameter(ParameterIds.LcdUserUnitId, T(ParameterIds.LcdUserUnitId), "", C(""), true).MaximumLength = 7;
 			model.AddFloatParameter(ParameterIds.LcdRearrangeShiftId, T(ParameterIds.LcdRearrangeShiftId), 0, C(""), true);
 			model.AddFloatParameter(ParameterIds.LcdRearrangeAmplId, T(ParameterIds.LcdRearrangeAmplId), 0, C(""), true);

@@ -124,7 +124,7 @@ namespace CyraRel.MspSpecific.Dtm
         public static string MinWorkTemperatureId = "MinWorkTemperature";
 
         /// <summary>
-        /// The LCD user unit text is limited to 8 characters when it is registered.
+        /// The LCD user unit text is limited to 7 characters when it is registered.
         /// </summary>
         public static string LcdUserUnitId = "LcdUserUnit";
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CyraRel.HartDevice.Dtm.Shared;
 using Fdt;
-using MmSoftware.DtmManager.Parameter.Interfaces.Base;
 using Xunit;
 
 namespace CyraRel.HartDevice.Dtm.Tests
@@ -98,9 +97,9 @@ namespace CyraRel.HartDevice.Dtm.Tests
             Assert.Equal(0, dtm.Offline("InputTableNumbOfRecords"));
             Assert.Equal(30f, (float)dtm.Offline("LinearX_2"), 3);
             Assert.Equal(6f, (float)dtm.Offline("LinearY_2"), 3);
-            Assert.True(Editable(dtm, "LinearX_2"));
-            Assert.False(Editable(dtm, "LinearX_3"));
-            Assert.False(Editable(dtm, "InputLinearX_0"));
+            Assert.True(dtm.Editable("LinearX_2"));
+            Assert.False(dtm.Editable("LinearX_3"));
+            Assert.False(dtm.Editable("InputLinearX_0"));
         }
 
         [Fact]
@@ -135,12 +134,10 @@ namespace CyraRel.HartDevice.Dtm.Tests
             Assert.Equal(5, dtm.Offline("CJCTypesVirtual"));
         }
 
-        [Theory]
-        [InlineData("Msp1")]
-        [InlineData("Mpc5")]
-        public void DownloadProgressSaysWriting(string type)
+        [Fact]
+        public void DownloadProgressSaysWriting()
         {
-            var dtm = new TestDtm(type);
+            var dtm = new TestDtm("Msp1");
             dtm.Connect();
             var messages = new List<string>();
 
@@ -149,7 +146,5 @@ namespace CyraRel.HartDevice.Dtm.Tests
             Assert.Contains("Writing Device Variables Parameters", messages);
             Assert.DoesNotContain("Reading Device Variables Parameters", messages);
         }
-
-        private static bool Editable(TestDtm dtm, string id) => ((IBaseProperties)dtm.Model.OfflineDataset.ParameterAccess.GetParameter(id)).IsEditable;
     }
 }

@@ -42,10 +42,10 @@ namespace CyraRel.HartDevice.Dtm.Tests
             DtmUiMessaging messaging = dtm.Model.UserInterfaceAdapter.CreateUiMessaging(5);
 
             Send(messaging, new UpdateLinearParametersRequest(Guid.Empty) { ParameterId = "InputTableNumbOfRecords", Value = "3" });
-            Assert.False(((IBaseProperties)dtm.Model.OfflineDataset.ParameterAccess.GetParameter("InputLinearX_59")).IsEditable);
+            Assert.False(dtm.Editable("InputLinearX_59"));
             Send(messaging, new UpdateLinearParametersRequest(Guid.Empty) { ParameterId = "InputTableNumbOfRecords", Value = "60" });
 
-            Assert.True(((IBaseProperties)dtm.Model.OfflineDataset.ParameterAccess.GetParameter("InputLinearX_59")).IsEditable);
+            Assert.True(dtm.Editable("InputLinearX_59"));
             Assert.False(dtm.Model.UserInterfaceAdapter.HasUiFunctionExecuted(5));
         }
 

@@ -4,6 +4,7 @@ using System.Linq;
 using Fdt.Dtm;
 using Frame;
 using MmSoftware.DtmManager.FdtIntegration;
+using MmSoftware.DtmManager.Parameter.Interfaces.Base;
 using MmSoftware.DtmManager.Parameter.Types;
 using Xunit;
 
@@ -54,5 +55,7 @@ namespace CyraRel.HartDevice.Dtm.Tests
         public void SetOffline(string id, object value) => ((IValueProperties)this.Model.OfflineDataset.ParameterAccess.GetParameter(id)).SetValue(value);
 
         public object Online(string id) => ((IValueProperties)this.Model.OnlineDataset.ParameterAccess.GetParameter(id)).GetValue();
+
+        public bool Editable(string id) => ((IBaseProperties)this.Model.OfflineDataset.ParameterAccess.GetParameter(id)).IsEditable;
     }
 }

@@ -136,7 +136,7 @@ namespace CyraRel.HartDevice.Dtm.Tests
             return (HartCommand)Activator.CreateInstance(anchor.Assembly.GetType(name, true), true);
         }
 
-        private static object Value(ParameterModelCore model, string id) => ((IValueProperties)model.ParameterAccess.GetParameter(id)).GetValue();
+        internal static object Value(ParameterModelCore model, string id) => ((IValueProperties)model.ParameterAccess.GetParameter(id)).GetValue();
 
         private static byte[] Ascii(string text) => text.Select(c => (byte)c).ToArray();
 

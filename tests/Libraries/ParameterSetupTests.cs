@@ -12,6 +12,7 @@ using Mpc = CyraRel.MpcSpecific.Dtm.ParameterIds;
 using Mpt = CyraRel.MptSpecific.Dtm.ParameterIds;
 using Msp = CyraRel.MspSpecific.Dtm.ParameterIds;
 using Universal = CyraRel.HartUniversal.Dtm.ParameterIds;
+using static CyraRel.HartDevice.Dtm.Tests.HartCommandTests;
 
 namespace CyraRel.HartDevice.Dtm.Tests
 {
@@ -128,7 +129,5 @@ namespace CyraRel.HartDevice.Dtm.Tests
         }
 
         private static ParameterWithBaseProperties Param(ParameterModelCore model, string id) => (ParameterWithBaseProperties)model.ParameterAccess.GetParameter(id);
-
-        private static object Value(ParameterModelCore model, string id) => Param(model, id).GetValue();
     }
 }

@@ -1,9 +1,8 @@
 /*
- * Strongly typed access to the library's own texts (Resources.resx), for translating its tokens.
+ * Access to the library's own texts (Resources.resx) through their resource manager.
  */
 namespace Cyrarel.Sharedlib.Dtm.Properties
 {
-    using System.Globalization;
     using System.Resources;
 
     public class Resources
@@ -21,17 +20,5 @@ namespace Cyrarel.Sharedlib.Dtm.Properties
                 return resourceMan;
             }
         }
-
-        public static CultureInfo Culture { get; set; }
-
-        /// <summary>
-        /// Looks up "No wizard is available for this function.".
-        /// </summary>
-        public static string ErrorMissingScenario => ResourceManager.GetString("ErrorMissingScenario", Culture);
-
-        /// <summary>
-        /// Looks up "Missing wizard".
-        /// </summary>
-        public static string MissingScenario => ResourceManager.GetString("MissingScenario", Culture);
     }
 }

@@ -7,9 +7,6 @@ namespace Fdt.Communication
     {
         protected DisconnectRequest(Guid communicationReference)
         {
-            this.CommunicationReference = communicationReference;
         }
-
-        public Guid CommunicationReference { get; }
     }
 }

@@ -14,15 +14,12 @@ namespace Fdt.Deployment
     {
         public DtmUserInterfaceFunctionAttribute(DtmUserInterfaceFunctionTypeId typeId)
         {
-            this.TypeId = typeId;
         }
 
         public DtmUserInterfaceFunctionAttribute(int functionId)
         {
             this.FunctionId = functionId;
         }
-
-        public new DtmUserInterfaceFunctionTypeId TypeId { get; }
 
         public int FunctionId { get; }
     }

@@ -15,9 +15,6 @@ namespace Fdt.Deployment
     {
         public DtmUserInterfaceFunctionControlAttribute(UiControlType controlType)
         {
-            this.ControlType = controlType;
         }
-
-        public UiControlType ControlType { get; }
     }
 }

@@ -5,8 +5,8 @@ namespace MmSoftware.DtmManager.DtmUiMessages
 {
     public sealed class CancellableUiRequest
     {
-        public static readonly CancellableUiRequest AutoTriggered = new CancellableUiRequest(true);
-        public static readonly CancellableUiRequest Procedure = new CancellableUiRequest(false);
+        public static readonly CancellableUiRequest AutoTriggered = new CancellableUiRequest();
+        public static readonly CancellableUiRequest Procedure = new CancellableUiRequest();
         public static readonly CancellableUiRequest HiPriorityCancel = AutoTriggered;
         public static readonly CancellableUiRequest RequestCanBeCancelled = AutoTriggered;
         public static readonly CancellableUiRequest DoPleaseAllocationNotAvailableDomainAccessError = AutoTriggered;
@@ -15,12 +15,9 @@ namespace MmSoftware.DtmManager.DtmUiMessages
         public static readonly CancellableUiRequest OnlineData = AutoTriggered;
         public static readonly CancellableUiRequest NotCancellable = Procedure;
 
-        private CancellableUiRequest(bool isCancellable)
+        private CancellableUiRequest()
         {
-            this.IsCancellable = isCancellable;
         }
-
-        public bool IsCancellable { get; }
 
         public static class Type
         {

@@ -92,7 +92,7 @@ namespace MmSoftware.DtmManager.Parameter
 
                 var sources = this.rules.Where(r => r.TargetId == rule.TargetId && r.Callback == rule.Callback)
                                   .Select(r => access.GetParameter(r.SourceId)).Where(p => p != null).Distinct().ToList();
-                rule.Callback(new PropertyChangedInfo(changed, propertyId), sources, target, rule.TargetProperty, rule.State);
+                rule.Callback(new PropertyChangedInfo(), sources, target, rule.TargetProperty, rule.State);
             }
         }
     }

@@ -56,7 +56,6 @@ namespace MmSoftware.DtmManager.ParameterExposure
                     Id = parameter.Id,
                     Label = this.DeviceModel.ResourceProvider.TranslateToken(properties?.Label),
                     Unit = this.DeviceModel.ResourceProvider.TranslateToken(properties?.Unit),
-                    DataType = parameter.GetPropertyType((ushort)PropertyNames.VALUE)?.Name,
                     IsWritable = properties?.IsEditable ?? false
                 });
             }

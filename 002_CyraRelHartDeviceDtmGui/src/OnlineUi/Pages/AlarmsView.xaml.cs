@@ -120,8 +120,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
                 // with only other message types leaves the controls unchanged.
                 if (eventMessage is OfflineDataUpdateMessage)
                 {
-                    // The reload reads the online data set as held, without asking the
-                    // device, and runs once for each matching message in the batch.
+                    // The reload always reads from the offline device source, never from the
+                    // online device, and runs once for each matching message in the batch.
                     RefreshControlData(MmSoftware.DtmManager.ParameterExposure.DataSource.OfflineDevice);
                 }
             }

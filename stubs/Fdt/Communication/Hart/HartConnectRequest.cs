@@ -9,11 +9,8 @@ namespace Fdt.Communication.Hart
         public HartConnectRequest(Guid protocolId, string systemTag, HartDeviceAddress deviceAddress)
             : base(protocolId)
         {
-            this.SystemTag = systemTag;
             this.DeviceAddress = deviceAddress;
         }
-
-        public string SystemTag { get; }
 
         public HartDeviceAddress DeviceAddress { get; }
     }

@@ -1,5 +1,5 @@
-// Stand-in for the FDT common components (Fdt.Dtm.DataAccess): one data item a DTM exposes: its id, label, value
-// type and unit, and whether the frame may write it.
+// Stand-in for the FDT common components (Fdt.Dtm.DataAccess): one data item a DTM exposes: its id, label and
+// unit, and whether the frame may write it.
 namespace Fdt.Dtm.DataAccess
 {
     public class DataItem
@@ -7,8 +7,6 @@ namespace Fdt.Dtm.DataAccess
         public string Id { get; set; }
 
         public string Label { get; set; }
-
-        public string DataType { get; set; }
 
         public string Unit { get; set; }
 

@@ -9,12 +9,9 @@ namespace Fdt.Dtm.Functions
             : base(functionId, name)
         {
             this.State = state;
-            this.IsHidden = isHidden;
         }
 
         public bool State { get; }
-
-        public bool IsHidden { get; }
 
         /// <summary>The kind of application the function serves, from an enumeration of the DTM's own.</summary>
         public System.Enum ApplicationId { get; set; }

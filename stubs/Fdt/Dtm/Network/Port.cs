@@ -9,7 +9,6 @@ namespace Fdt.Dtm.Network
             this.Label = label;
             this.Name = name;
             this.PortType = portType;
-            this.IsMaster = isMaster;
             this.Number = number;
             this.PhysicalLayers = physicalLayers;
             this.DataLinkLayers = dataLinkLayers;
@@ -22,8 +21,6 @@ namespace Fdt.Dtm.Network
         public string Name { get; }
 
         public string PortType { get; }
-
-        public bool IsMaster { get; }
 
         public int Number { get; }
 

@@ -7,18 +7,9 @@ namespace MmSoftware.DtmManager.Parameter.Rules
 {
     public delegate void ReferenceRuleCallback(PropertyChangedInfo propertyChangedInfo, IList<IParameter> referencingParameters, IParameter targetParameter, ushort targetPropertyId, object state);
 
-    /// <summary>Which property of which parameter changed.</summary>
+    /// <summary>What changed; the project's callbacks take the source and target parameters instead.</summary>
     public class PropertyChangedInfo
     {
-        public PropertyChangedInfo(IParameter parameter, ushort propertyId)
-        {
-            this.Parameter = parameter;
-            this.PropertyId = propertyId;
-        }
-
-        public IParameter Parameter { get; }
-
-        public ushort PropertyId { get; }
     }
 
     internal class ReferenceRule

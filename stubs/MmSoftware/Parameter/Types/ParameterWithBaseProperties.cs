@@ -40,12 +40,6 @@ namespace MmSoftware.DtmManager.Parameter.Types
 
         public bool IsReadOnly { get; set; }
 
-        public bool HasBeenMapped { get; set; }
-
-        public bool IsSignificant { get; set; }
-
-        public bool Mappable { get; set; }
-
         /// <summary>True when the value was set since the parameter was created or its changes were taken over.</summary>
         public bool IsDirty { get; internal set; }
 

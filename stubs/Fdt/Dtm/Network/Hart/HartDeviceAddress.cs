@@ -1,5 +1,5 @@
 // Stand-in for the FDT common components (Fdt.Dtm.Network.Hart): the address of a HART device: poll address,
-// tags, and long address.
+// tags and addressing mode.
 namespace Fdt.Dtm.Network.Hart
 {
     public class HartDeviceAddress
@@ -10,7 +10,6 @@ namespace Fdt.Dtm.Network.Hart
             this.Tag = tag;
             this.LongTag = longTag;
             this.AddressingMode = addressingMode;
-            this.LongAddress = longAddress;
         }
 
         public enum AddressingModeSelection
@@ -25,7 +24,5 @@ namespace Fdt.Dtm.Network.Hart
         public string LongTag { get; }
 
         public AddressingModeSelection AddressingMode { get; }
-
-        public HartLongAddress LongAddress { get; }
     }
 }
