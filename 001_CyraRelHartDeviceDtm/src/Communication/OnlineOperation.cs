@@ -156,18 +156,15 @@ namespace CyraRel.HartDevice.Dtm.Communication
         System.Threading.Thread.Sleep(500);
         DisplayParamsWithError();//should be after device model events execution
 
-        // Reading is completed.
+        // Reading is completed. The job is cleared before the operation completes, whether completion
+        // succeeded or failed, so the next upload starts with no stale job and keeps its own.
+        this._uploadCommunicationJob = null;
         uploadOperation.SetCompleted();
       }
       catch (Exception ex)
       {
-        uploadOperation.SetException(ex);
-      }
-      finally
-      {
-        // Cleared in finally so the next upload starts with no stale job, whether completion
-        // succeeded or failed.
         this._uploadCommunicationJob = null;
+        uploadOperation.SetException(ex);
       }
     }
 
@@ -271,17 +268,15 @@ namespace CyraRel.HartDevice.Dtm.Communication
         DisplayParamsWithError();//should be after device model events execution
 
 
+        // Cleared before the operation completes, so a finished download leaves no job for
+        // CancelWriteDataToDevice to act on and the next download keeps its own.
+        this._downloadCommunicationJob = null;
         writeDataOperation.SetCompleted();
       }
       catch (Exception ex)
       {
-        writeDataOperation.SetException(ex);
-      }
-      finally
-      {
-        // Cleared in finally so a failed download leaves no job for CancelWriteDataToDevice to act
-        // on.
         this._downloadCommunicationJob = null;
+        writeDataOperation.SetException(ex);
       }
     }
 
