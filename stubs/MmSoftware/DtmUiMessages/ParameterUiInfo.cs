@@ -1,5 +1,5 @@
-// Stand-in for the DTM framework (MmSoftware.DtmManager.DtmUiMessages): the value and unit of one parameter as
-// the DTM hands it to a page, whether it may be edited, and for an enumeration its entries (value, caption).
+// Stand-in for the DTM framework (MmSoftware.DtmManager.DtmUiMessages): the value, label and unit of one parameter
+// as the DTM hands it to a page, whether it may be edited, and for an enumeration its entries (value, caption).
 using System.Collections.Generic;
 
 namespace MmSoftware.DtmManager.DtmUiMessages
@@ -7,6 +7,9 @@ namespace MmSoftware.DtmManager.DtmUiMessages
     public class ParameterUiInfo
     {
         public object Value { get; set; }
+
+        /// <summary>The parameter's label, translated.</summary>
+        public string Label { get; set; }
 
         public string Unit { get; set; }
 

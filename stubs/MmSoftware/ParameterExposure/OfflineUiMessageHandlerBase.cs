@@ -1,6 +1,6 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.ParameterExposure): base of the handler of the offline user
 // interface. Each registered page edits its own working copy of the offline dataset; a page not registered shares
-// one working copy. It answers GetControlData (values and units from the working copy, or from the online dataset
+// one working copy. It answers GetControlData (values, labels and units from the working copy, or from the online dataset
 // for the other data sources), SetControlData (a value into the working copy), ApplyChanges (Guided: the page's
 // working copy, otherwise all; applied changes are saved) and RegisterPage.
 using System;
@@ -81,6 +81,7 @@ namespace MmSoftware.DtmManager.ParameterExposure
                     response.ParameterInfos[looking] = new ParameterUiInfo
                     {
                         Value = parameter.GetProperty((ushort)PropertyNames.VALUE),
+                        Label = this.DeviceModel.ResourceProvider.TranslateToken((parameter as IBaseProperties)?.Label),
                         Unit = this.DeviceModel.ResourceProvider.TranslateToken((parameter as IBaseProperties)?.Unit),
                         IsEditable = ((IBaseProperties)parameter).IsEditable,
                         Entries = (parameter as EnumerationTypeParameter)?.Entries

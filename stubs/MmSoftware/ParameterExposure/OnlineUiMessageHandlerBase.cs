@@ -1,5 +1,5 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.ParameterExposure): base of the handler of the online user
-// interface. It answers GetControlData with the values and units of the online dataset (the offline one for
+// interface. It answers GetControlData with the values, labels and units of the online dataset (the offline one for
 // DataSource.Offline), read anew from the device first for DataSource.Device; SetControlData by writing the value to
 // the device; RegisterPage and ApplyChanges, which keep nothing online. Device access runs as a communication job; a
 // job that fails is answered with an ErrorResponse.
@@ -88,6 +88,7 @@ namespace MmSoftware.DtmManager.ParameterExposure
                     response.ParameterInfos[looking] = new ParameterUiInfo
                     {
                         Value = parameter.GetProperty((ushort)PropertyNames.VALUE),
+                        Label = this.DeviceModel.ResourceProvider.TranslateToken((parameter as IBaseProperties)?.Label),
                         Unit = this.DeviceModel.ResourceProvider.TranslateToken((parameter as IBaseProperties)?.Unit)
                     };
                 }

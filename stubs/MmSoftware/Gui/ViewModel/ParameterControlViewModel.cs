@@ -9,6 +9,7 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
 {
     public class ParameterControlViewModel : ControlViewModel
     {
+        private string label;
         private string unit;
         private bool visible = true;
         private bool enabled = true;
@@ -27,6 +28,13 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
 
         /// <summary>Whether cyclic reads take this control in; cleared while the user edits it.</summary>
         public bool Refreshing { get; set; } = true;
+
+        /// <summary>The parameter's translated label, as the DTM answered it.</summary>
+        public string Label
+        {
+            get { return this.label; }
+            set { this.SetProperty(ref this.label, value); }
+        }
 
         public string Unit
         {
@@ -62,6 +70,11 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
         /// <summary>Takes over what the DTM answered for this parameter.</summary>
         internal virtual void Apply(ParameterUiInfo info)
         {
+            if (info.Label != null)
+            {
+                this.Label = info.Label;
+            }
+
             if (info.Unit != null)
             {
                 this.Unit = info.Unit;
