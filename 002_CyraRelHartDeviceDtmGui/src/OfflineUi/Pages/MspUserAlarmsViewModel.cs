@@ -1,6 +1,6 @@
 /*
  * Backs the page for eight user alarms. CreateControlData adds five controls per alarm, each keyed
- * by a base id plus the alarm index. CustomInitialize gathers four of those kinds into
+ * by a base id plus the alarm index. CustomInitialize gathers all five kinds into
  * index-aligned collections that the view binds to, so it needs those controls to exist already,
  * and the ids built in both loops must stay identical. Values are reloaded from offline data when
  * the page control loads and on every offline-data update message.
@@ -40,6 +40,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages
             this.UserLowerLimits = new ObservableCollection<TextBoxControlViewModel>();
             this.UserUpperLimits = new ObservableCollection<TextBoxControlViewModel>();
             this.Hysteresis = new ObservableCollection<TextBoxControlViewModel>();
+            this.UserLimitUnits = new ObservableCollection<ComboBoxControlViewModel>();
             for (int i = 0; i < numberOfAlarms; i++)
             {
                 // Position i in each collection is alarm i: for i = 3 the id is UserAlarmId
@@ -48,6 +49,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages
                 this.UserLowerLimits.Add(GetControlById<TextBoxControlViewModel>(ParameterIds.UserLowerLimitId + Convert.ToString(i)));
                 this.UserUpperLimits.Add(GetControlById<TextBoxControlViewModel>(ParameterIds.UserUpperLimitId + Convert.ToString(i)));
                 this.Hysteresis.Add(GetControlById<TextBoxControlViewModel>(ParameterIds.HysteresisId + Convert.ToString(i)));
+                this.UserLimitUnits.Add(GetControlById<ComboBoxControlViewModel>(ParameterIds.UserLimitUnitsId + Convert.ToString(i)));
              }
 
             // The handler is attached only after the collections are filled.
@@ -102,6 +104,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages
         public ObservableCollection<TextBoxControlViewModel> UserLowerLimits { get; set; }
         public ObservableCollection<TextBoxControlViewModel> UserUpperLimits { get; set; }
         public ObservableCollection<TextBoxControlViewModel> Hysteresis { get; set; }
+        public ObservableCollection<ComboBoxControlViewModel> UserLimitUnits { get; set; }
 
         /// <summary>
         /// Called whenever a new DtmSpecific message has been broadcasted.

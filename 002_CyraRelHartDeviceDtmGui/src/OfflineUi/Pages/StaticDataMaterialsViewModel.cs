@@ -95,6 +95,10 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages {
             get { return GetControlById<ComboBoxControlViewModel>(ParameterIds.SealContactFaceMaterialId); }
         }
 
+        public ComboBoxControlViewModel SealFillingFluid {
+            get { return GetControlById<ComboBoxControlViewModel>(ParameterIds.SealFillingFluidId); }
+        }
+
         public ComboBoxControlViewModel NominalPressure {
             get { return GetControlById<ComboBoxControlViewModel>(ParameterIds.NominalPressureId); }
         }
