@@ -25,6 +25,11 @@ namespace CyraRel.HartDevice.Dtm.Shared
 
         public uint DeviceSoftRevision { get; set; }
 
+        /// <summary>
+        /// The manufacturer's device type code of command 0.
+        /// </summary>
+        public uint DeviceTypeCode { get; set; }
+
         public bool IsHart7()
         {
             return Revision == Constants.Hart7;

@@ -9,17 +9,17 @@ using Msp = CyraRel.MspSpecific.Dtm.Msp.Flags;
 namespace CyraRel.HartDevice.Dtm.Tests
 {
     /// <summary>
-    /// Job 8: each IDeviceRevision picks the status-flag layout of the device revision it is initialised with.
+    /// Job 8: each IDeviceRevision picks the flag layouts of the device revision it is initialised with (the status
+    /// bits the connected device types name are DiagnosticInitTests').
     /// </summary>
     public class DeviceRevisionTests
     {
         [Fact]
-        public void Mpc3Rev7PicksRev7Flags()
+        public void Mpc3Rev7PicksRev7AlarmConfigAndName()
         {
             IDeviceRevision revision = Initialized(new Mpc3.DeviceRevision(), 16, 7, 125, new Revision(1, 0));
+            revision.GetSSmodFlagsEnumArray();
 
-            Assert.Equal(typeof(Mpc3.SSModFlagsRev7), revision.GetSSmodFlagsEnumArray());
-            Assert.Equal("FLASH_CRC_ERROR", Enum.GetName(revision.GetSSmodFlagsEnumArray(), (ushort)0x2));
             Assert.Equal(typeof(Mpc3.AlarmConfigFlagsMpc3_v7), revision.GetAlarmConfigFlagsEnumArray());
             Assert.Equal("Rev7", revision.GetRevisionName());
             Assert.True(revision.IsBitInversion);
@@ -43,24 +43,19 @@ namespace CyraRel.HartDevice.Dtm.Tests
         }
 
         [Fact]
-        public void MptPicksFlagsByTypeAndHardware()
+        public void MptSafetyTypePicksMpt10Flags()
         {
-            IDeviceRevision revision = Initialized(new Mpt.DeviceRevision(), 1, 15, 0x7A, new Revision(1, 0));
+            IDeviceRevision revision = Initialized(new Mpt.DeviceRevision(), 1, 1, 0x75, new Revision(1, 0));
 
-            Assert.Equal(typeof(Mpt.SSModFlagsMPT5), revision.GetSSmodFlagsEnumArray());
-            Assert.Equal("RAM_TEST_ERROR", Enum.GetName(revision.GetSSmodFlagsEnumArray(), (ushort)0x1));
-            Assert.Equal(typeof(Mpt.SSModFlagsMPT10), Initialized(new Mpt.DeviceRevision(), 1, 1, 0x75, new Revision(1, 0)).GetSSmodFlagsEnumArray());
+            Assert.Equal(typeof(Mpt.SSModFlagsMPT10), revision.GetSSmodFlagsEnumArray());
             Assert.Null(revision.GetAlarmConfigFlagsEnumArray());
         }
 
         [Fact]
-        public void MspNamesStatusBitsOfCommand48()
+        public void MspPicksItsFlagTypesAndName()
         {
             IDeviceRevision revision = Initialized(new Msp.DeviceRevision(), 1, 1, 0x80, new Revision(1, 4));
 
-            Assert.Equal("LcdHardwareError", revision.GetStatusFlag(3, 3));
-            Assert.Equal("DeviceConfigurationLocked", revision.GetStatusFlag(8, 7));
-            Assert.Null(revision.GetStatusFlag(2, 3));
             Assert.Equal(typeof(Msp.DiagStatusFlags), revision.GetSSmodFlagsEnumArray());
             Assert.Equal(typeof(Msp.MspSpecificOutputConfig), revision.GetAlarmConfigFlagsEnumArray());
             Assert.Equal("v1.4", revision.GetRevisionName());

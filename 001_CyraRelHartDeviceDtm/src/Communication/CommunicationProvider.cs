@@ -184,6 +184,7 @@ namespace CyraRel.HartDevice.Dtm.Communication
 
                                 res.HartRevision.DeviceHardRevision = (uint)transmitterHardwareRevision;
                                 res.HartRevision.DeviceSoftRevision = (uint)transmitterSoftwareRevision;
+                                res.HartRevision.DeviceTypeCode = (uint)deviceTypeId;
 
 
                                 // For device type 122, hardware revisions 1 and 2 both match a

@@ -229,12 +229,16 @@ namespace CyraRel.HartDevice.Dtm.ParameterExposure
         }
 
         /// <summary>
-        /// The device's revisions are known once the DTM has connected to it.
+        /// The device's revisions are known once the DTM has connected to it; they name the status bits.
         /// </summary>
         private DtmResponseMessage HandleInitDiagnosticDeviceRequest()
         {
             HartRevision revision = (this.DeviceModel as DeviceModel).HartRevision;
             bool success = this.DeviceModel.CommunicationProvider.IsDtmOnline() && revision != null;
+            if (success)
+            {
+                this.NameStatusBits(revision);
+            }
             return new InitDiagnosticDeviceResponse
             {
                 Success = success,
@@ -242,6 +246,34 @@ namespace CyraRel.HartDevice.Dtm.ParameterExposure
                 ParameterResourceProvider = this.DeviceModel.ResourceProvider,
                 DeviceCpuRevision = revision?.DeviceCpuSoftRevision
             };
+        }
+
+        /// <summary>
+        /// Names the status bits Fld_dev_stat{byte}_{bit} with the flags of the family's IDeviceRevision for the
+        /// device's revisions: a named bit is shown with the flag's name as its unit, the others are hidden. MSP names
+        /// every byte itself; MPC and MPT name the sensor-module word of bytes 2 (high half) and 3 (low half), the
+        /// word whose top five bits the SSmodInversion rules of the online set-up invert.
+        /// </summary>
+        private void NameStatusBits(HartRevision revision)
+        {
+            string electronicType = Configuration.DeviceCasing.GetDtmElectrnicType(this.DeviceModel.DtmComponent.RuntimeInformation.GetDeviceType(this.DeviceModel.DtmComponent.RuntimeInformation.ActiveDeviceType).Identity.Name);
+            IDeviceRevision deviceRevision = electronicType == "Msp1" ? new CyraRel.MspSpecific.Dtm.Msp.Flags.DeviceRevision()
+                : electronicType == "Mpc3" ? new CyraRel.MpcSpecific.Dtm.Mpc3.StatusFlags.DeviceRevision()
+                : electronicType == "Mpc5" ? new CyraRel.MpcSpecific.Dtm.Mpc5.StatusFlags.DeviceRevision()
+                : (IDeviceRevision)new CyraRel.MptSpecific.Dtm.Mpt.StatusFlags.DeviceRevision();
+            deviceRevision.Initialize(revision.DeviceSoftRevision, revision.DeviceHardRevision, revision.DeviceTypeCode, revision.DeviceCpuSoftRevision);
+            Type sensorModuleFlags = deviceRevision.GetSSmodFlagsEnumArray();
+            for (int i = 0; i < 25; i++)
+            {
+                for (int j = 0; j < 8; j++)
+                {
+                    string flag = electronicType == "Msp1" ? deviceRevision.GetStatusFlag(i, j)
+                        : i == 2 || i == 3 ? Enum.GetName(sensorModuleFlags, i == 2 ? 1 << (8 + j) : 1 << j) : null;
+                    BoolOnlineParameter bit = (BoolOnlineParameter)this.DeviceModel.OnlineDataset.ParameterAccess.GetParameter(string.Format("Fld_dev_stat{0}_{1}", i, j));
+                    bit.Visible = flag != null;
+                    bit.Unit = ExtensionBase.C(flag ?? string.Empty);
+                }
+            }
         }
 
         /// <summary>
