@@ -33,8 +33,7 @@ namespace CyraRel.HartDevice.Dtm.Tests
             var bits = (GetControlDataResponse)OfflineUiMessageHandlerTests.Send(messaging, Read(DataSource.Device, namedBit, unnamedBit));
 
             Assert.Equal(new[] { flag, "" }, bits.ParameterInfos.Values.Select(info => info.Unit));
-            Assert.True(Bit(dtm, namedBit).Visible);
-            Assert.False(Bit(dtm, unnamedBit).Visible);
+            Assert.Equal(new[] { true, false }, bits.ParameterInfos.Values.Select(info => info.Visible));
         }
 
         /// <summary>
@@ -47,7 +46,7 @@ namespace CyraRel.HartDevice.Dtm.Tests
             var dtm = new TestDtm("Msp1");
             DtmUiMessaging messaging = Initialized(dtm);
             OfflineUiMessageHandlerTests.Send(messaging, Read(DataSource.Device, "Fld_dev_stat8_7"));
-            Bit(dtm, "Fld_dev_stat8_7").Value = true;
+            ((BoolOnlineParameter)dtm.Model.OnlineDataset.ParameterAccess.GetParameter("Fld_dev_stat8_7")).Value = true;
 
             ParameterUiInfo bit = ((GetControlDataResponse)OfflineUiMessageHandlerTests.Send(messaging, Read(DataSource.DataModel, "Fld_dev_stat8_7"))).ParameterInfos.Values.Single();
 
@@ -75,7 +74,5 @@ namespace CyraRel.HartDevice.Dtm.Tests
             request.ParameterLookings.AddRange(ids.Select(id => new ParameterLookingInfo(id)));
             return request;
         }
-
-        private static BoolOnlineParameter Bit(TestDtm dtm, string id) => (BoolOnlineParameter)dtm.Model.OnlineDataset.ParameterAccess.GetParameter(id);
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.DtmUiMessages): the value and unit of one parameter as
-// the DTM hands it to a page, whether it may be edited, and for an enumeration its entries (value, caption).
+// the DTM hands it to a page, whether it may be edited and whether it is shown, and for an enumeration its entries
+// (value, caption).
 using System.Collections.Generic;
 
 namespace MmSoftware.DtmManager.DtmUiMessages
@@ -11,6 +12,9 @@ namespace MmSoftware.DtmManager.DtmUiMessages
         public string Unit { get; set; }
 
         public bool IsEditable { get; set; } = true;
+
+        /// <summary>False when the DTM hides the parameter.</summary>
+        public bool Visible { get; set; } = true;
 
         /// <summary>The entries of an enumeration parameter with their translated captions; null otherwise.</summary>
         public List<KeyValuePair<int, string>> Entries { get; set; }

@@ -88,7 +88,8 @@ namespace MmSoftware.DtmManager.ParameterExposure
                     response.ParameterInfos[looking] = new ParameterUiInfo
                     {
                         Value = parameter.GetProperty((ushort)PropertyNames.VALUE),
-                        Unit = this.DeviceModel.ResourceProvider.TranslateToken((parameter as IBaseProperties)?.Unit)
+                        Unit = this.DeviceModel.ResourceProvider.TranslateToken((parameter as IBaseProperties)?.Unit),
+                        Visible = (parameter as ParameterWithBaseProperties)?.Visible != false
                     };
                 }
             }

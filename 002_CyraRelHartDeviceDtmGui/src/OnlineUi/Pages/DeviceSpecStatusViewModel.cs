@@ -55,8 +55,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
         /// </summary>
         private bool _notInitializedWaitToRefresh;
         /// <summary>
-        /// Set once the init requests are sent and cleared by the init response, so ticks in
-        /// between do not send them again.
+        /// Set before the init requests are sent (the answer can come back before the send
+        /// returns) and cleared by the init response, so ticks in between do not send them again.
         /// </summary>
         private bool _inProgress;
         /// <summary>
@@ -226,6 +226,19 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
             get { return GetControlById<TextBoxControlViewModel>(ParameterIds.UniversalCommandRevisionId); }
         }
 
+        /// <summary>
+        /// The Mpc5 CPU software revision controls; null until a successful init added them.
+        /// </summary>
+        public TextBoxControlViewModel CpuSoftwareMajorRevision
+        {
+            get { return GetControlById<TextBoxControlViewModel>(MpcSpecific.Dtm.ParameterIds.CpuSoftwareMajorRevisionId); }
+        }
+
+        public TextBoxControlViewModel CpuSoftwareMinorRevision
+        {
+            get { return GetControlById<TextBoxControlViewModel>(MpcSpecific.Dtm.ParameterIds.CpuSoftwareMiniorRevisionId); }
+        }
+
         public ObservableCollection<ObservableCollection<CheckBoxControlViewModel>> TransmitterSpecificStatus
         {
             get;
@@ -265,12 +278,12 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
                     }
 
                     InitStatus = "Loading revision from device ...";
+                    _inProgress = true;
                     SendCancellableRequestMessages(new FdtList<DtmRequestMessage>
                     {
                         new InitDiagnosticDeviceRequest(GetInvokeId()),
                         new ExecuteCommandRequest(GetInvokeId()) {CommandId = (byte) HartUniversalCommand.ReadOutputDevicesStatus, DisplayAlarm = false}
                     });
-                    _inProgress = true;
                 }
 
                 // Reads from the device only the parameter controls whose Refreshing flag is set.
@@ -338,8 +351,9 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
 
                 // The list is handed over even when it is empty, but not while the selected page's
                 // view model text contains "ProofTest"; edges that occur then are still recorded
-                // above, so they are not reported later.
-                if (!((OnlineParameterUiViewModel) DtmUiViewModel).PageSelectorViewModel.SelectedNode.PageViewModel.ToString().Contains("ProofTest"))
+                // above, so they are not reported later. A selected node without a page (the menu
+                // line) hands it over too.
+                if (((OnlineParameterUiViewModel) DtmUiViewModel).PageSelectorViewModel.SelectedNode.PageViewModel?.ToString().Contains("ProofTest") != true)
                 {
                     ((OnlineParameterUiViewModel) DtmUiViewModel).AlarmsViewerViewModel.AddAlarm(alarmList);
                 }
@@ -400,6 +414,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
                         {
                             ControlData.Add(new TextBoxControlViewModel(MpcSpecific.Dtm.ParameterIds.CpuSoftwareMajorRevisionId, TextBoxType.MpcHexSoftwareRevision));
                             ControlData.Add(new TextBoxControlViewModel(MpcSpecific.Dtm.ParameterIds.CpuSoftwareMiniorRevisionId, TextBoxType.MpcHexSoftwareRevision));
+                            OnPropertyChanged(nameof(CpuSoftwareMajorRevision));
+                            OnPropertyChanged(nameof(CpuSoftwareMinorRevision));
                         }
                         AddedAdditionalParams = true;
                     }

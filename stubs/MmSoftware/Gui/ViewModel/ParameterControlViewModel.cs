@@ -68,6 +68,7 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
             }
 
             this.Enabled = info.IsEditable;
+            this.Visible = info.Visible;
             this.Modified = false;
         }
 
