@@ -89,7 +89,8 @@ namespace MmSoftware.DtmManager.ParameterExposure
                     {
                         Value = parameter.GetProperty((ushort)PropertyNames.VALUE),
                         Label = this.DeviceModel.ResourceProvider.TranslateToken((parameter as IBaseProperties)?.Label),
-                        Unit = this.DeviceModel.ResourceProvider.TranslateToken((parameter as IBaseProperties)?.Unit)
+                        Unit = this.DeviceModel.ResourceProvider.TranslateToken((parameter as IBaseProperties)?.Unit),
+                        Visible = (parameter as ParameterWithBaseProperties)?.Visible != false
                     };
                 }
             }
