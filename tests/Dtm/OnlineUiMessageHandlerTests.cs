@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Threading;
 using CyraRel.HartDevice.Dtm.Shared.DtmUiMessage;
 using CyraRel.HartDevice.Dtm.Shared.SilTest;
+using CyraRel.HartUniversal.Dtm.Commands;
 using CyraRel.SharedLib.Dtm;
 using CyraRel.SharedLib.Dtm.DtmUiMessage;
 using CyraRel.SharedLib.Dtm.Shared.DtmUiMessage;
@@ -57,9 +58,31 @@ namespace CyraRel.HartDevice.Dtm.Tests
             this.dtm.Model.CommunicationProvider.Disconnect();
             this.Send(this.Command(1, loop: 5000));
 
-            Assert.Equal(new int?[] { 0, 64, null }, this.callbacks.Select(c => c.Item2));
+            Assert.Equal(new int?[] { 0, 64, -1 }, this.callbacks.Select(c => c.Item2));
             Assert.Equal(64, failed.ResponseInfo.Single().MassageId);
             Assert.Empty(this.UserLogs());
+        }
+
+        [Fact]
+        public void ADeviceThatDoesNotAnswerIsACommunicationIssue()
+        {
+            this.dtm.Model.CommunicationProvider.Disconnect();
+            var response = (ExecuteCommandResponse)this.Send(this.Command(1));
+
+            Assert.Equal(-1, this.callbacks.Single().Item2);
+            Assert.Equal("communication_issue", HartCommandExtensions.GetTokenForResponseCode(1, response.ResponseInfo.Single().MassageId));
+        }
+
+        [Fact]
+        public void APageEditThatReachedTheDeviceIsAUserChange()
+        {
+            var edited = (GetControlDataResponse)this.Send(new SetControlDataRequest(Guid.Empty) { ParameterId = "UpperRangeValue", Value = "250" });
+            this.dtm.Model.CommunicationProvider.Disconnect();
+            var failed = this.Send(new SetControlDataRequest(Guid.Empty) { ParameterId = "LowerRangeValue", Value = "2.5" });
+
+            Assert.Equal(250f, edited.ParameterInfos.Values.Single().Value);
+            Assert.IsType<ErrorResponse>(failed);
+            Assert.Equal("UpperRangeValue 250", this.UserLogs().Select(l => l.ParamIdToken + " " + l.NewValue).Single());
         }
 
         [Fact]

@@ -144,13 +144,17 @@ namespace CyraRel.HartDevice.Dtm.ParameterExposure
             {
                 return this.HandleGeneratePdfRequest((GeneratePdfRequest)request);
             }
+            else if (request is SetControlDataRequest)
+            {
+                return this.HandleSetControlDataRequest((SetControlDataRequest)request, progressCallback);
+            }
             return base.ProcessRequest(request, progressCallback);
         }
 
         /// <summary>
         /// Sends the command; with ExecuteInMilisecondsLoop it is sent again until that time has passed, for as long
-        /// as the device answers it with code 0. The last answer counts: its code (null when the device did not
-        /// answer) and data go to the callback. The parameters are read afterwards; {""} names none.
+        /// as the device answers it with code 0. The last answer counts: its code (-1, "communication_issue", when the
+        /// device did not answer) and data go to the callback. The parameters are read afterwards; {""} names none.
         /// </summary>
         private DtmResponseMessage HandleExecuteCommandRequest(ExecuteCommandRequest request)
         {
@@ -159,7 +163,7 @@ namespace CyraRel.HartDevice.Dtm.ParameterExposure
             Stopwatch loop = Stopwatch.StartNew();
             do
             {
-                info.MassageId = null;
+                info.MassageId = -1;
                 try
                 {
                     TransactionJob transactionJob = new TransactionJob(this.DeviceModel.CommunicationProvider, this.DeviceModel.DtmComponent, DtmOperationExecutionType.Synchronous);
@@ -202,6 +206,22 @@ namespace CyraRel.HartDevice.Dtm.ParameterExposure
             }
             ReadParametersResponse response = new ReadParametersResponse { CommandId = request.CommandId };
             values.Values.ToList().ForEach(response.ParameterUiInfos.Add);
+            return response;
+        }
+
+        /// <summary>
+        /// A value edited on a page is written to the device through the base class; a write that reached the device
+        /// is logged as a user change.
+        /// </summary>
+        private DtmResponseMessage HandleSetControlDataRequest(SetControlDataRequest request, ProgressCallback<FdtList<DtmResponseMessage>> progressCallback)
+        {
+            IParameter parameter = this.DeviceModel.OnlineDataset.ParameterAccess.GetParameter(request.ParameterId);
+            object oldValue = (parameter as IValueProperties)?.GetValue();
+            DtmResponseMessage response = base.ProcessRequest(request, progressCallback);
+            if (response is GetControlDataResponse written)
+            {
+                _offlineHandler.AddUserLogs(new[] { new ParamChangeLog(parameter) { OldValue = Convert.ToString(oldValue), NewValue = Convert.ToString(written.ParameterInfos.Values.Single().Value) } });
+            }
             return response;
         }
 
