@@ -202,8 +202,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi
         /// <summary>
         /// The family pages, by the parameter ids they read: MPC pages use the MPC ids (analog
         /// output, trims, temperatures, HART 7 others, alarm configuration), MPT pages the MPT ids,
-        /// MSP the MSP output and alarm ids; a SAFETY device name adds the family's SIL proof test.
-        /// Then the pages every family shows after them, and the requests for the device model's
+        /// MSP the MSP output and alarm ids; a SAFETY device name adds the MPT SIL proof test (the MPC
+        /// one comes with the device revision, see InsertMpc5SilPage). Then the pages every family shows after them, and the requests for the device model's
         /// resources and the device revision.
         /// </summary>
         private void InsertSpecificPages()
@@ -217,10 +217,6 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi
                 AddPage("Temperatures", "Temperatures", typeof(Pages.MpcTemperatures), new Pages.MpcTemperaturesViewModel());
                 AddPage("Others", "Others", typeof(Pages.MpcOthers), new Pages.MpcOthersViewModel());
                 AddPage("AlarmsConfig", "AlarmsConfig", typeof(Pages.AlarmsConfig), new Pages.AlarmsConfigViewModel());
-                if (DeviceName.Contains("SAFETY"))
-                {
-                    AddPage("SilProofTest", "SilProofTest", typeof(Pages.SilProofTest), new Pages.SilProofTestViewModel());
-                }
             }
             else if (electronicType.Contains("Mpt"))
             {
@@ -250,6 +246,21 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi
                 new InitDeviceModelResourceRequest(InvokeId),
                 new InitDeviceRevisionRequest(InvokeId)
             });
+        }
+
+        /// <summary>
+        /// An Mpc5 whose CPU software revision says SIL gets the MPC SIL proof test, after its alarm
+        /// configuration. IsMpc5Sil reads only the CPU software revision.
+        /// </summary>
+        private void InsertMpc5SilPage()
+        {
+            var mpc5Revision = new MpcSpecific.Dtm.Mpc5.StatusFlags.DeviceRevision();
+            mpc5Revision.Initialize(0, 0, 0, DeviceCpuRevision);
+            if (DeviceCpuRevision != null && DeviceCasing.GetDtmElectrnicType(DeviceName) == Constants.Mpc5DeviceName && mpc5Revision.IsMpc5Sil())
+            {
+                var page = new PageSelectorItemViewModel(GuiT("SilProofTest"), "SilProofTest", typeof(Pages.SilProofTest), new Pages.SilProofTestViewModel(), this);
+                PageSelectorViewModel.Nodes.Insert(PageSelectorViewModel.Nodes.IndexOf(PageSelectorViewModel.Nodes.First(node => node.Id == "AlarmsConfig")) + 1, page);
+            }
         }
 
         private PageSelectorItemViewModel AddPage(string titleToken, string id, Type viewType, PageViewModel pageViewModel)
@@ -319,6 +330,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi
                 }
 
                 DeviceCpuRevision = revisionResponse.DeviceCpuSoftRevision;
+                InsertMpc5SilPage();
                 return;
             }
 
