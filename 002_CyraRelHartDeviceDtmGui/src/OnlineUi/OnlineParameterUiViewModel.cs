@@ -203,8 +203,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi
         /// The family pages, by the parameter ids they read: MPC pages use the MPC ids (analog
         /// output, trims, temperatures, HART 7 others, alarm configuration), MPT pages the MPT ids,
         /// MSP the MSP output and alarm ids; a SAFETY device name adds the MPT SIL proof test (the MPC
-        /// one comes with the device revision, see InsertMpc5SilPage). Then the pages every family shows after them, and the requests for the device model's
-        /// resources and the device revision.
+        /// one comes with the device revision: InsertMpc5SilPage). Then the pages every family shows
+        /// after them, and the requests for the device model's resources and the device revision.
         /// </summary>
         private void InsertSpecificPages()
         {
