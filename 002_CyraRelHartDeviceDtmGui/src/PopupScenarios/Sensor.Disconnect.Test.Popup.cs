@@ -54,8 +54,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
         /// </summary>
         private static System.Threading.ManualResetEvent mre = new System.Threading.ManualResetEvent(false);
         /// <summary>
-        /// Relative image paths, one per wiring or thermocouple layout, loaded by UpdateImagePath
-        /// through a relative Uri.
+        /// Image paths, one per wiring or thermocouple layout, relative to this file's folder in the
+        /// GUI assembly's resources, where UpdateImagePath loads them from.
         /// </summary>
         private string _2wire = @"../OfflineUi/Pages/Images/2wire.png";
         private string _3wire = @"../OfflineUi/Pages/Images/3wire.png";
@@ -721,7 +721,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
             // setting of UriSource.
             BitmapImage bitmapimage = new BitmapImage();
             bitmapimage.BeginInit();
-            bitmapimage.UriSource = new Uri(this.Schema, UriKind.Relative);
+            bitmapimage.UriSource = new Uri(new Uri("pack://application:,,,/CyraRel.HartDevice.Dtm.Gui;component/src/PopupScenarios/"), this.Schema);
             bitmapimage.EndInit();
             slide2.Picture.Source = bitmapimage;
             
