@@ -95,7 +95,7 @@ namespace CyraRel.HartDevice.Dtm.Tests
             model.SetupMspSpecificParameters("Msp1");
             byte[] display = { 0xAD, 55, 0x04, 0xD2, 0xF0, 3 };
 
-            Assert.Equal(display, RoundTrip(model, new Msp.Commands.Command133(), display));
+            Assert.Equal(display, RoundTrip(model, new Msp.Commands.Command132(), display));
 
             Assert.Equal(10u, Value(model, Msp.ParameterIds.LcdFlagsId));
             Assert.Equal(1, Value(model, Msp.ParameterIds.Lcd1DisplayVariableId));

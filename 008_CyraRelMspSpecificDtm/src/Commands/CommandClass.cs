@@ -83,16 +83,7 @@ namespace CyraRel.MspSpecific.Dtm.Commands
             HartParameterCommandData _DecimalPermit = new HartParameterCommandData(40, 8, 
                 HartCommandDataFormat.CharacterString,ParameterIds.DisplayDecimalPointId);
             
-            // The same fields are sent in the request and echoed in the response.
-            RequestData.Add(_Config);
-            RequestData.Add(_VariableAssignments);
-            RequestData.Add(_DispCtrl);
-            RequestData.Add(_DispVar1);
-            RequestData.Add(_Hci);
-            RequestData.Add(_DisplayContrast);
-            RequestData.Add(_PinNumber);
-            RequestData.Add(_DispVar2);
-            RequestData.Add(_DecimalPermit);
+            // Only ResponseData is filled here; RequestData gets no fields.
             ResponseData.Add(_Config);
             ResponseData.Add(_VariableAssignments);
             ResponseData.Add(_DispCtrl);
@@ -129,7 +120,7 @@ namespace CyraRel.MspSpecific.Dtm.Commands
     }
     
     /// <summary>
-    /// Write counterpart of Command139 with the same field layout.
+    /// Write counterpart of Command139 with the same field layout; only ResponseData is filled.
     /// </summary>
     public class Command140 : HartCommand
     {
@@ -137,7 +128,6 @@ namespace CyraRel.MspSpecific.Dtm.Commands
         {
             HartParameterCommandData SubFlag = new HartParameterCommandData(0,8, HartCommandDataFormat.CharacterString, ParameterIds.Dv0SubId);
             
-            RequestData.Add(SubFlag);
             ResponseData.Add(SubFlag);
         }
     }

@@ -1,7 +1,8 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.Communication.BusMapping): which HART command reads and which
-// writes each parameter. A read command carries the parameter in its response, a write command in its request (a
-// command whose kind tells only its response length writes when it has request data, else it reads);
-// when several commands carry it, the first in the command list is taken.
+// writes each parameter. A command writes the parameters that it carries in its request data, whatever its kind says,
+// and reads those that it carries in its response: a read prefers a command that sends no parameter data, and takes
+// one that sends data only when its kind says it reads (so never an action such as a trim, nor a write).
+// When several commands qualify, the first in the command list is taken.
 using System.Collections.Generic;
 using System.Linq;
 using MmSoftware.DtmManager.Communication.Hart;
@@ -24,21 +25,14 @@ namespace MmSoftware.DtmManager.Communication.BusMapping
         {
             foreach (HartCommand command in this.Commands)
             {
-                // A kind that tells only the response length writes when it sends data, else it reads.
-                if (command.CommandType == CommandType.ConstantLength || command.CommandType == CommandType.VariableLength)
-                {
-                    Map(command.RequestData.Count > 0 ? this.writeCommands : this.readCommands, command, command.RequestData.Count > 0 ? command.RequestData : command.ResponseData);
-                }
+                Map(this.writeCommands, command, command.RequestData);
+            }
 
-                if (command.CommandType == CommandType.Read || command.CommandType == CommandType.ReadWrite)
-                {
-                    Map(this.readCommands, command, command.ResponseData);
-                }
-
-                if (command.CommandType == CommandType.Write || command.CommandType == CommandType.ReadWrite)
-                {
-                    Map(this.writeCommands, command, command.RequestData);
-                }
+            // Commands that send no parameter data first, so that a read does not write what it sends.
+            foreach (HartCommand command in this.Commands.Where(c => !SendsData(c))
+                                                 .Concat(this.Commands.Where(c => SendsData(c) && (c.CommandType == CommandType.Read || c.CommandType == CommandType.ReadWrite))))
+            {
+                Map(this.readCommands, command, command.ResponseData);
             }
         }
 
@@ -53,6 +47,8 @@ namespace MmSoftware.DtmManager.Communication.BusMapping
         {
             return this.writeCommands.TryGetValue(parameterId, out var command) ? command : null;
         }
+
+        private static bool SendsData(HartCommand command) => command.RequestData.OfType<HartParameterCommandData>().Any();
 
         private static void Map(Dictionary<string, HartCommand> map, HartCommand command, IEnumerable<HartCommandData> fields)
         {
