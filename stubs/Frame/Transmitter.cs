@@ -1,7 +1,8 @@
 // Stand-in for a HART transmitter on the frame's channel. It answers command 0, 15 and 230 with the identity of its
-// device type (taken from the DTM's device-type data), keeps what is written and answers later reads from it: the
-// parameters of the DTM's own command descriptions, and the records of the family-specific commands that carry
-// tables, alarms and device variables. Anything it does not know is answered with response code 64.
+// device type (taken from the DTM's device-type data), keeps what any command sends and answers later reads from it:
+// the parameters of the DTM's own command descriptions, and the records of the family-specific commands that carry
+// tables, alarms and device variables. A command the DTM describes without data fields (range, zero, reset,
+// protection) is carried out with its request echoed. Anything it does not know is answered with response code 64.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -38,6 +39,12 @@ namespace Frame
         {
             this.DeviceType = deviceType;
             this.commands = commands;
+
+            // A blank device holds the first HART date (1 January 1900), not the invalid day 0.
+            foreach (HartParameterCommandData field in commands.SelectMany(c => c.ResponseData).OfType<HartParameterCommandData>().Where(f => f.Format == HartCommandDataFormat.DATE))
+            {
+                this.values[field.ParameterId] = new DateTime(1900, 1, 1);
+            }
         }
 
         public DeviceTypeConfiguration DeviceType { get; }
@@ -48,7 +55,8 @@ namespace Frame
         public HartTransactionResponse Answer(HartTransactionRequest request)
         {
             byte[] data = request.CommunicationData ?? new byte[0];
-            byte[] answer = this.AnswerIdentity(request.CommandNumber) ?? this.AnswerDescribed(request.CommandNumber, data) ?? this.AnswerRecord(request.CommandNumber, data);
+            byte[] answer = this.AnswerIdentity(request.CommandNumber) ?? this.AnswerDescribed(request.CommandNumber, data) ?? this.AnswerRecord(request.CommandNumber, data)
+                            ?? this.AnswerAction(request.CommandNumber, data);
             return new HartTransactionResponse
             {
                 CommandNumber = request.CommandNumber,
@@ -103,8 +111,8 @@ namespace Frame
             }
         }
 
-        /// <summary>A command the DTM describes with parameter fields: a write keeps its request fields, and the
-        /// response is encoded from what is kept.</summary>
+        /// <summary>A command the DTM describes with parameter fields: its request fields are kept, and the response is
+        /// encoded from what is kept.</summary>
         private byte[] AnswerDescribed(int command, byte[] data)
         {
             HartCommand description = this.commands.FirstOrDefault(c => c.CommandNumber == command && c.RequestData.Concat(c.ResponseData).OfType<HartParameterCommandData>().Any());
@@ -118,11 +126,7 @@ namespace Frame
                 this.PollAddress = data[0];
             }
 
-            if (description.CommandType != CommandType.Read)
-            {
-                new Mirror(description).DecodeResponse(data, (id, value) => this.values[id] = value);
-            }
-
+            new Mirror(description).DecodeResponse(data, (id, value) => this.values[id] = value);
             return new Mirror(description).EncodeRequest(id => this.values.TryGetValue(id, out object value) ? value : null);
         }
 
@@ -159,6 +163,14 @@ namespace Frame
             }
 
             return answer;
+        }
+
+        /// <summary>A command the DTM describes without data fields, other than the record commands: it is carried out
+        /// (none of them changes a kept value here) and answered with its request.</summary>
+        private byte[] AnswerAction(int command, byte[] data)
+        {
+            bool described = this.commands.Any(c => c.CommandNumber == command && c.RequestData.Count + c.ResponseData.Count == 0);
+            return described && !RecordReads.Concat(RecordWrites).Any(r => r[0] == command) ? data : null;
         }
 
         /// <summary>The record the read command answers for the key; made (all zero) on the first write.</summary>
