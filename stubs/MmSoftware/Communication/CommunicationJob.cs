@@ -1,8 +1,9 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.Communication): reads and writes parameters of a working
 // copy through the bus mapping. Each HART command that carries a requested parameter is sent once, its request
 // encoded from the working copy and its response decoded into it; at the end the working copy's changes go into
-// the dataset. A command the device refuses marks its parameters with the response code (property ERROR_MSG of the
-// online dataset's parameter) and as insecure, and so does a parameter that no command reads or writes.
+// the dataset, except the values to write that no command wrote or that the device refused: those parameters keep
+// their old values. A command the device refuses marks its parameters with the response code (property ERROR_MSG of
+// the online dataset's parameter) and as insecure, and so does a parameter that no command reads or writes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -90,6 +91,11 @@ namespace MmSoftware.DtmManager.Communication
 
                 this.Send(commands[i]);
                 progressCallback?.Invoke(new ProgressInfo((i + 1) * 100 / commands.Count) { Message = this.deviceModel.ResourceProvider.TranslateToken(this.Title) }, asyncState);
+            }
+
+            foreach (string id in this.writeIds.Where(id => this.deviceModel.OnlineDataset?.ParameterAccess.GetParameter(id)?.GetProperty((ushort)PropertyNames.ERROR_MSG) != null))
+            {
+                ((ParameterWithBaseProperties)this.workingCopy.ParameterAccess.GetParameter(id)).IsDirty = false;
             }
 
             this.workingCopy.ApplyChanges();

@@ -2,7 +2,8 @@
 // interface. It answers GetControlData with the values and units of the online dataset (the offline one for
 // DataSource.Offline), read anew from the device first for DataSource.Device; SetControlData by writing the value to
 // the device; RegisterPage and ApplyChanges, which keep nothing online. Device access runs as a communication job; a
-// job that fails is answered with an ErrorResponse.
+// job that fails, and a value outside the parameter's limits, that no command wrote or that the device refused, is
+// answered with an ErrorResponse.
 using System;
 using Fdt;
 using Fdt.Dtm;
@@ -50,10 +51,20 @@ namespace MmSoftware.DtmManager.ParameterExposure
                     // Text comes as the user interface shows it, in the culture of its translations.
                     this.RunJob((job, copy) =>
                     {
-                        ((IValueProperties)copy.ParameterAccess.GetParameter(setControlData.ParameterId)).SetValue(
+                        IParameter copied = copy.ParameterAccess.GetParameter(setControlData.ParameterId);
+                        ((IValueProperties)copied).SetValue(
                             setControlData.Value is string text ? Convert.ChangeType(text, parameter.GetPropertyType((ushort)PropertyNames.VALUE), ResourceProvider.Culture) : setControlData.Value);
-                        job.AddWriteRequest(new ParameterWriteRequest { ParameterId = setControlData.ParameterId });
+                        if (((IBaseProperties)copied).IsValid)
+                        {
+                            job.AddWriteRequest(new ParameterWriteRequest { ParameterId = setControlData.ParameterId });
+                        }
                     });
+                    object refusal = parameter.GetProperty((ushort)PropertyNames.VALIDATE) ?? parameter.GetProperty((ushort)PropertyNames.ERROR_MSG);
+                    if (refusal != null)
+                    {
+                        return new ErrorResponse(refusal.ToString());
+                    }
+
                     var looking = new GetControlDataRequest(setControlData.InvokeId) { DataSource = DataSource.OnlineDevice };
                     looking.ParameterLookings.Add(new ParameterLookingInfo(setControlData.ParameterId));
                     return this.GetControlData(looking);

@@ -1,7 +1,8 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.Parameter.Types): a parameter holding a value of type T
-// with its default.
+// with its default; a value outside its limits is refused.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace MmSoftware.DtmManager.Parameter.Types
 {
@@ -16,6 +17,13 @@ namespace MmSoftware.DtmManager.Parameter.Types
             get => this.ReadsThrough ? ((Parameter<T>)this.Source).Value : this.value;
             set
             {
+                string refusal = this.Refusal(value);
+                this.SetValidation(refusal);
+                if (refusal != null)
+                {
+                    return;
+                }
+
                 bool changed = !EqualityComparer<T>.Default.Equals(this.Value, value);
                 this.value = value;
                 if (changed)
@@ -34,6 +42,12 @@ namespace MmSoftware.DtmManager.Parameter.Types
         {
             this.Value = value is T typed ? typed : (T)Convert.ChangeType(value, typeof(T));
         }
+
+        /// <summary>Why the value is outside the parameter's limits, or null.</summary>
+        protected virtual string Refusal(T value) => null;
+
+        protected static string OutsideLimits(T value, T minimum, T maximum) =>
+            string.Format(CultureInfo.InvariantCulture, "The value {0} is outside the limits {1} to {2}.", value, minimum, maximum);
 
         internal override void ApplyDefault()
         {

@@ -1,5 +1,5 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.Parameter.Types): the parameter types of the datasets,
-// with their limits.
+// with their limits (a value outside them is refused).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,6 +13,9 @@ namespace MmSoftware.DtmManager.Parameter.Types
         public float MinimumValue { get; set; } = float.MinValue;
 
         public float MaximumValue { get; set; } = float.MaxValue;
+
+        protected override string Refusal(float value) => float.IsNaN(value) ? (this.AllowNaN ? null : "The value is not a number.")
+            : value < this.MinimumValue || value > this.MaximumValue ? OutsideLimits(value, this.MinimumValue, this.MaximumValue) : null;
     }
 
     public class FloatOfflineParameter : FloatParameter
@@ -28,6 +31,8 @@ namespace MmSoftware.DtmManager.Parameter.Types
         public int MinimumValue { get; set; } = int.MinValue;
 
         public int MaximumValue { get; set; } = int.MaxValue;
+
+        protected override string Refusal(int value) => value < this.MinimumValue || value > this.MaximumValue ? OutsideLimits(value, this.MinimumValue, this.MaximumValue) : null;
     }
 
     public class IntOfflineParameter : IntParameter
@@ -39,6 +44,8 @@ namespace MmSoftware.DtmManager.Parameter.Types
         public uint MinimumValue { get; set; }
 
         public uint MaximumValue { get; set; } = uint.MaxValue;
+
+        protected override string Refusal(uint value) => value < this.MinimumValue || value > this.MaximumValue ? OutsideLimits(value, this.MinimumValue, this.MaximumValue) : null;
     }
 
     public class UIntOfflineParameter : UIntParameter
@@ -76,6 +83,8 @@ namespace MmSoftware.DtmManager.Parameter.Types
     public class StringParameter : Parameter<string>
     {
         public int MaximumLength { get; set; } = int.MaxValue;
+
+        protected override string Refusal(string value) => value?.Length > this.MaximumLength ? "The text is longer than " + this.MaximumLength + " characters." : null;
     }
 
     public class DateTimeParameter : Parameter<DateTime>

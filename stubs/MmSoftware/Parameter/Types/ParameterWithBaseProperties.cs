@@ -1,6 +1,7 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.Parameter.Types): the common part of every parameter:
 // label, unit, editable, visible, validity, extra properties by id, and the value (property 17). A parameter of a
-// working copy reads its value through to the dataset's parameter until it is set in the copy.
+// working copy reads its value through to the dataset's parameter until it is set in the copy. A value outside the
+// parameter's limits is refused; the message why (property VALIDATE) makes the parameter invalid.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -34,7 +35,8 @@ namespace MmSoftware.DtmManager.Parameter.Types
 
         public bool Visible { get; set; } = true;
 
-        public bool IsValid { get; set; } = true;
+        /// <summary>False while the last value offered was refused (property VALIDATE holds why).</summary>
+        public bool IsValid => this.GetProperty((ushort)PropertyNames.VALIDATE) == null;
 
         public bool IsInsecure { get; set; }
 
@@ -121,6 +123,19 @@ namespace MmSoftware.DtmManager.Parameter.Types
             copy.Changed = null;
             copy.properties = new Dictionary<ushort, object>(this.properties);
             return copy;
+        }
+
+        /// <summary>Sets why the last value offered was refused (null when it was taken), here and on the dataset's
+        /// parameter that this working-copy parameter stands for.</summary>
+        protected void SetValidation(string refusal)
+        {
+            for (ParameterWithBaseProperties parameter = this; parameter != null; parameter = parameter.Source)
+            {
+                if ((parameter.GetProperty((ushort)PropertyNames.VALIDATE) as ResourceToken)?.Key != refusal)
+                {
+                    parameter.SetProperty((ushort)PropertyNames.VALIDATE, refusal == null ? null : new ResourceToken(refusal));
+                }
+            }
         }
 
         protected void OnPropertyChanged(ushort propertyId, string name)
