@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using CyraRel.HartDevice.Dtm.Configuration;
@@ -12,6 +13,7 @@ using Fdt.Dtm.Network;
 using Fdt.Dtm.Network.Hart;
 using Fdt.Hart;
 using MmSoftware.DtmManager.DtmUiMessages;
+using MmSoftware.DtmManager.Parameter.Interfaces.Base;
 using Xunit;
 
 namespace CyraRel.HartDevice.Dtm.Tests
@@ -117,6 +119,38 @@ namespace CyraRel.HartDevice.Dtm.Tests
             Assert.Equal("TO DEVICE", dtm.Offline("Message"));
             Assert.Equal(1.5f, dtm.Offline("DampingValue"));
             Assert.Equal("TO DEVICE", dtm.Model.DeviceData.Read(new FdtList<ReadRequest>(new ReadRequest("Message")))[0].Value);
+        }
+
+        /// <summary>MPT writes these through commands typed Command (144) and typed Read but sending data (132).</summary>
+        [Fact]
+        public void EachParameterIsWrittenByTheCommandThatSendsItAndReadBack()
+        {
+            var dtm = new TestDtm("Mpt5");
+            dtm.Connect();
+            dtm.SetOffline("BiasChan0", 1.25f);
+            dtm.SetOffline("LcdMeterDisplayReadedConst", 3u);
+            dtm.Download();
+            dtm.SetOffline("BiasChan0", 0f);
+            dtm.SetOffline("LcdMeterDisplayReadedConst", 0u);
+            dtm.Upload();
+
+            Assert.Equal(1.25f, dtm.Offline("BiasChan0"));
+            Assert.Equal(3u, dtm.Offline("LcdMeterDisplayReadedConst"));
+        }
+
+        /// <summary>A blank device holds 0 as the start point, below the DTM's limit of 0.2.</summary>
+        [Fact]
+        public void ADeviceValueOutsideTheLimitsIsRefusedAndListed()
+        {
+            var dtm = new TestDtm("Mpc5");
+            var logs = new List<string>();
+            dtm.Component.Logger.Logged += logs.Add;
+            dtm.Connect();
+            dtm.Upload();
+
+            Assert.False(((IBaseProperties)dtm.Model.OnlineDataset.ParameterAccess.GetParameter("StartPointRad")).IsValid);
+            Assert.Equal(0.2f, dtm.Offline("StartPointRad"));
+            Assert.Contains(logs, l => l.Contains("Validation: StartPointRad - The value 0 is outside the limits 0.2 to "));
         }
 
         [Fact]

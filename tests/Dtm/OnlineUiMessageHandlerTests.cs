@@ -78,6 +78,28 @@ namespace CyraRel.HartDevice.Dtm.Tests
         }
 
         [Fact]
+        public void AValueNoCommandWritesKeepsItsOldValueAndThePageGetsAnError()
+        {
+            var response = this.Send(new SetControlDataRequest(Guid.Empty) { ParameterId = "CurrentUpperTrimPoint", Value = "20.5" });
+
+            Assert.IsType<ErrorResponse>(response);
+            Assert.Equal(0f, this.dtm.Online("CurrentUpperTrimPoint"));
+        }
+
+        [Fact]
+        public void ARangeActionIsCarriedOutAndTheFirstUploadReadsAValidDate()
+        {
+            var logs = new List<string>();
+            this.dtm.Component.Logger.Logged += logs.Add;
+            this.dtm.Upload();
+            var range = (ExecuteCommandResponse)this.Send(this.Command(36));
+
+            Assert.Equal(0, range.ResponseInfo.Single().MassageId);
+            Assert.Equal(new DateTime(1900, 1, 1), this.dtm.Offline("Date"));
+            Assert.DoesNotContain(logs, l => l.Contains("Date"));
+        }
+
+        [Fact]
         public void TheRevisionsAreThoseOfTheConnectedDevice()
         {
             var revision = (InitDeviceRevisionResponse)this.Send(new InitDeviceRevisionRequest(Guid.Empty));
