@@ -39,6 +39,7 @@ namespace Frame
 
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             dtm = new DtmComponent(Assembly.Load("CyraRel.HartDevice.Dtm"));
+            dtm.FrameApplication.FrameUi = new ConsoleFrameUi();
             dtm.Logger.Logged += entry => pendingLog.Add(entry.Replace("\r\n", " | "));
             dtm.Functions.UiFunctionEventSent += message => Console.WriteLine("  event to the user interfaces: " + message.GetType().Name);
             dtm.DatasetSaved += () => Console.WriteLine("  dataset saved by the frame: " + dtm.SavedDataset.Count + " values");
@@ -234,6 +235,15 @@ namespace Frame
             if (progress.PercentComplete == 100)
             {
                 Console.WriteLine("  progress: {0} 100%", progress.Message);
+            }
+        }
+
+        /// <summary>The frame's user interface services: a console frame shows a message box as a printed line.</summary>
+        private sealed class ConsoleFrameUi : IFrameUi
+        {
+            public void ShowMessageBox(string messageText, string caption, Enum button, Enum icon)
+            {
+                Console.WriteLine("  message box \"{0}\" ({1}, {2}): {3}", caption, icon, button, messageText.Replace("\n\r", " "));
             }
         }
 

@@ -1,16 +1,24 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using CyraRel.HartDevice.Dtm.Shared.DtmUiMessage;
 using Fdt;
 using Fdt.Dtm;
+using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using MmSoftware.DtmManager.DtmUiMessages;
+using MmSoftware.DtmManager.FdtIntegration;
+using MmSoftware.DtmManager.Gui;
+using MmSoftware.DtmManager.Gui.ViewModel;
 using MmSoftware.DtmManager.Parameter.Interfaces.Base;
+using MmSoftware.DtmManager.ParameterExposure;
 using Xunit;
 
 namespace CyraRel.HartDevice.Dtm.Tests
 {
     /// <summary>
     /// The offline user interface's handler as the DTM registers it for function 5: apply once, undo, and the input
-    /// table's rows and units.
+    /// table's rows and units; the user interface function as the adapter opens and closes it, and its controls' edits.
     /// </summary>
     public class OfflineUiMessageHandlerTests
     {
@@ -50,6 +58,45 @@ namespace CyraRel.HartDevice.Dtm.Tests
         }
 
         [Fact]
+        public void AnOpenedUserInterfaceIsConnectedAndReleasedOnClose()
+        {
+            var dtm = new TestDtm("Mpt9Sil");
+            var adapter = new UiConnector(dtm.Model);
+
+            var function = (UiFunction)adapter.ExecuteUiFunction(5);
+            Assert.True(adapter.HasUiFunctionExecuted(5));
+            function.CloseFunction(new ManualDtmOperation(), null);
+
+            Assert.Equal("Mpt9 SAFETY", function.DeviceName);
+            Assert.IsType<CyraRel.SharedLib.Dtm.DtmUiMessage.GetUserLogsResponse>(Send(function.DtmUiMessaging, new CyraRel.SharedLib.Dtm.DtmUiMessage.GetUserLogsRequest(Guid.Empty)));
+            Assert.False(adapter.HasUiFunctionExecuted(5));
+        }
+
+        [Fact]
+        public void AnEditIsSentInTheControlsCultureBeforeItIsAnnounced()
+        {
+            var dtm = new TestDtm("Mpc5");
+            var root = new DtmUiViewModel();
+            root.Initialize((UiFunction)new UiConnector(dtm.Model).ExecuteUiFunction(5));
+            var page = new PageViewModel();
+            page.Initialize(root);
+            var damping = new TextBoxControlViewModel("DampingValue") { CurrentCulture = new CultureInfo("de-DE") };
+            var unit = new ComboBoxControlViewModel("PVUnitsCode");
+            page.ControlData.Add(damping);
+            page.ControlData.Add(unit);
+            page.RefreshControlData(DataSource.Offline);
+            var announced = new List<Tuple<object, bool>>();
+            damping.PropertyChanged += (sender, e) => { if (e.PropertyName == "Value") announced.Add(Tuple.Create(Offline(root, "DampingValue"), damping.Modified)); };
+            unit.PropertyChanged += (sender, e) => { if (e.PropertyName == "SelectedValue") announced.Add(Tuple.Create(Offline(root, "PVUnitsCode"), unit.Modified)); };
+
+            damping.Value = "2,5";
+            unit.SelectedValue = unit.Items[1];
+
+            Assert.Equal("2,5", damping.Value);
+            Assert.Equal(new[] { Tuple.Create((object)2.5f, true), Tuple.Create((object)unit.Items[1].Value, true) }, announced);
+        }
+
+        [Fact]
         public void AnUndoneChangeIsNotAppliedLaterNorLogged()
         {
             var dtm = new TestDtm("Mpc5");
@@ -62,6 +109,26 @@ namespace CyraRel.HartDevice.Dtm.Tests
 
             Assert.Equal("", dtm.Offline("Message"));
             Assert.Empty(((CyraRel.SharedLib.Dtm.DtmUiMessage.GetUserLogsResponse)Send(messaging, new CyraRel.SharedLib.Dtm.DtmUiMessage.GetUserLogsRequest(Guid.Empty))).NewRecords);
+        }
+
+        [Fact]
+        public void ARegisteredPageSeesUnlockedRowsAndNewUnitsAndKeepsItsEdits()
+        {
+            var dtm = new TestDtm("Mpt5");
+            DtmUiMessaging messaging = dtm.Model.UserInterfaceAdapter.CreateUiMessaging(5);
+            Send(messaging, new UpdateLinearParametersRequest(Guid.Empty) { ParameterId = "InputTableNumbOfRecords", Value = "3" });
+            Send(messaging, new UpdateLinearParametersRequest(Guid.Empty) { OnlyUnitUpdate = true, InputType = 0 });
+            Send(messaging, new RegisterPageRequest(Guid.Empty) { PageId = "InputLinearization" });
+            Send(messaging, new UpdateLinearParametersRequest(Guid.Empty) { ParameterId = "InputTableNumbOfRecords", Value = "60" });
+            Send(messaging, new UpdateLinearParametersRequest(Guid.Empty) { OnlyUnitUpdate = true, InputType = 1 });
+
+            var edited = (GetControlDataResponse)Send(messaging, new SetControlDataRequest(Guid.Empty) { PageId = "InputLinearization", ParameterId = "InputLinearX_59", Value = "1.5" });
+            var shared = new GetControlDataRequest(Guid.Empty) { DataSource = DataSource.Offline };
+            shared.ParameterLookings.Add(new ParameterLookingInfo("InputLinearX_59"));
+
+            ParameterUiInfo info = Assert.Single(edited.ParameterInfos).Value;
+            Assert.Equal(new object[] { 1.5f, true, "mV" }, new[] { info.Value, info.IsEditable, info.Unit });
+            Assert.Equal(0f, Assert.Single(((GetControlDataResponse)Send(messaging, shared)).ParameterInfos).Value.Value);
         }
 
         [Fact]
@@ -81,6 +148,56 @@ namespace CyraRel.HartDevice.Dtm.Tests
             DtmResponseMessage answer = null;
             messaging.SendRequestMessages(new FdtList<DtmRequestMessage>(request), responses => { foreach (var r in responses) answer = r; });
             return answer;
+        }
+
+        /// <summary>The value the offline handler holds for the user interface's requests.</summary>
+        private static object Offline(DtmUiViewModel root, string id)
+        {
+            var request = new GetControlDataRequest(Guid.Empty) { DataSource = DataSource.Offline };
+            request.ParameterLookings.Add(new ParameterLookingInfo(id));
+            return ((GetControlDataResponse)Send(root.GetDtmUiMessaging(), request)).ParameterInfos.Single().Value.Value;
+        }
+
+        /// <summary>The DTM's user interface connector with function 5 bound to a class that loads here (those of the
+        /// GUI assembly name WPF types).</summary>
+        private sealed class UiConnector : UserInterfaceConnector
+        {
+            public UiConnector(DeviceModelBase deviceModel)
+                : base(deviceModel)
+            {
+                this.BindUiFunction(5, typeof(UiFunction).AssemblyQualifiedName, null);
+            }
+        }
+
+        private sealed class UiFunction : UiFunctionBase
+        {
+            protected override object CreateControl() => null;
+
+            protected override Fdt.Dtm.Ui.UiOperationMode GetOperationMode() => Fdt.Dtm.Ui.UiOperationMode.OfflineDeviceData;
+
+            protected override void OnControlLoaded()
+            {
+            }
+
+            protected override void Initialize(ManualDtmOperation operation, ProgressCallback progress) => operation.SetCompleted();
+
+            protected override void HandleApply()
+            {
+            }
+
+            protected override void HandleClose()
+            {
+            }
+
+            protected override void HandleHelp()
+            {
+            }
+
+            protected override void HandleCustomAction(int actionId)
+            {
+            }
+
+            protected override void Close(ManualDtmOperation operation, ProgressCallback progress) => operation.SetCompleted();
         }
     }
 }

@@ -13,6 +13,7 @@ using CyraRel.SharedLib.Dtm.Shared.DtmUiMessage;
 using Fdt.Dtm;
 using Fdt.Frame.AuditTrail;
 using MmSoftware.DtmManager.DtmUiMessages;
+using MmSoftware.DtmManager.ParameterExposure;
 using Xunit;
 
 namespace CyraRel.HartDevice.Dtm.Tests
@@ -75,6 +76,29 @@ namespace CyraRel.HartDevice.Dtm.Tests
             Assert.Equal(2.5f, read.ParameterUiInfos.Single().Value);
             Assert.Equal(15, read.CommandId);
             Assert.Equal(new[] { "LowerRangeValue", "0", "2.5" }, this.UserLogs().Select(l => new[] { l.ParamIdToken, l.OldValue, l.NewValue }).Single());
+        }
+
+        [Fact]
+        public void ControlDataCarriesEditabilityAndEnumerationEntries()
+        {
+            Dictionary<string, ParameterUiInfo> infos = this.ControlData(DataSource.OnlineDevice, "PVUnitsCode", "SoftwareRevision");
+
+            Assert.True(infos["PVUnitsCode"].IsEditable);
+            Assert.NotEmpty(infos["PVUnitsCode"].Entries);
+            Assert.False(infos["SoftwareRevision"].IsEditable);
+            Assert.Null(infos["SoftwareRevision"].Entries);
+        }
+
+        [Fact]
+        public void ThePolledSourcesGiveTheDevicesCurrentValues()
+        {
+            var request = new WriteParametersRequest(Guid.Empty);
+            request.ParameterChangeDesc.Add(new ParameterDescription("LowerRangeValue", "2.5"));
+            this.Send(request);
+            this.dtm.Model.OnlineDataset.ParameterAccess.GetParameter("LowerRangeValue").SetProperty(17, 0f);
+
+            Assert.Equal(2.5f, this.ControlData(DataSource.DtmItem, "LowerRangeValue")["LowerRangeValue"].Value);
+            Assert.Equal(2.5f, this.dtm.Online("LowerRangeValue"));
         }
 
         [Fact]
@@ -181,6 +205,13 @@ namespace CyraRel.HartDevice.Dtm.Tests
                 Dispatcher = Dispatcher.CurrentDispatcher,
                 CallbackAction = (cmd, code, data) => this.callbacks.Add(Tuple.Create(cmd, code, data))
             };
+        }
+
+        private Dictionary<string, ParameterUiInfo> ControlData(DataSource dataSource, params string[] ids)
+        {
+            var request = new GetControlDataRequest(Guid.Empty) { DataSource = dataSource };
+            request.ParameterLookings.AddRange(ids.Select(id => new ParameterLookingInfo(id)));
+            return ((GetControlDataResponse)this.Send(request)).ParameterInfos.ToDictionary(i => i.Key.ParameterId, i => i.Value);
         }
 
         private int ReadPvUnit()

@@ -67,7 +67,7 @@ namespace CyraRel.HartDevice.Dtm.Tests
             Assert.Equal(0.2f, ((FloatParameter)Param(offline, Mpc.StartPointRadId)).MinimumValue);
             Assert.Equal(100f, ((FloatParameter)Param(offline, "LinearY_20")).MaximumValue);
             Assert.Equal(24, ((StringParameter)Param(online, Mpc.DeviceLongTagId)).MaximumLength);
-            Assert.False(Param(online, Mpc.CurrentRangeModeId).IsReadOnly);
+            Assert.True(Param(online, Mpc.CurrentRangeModeId).IsReadOnly);
 
             Param(online, Mpc.SensorTrimPointUnitId).SetProperty(17, 12);
             Assert.Equal("kPa", Param(online, Mpc.SensorUpperTrimPointId).Unit.ToString());
@@ -82,7 +82,7 @@ namespace CyraRel.HartDevice.Dtm.Tests
             Assert.Equal(1, Value(offline, Mpt.InputNamesId));
             Assert.False(Param(offline, Mpt.InputRangesId).IsEditable);
             Assert.Equal(60, ((IntParameter)Param(offline, Mpt.OutputTableNumbOfRecordsId)).MaximumValue);
-            Assert.True(Param(online, Mpt.IModeId).IsReadOnly);
+            Assert.False(Param(online, Mpt.IModeId).IsReadOnly);
 
             Param(offline, Mpt.InputRangesId).SetProperty(17, -128);
             Assert.Equal(0, Value(offline, Mpt.InputNamesId));

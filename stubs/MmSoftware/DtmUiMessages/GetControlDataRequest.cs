@@ -14,6 +14,9 @@ namespace MmSoftware.DtmManager.DtmUiMessages
         {
         }
 
+        /// <summary>The registered page the request comes from (its working copy); null for a page not registered.</summary>
+        public string PageId { get; set; }
+
         public DataSource DataSource { get; set; }
 
         public List<ParameterLookingInfo> ParameterLookings { get; } = new List<ParameterLookingInfo>();

@@ -12,6 +12,9 @@ namespace MmSoftware.DtmManager.DtmUiMessages
         {
         }
 
+        /// <summary>The registered page the request comes from (its working copy); null for a page not registered.</summary>
+        public string PageId { get; set; }
+
         public string ParameterId { get; set; }
 
         /// <summary>The value as the control holds it: text, flag, date, or the value of an enumeration entry.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.FdtIntegration): the frame application as the DTM reaches
-// it; FrameUi is null while the frame shows no user interface.
+// it; the frame sets FrameUi, its user interface services.
 namespace MmSoftware.DtmManager.FdtIntegration
 {
     public class FrameApplication

@@ -1,12 +1,14 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.FdtIntegration): connects the DTM's user interface functions
 // with their classes and message handlers. Opening a function creates its class by name (it lives in a user
-// interface assembly the DTM does not reference); requests of an open user interface go to the function's handler,
-// and events of the DTM go to every open user interface.
+// interface assembly the DTM does not reference) and hands it the messaging of the function id and the active device
+// type's name; closing it releases it. Requests of an open user interface go to the function's handler, and events
+// of the DTM go to every open user interface.
 using System;
 using System.Collections.Generic;
 using Fdt;
 using Fdt.Dtm;
 using MmSoftware.DtmManager.DtmUiMessages;
+using MmSoftware.DtmManager.Gui;
 using MmSoftware.DtmManager.ParameterExposure;
 
 namespace MmSoftware.DtmManager.FdtIntegration
@@ -29,10 +31,22 @@ namespace MmSoftware.DtmManager.FdtIntegration
 
         public abstract bool HasUiFunctionExecuted(int functionId);
 
-        /// <summary>Opens the user interface of the function: creates its class and returns it.</summary>
+        /// <summary>Opens the user interface of the function: creates its class, connects it and returns it.</summary>
         public object ExecuteUiFunction(int functionId)
         {
-            object uiFunction = Activator.CreateInstance(Type.GetType(this.uiFunctionTypeNames[functionId], true));
+            var uiFunction = (UiFunctionBase)Activator.CreateInstance(Type.GetType(this.uiFunctionTypeNames[functionId], true));
+            DtmUiMessaging messaging = this.CreateUiMessaging(functionId);
+            DtmRuntimeInformation runtime = this.DeviceModel.DtmComponent.RuntimeInformation;
+            uiFunction.DtmUiMessaging = messaging;
+            uiFunction.DeviceName = runtime.GetDeviceType(runtime.ActiveDeviceType).Identity.Name;
+            uiFunction.Closed = () =>
+            {
+                this.ExecutedUiFunctions.Remove(functionId);
+                lock (this.openMessagings)
+                {
+                    this.openMessagings.Remove(messaging);
+                }
+            };
             this.ExecutedUiFunctions.Add(functionId);
             return uiFunction;
         }

@@ -1,7 +1,8 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.Gui): base of a user interface function of the DTM. The
 // frame creates it through the DTM's user interface adapter (ExecuteUiFunction), hands it the channel to the
 // function's message handler (the adapter's CreateUiMessaging) and the device type name, then asks for its control,
-// initializes it, tells it when the control has loaded, and passes on Apply and Close.
+// initializes it, tells it when the control has loaded, and passes on Apply and Close; a closed function is released.
+using System;
 using Fdt;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
 using Fdt.Dtm.Ui;
@@ -11,14 +12,17 @@ namespace MmSoftware.DtmManager.Gui
 {
     public abstract class UiFunctionBase : IUiFunctionState
     {
-        /// <summary>Set by the frame before Initialize: the channel from the adapter's CreateUiMessaging.</summary>
+        /// <summary>Set by the adapter's ExecuteUiFunction: the channel from its CreateUiMessaging.</summary>
         public DtmUiMessaging DtmUiMessaging { get; set; }
 
-        /// <summary>Set by the frame before Initialize: the name of the DTM's device type.</summary>
+        /// <summary>Set by the adapter's ExecuteUiFunction: the name of the DTM's device type.</summary>
         public string DeviceName { get; set; }
 
         /// <summary>The control handed to the frame; null until the frame asked for it.</summary>
         public object Control { get; private set; }
+
+        /// <summary>Releases the function in the adapter that opened it.</summary>
+        internal Action Closed { get; set; }
 
         /// <summary>What the function hands its root view model on Initialize.</summary>
         protected IUiFunctionState UserInterfaceFunctionComponent => this;
@@ -46,6 +50,7 @@ namespace MmSoftware.DtmManager.Gui
         public void CloseFunction(ManualDtmOperation operation, ProgressCallback progress)
         {
             this.Close(operation, progress);
+            this.Closed?.Invoke();
         }
 
         protected abstract object CreateControl();

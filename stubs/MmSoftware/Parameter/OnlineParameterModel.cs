@@ -1,5 +1,7 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.Parameter): the online dataset's model; each Add method
-// takes the five access flags of an online parameter; read-only and visible are the ones kept.
+// takes the five access flags of an online parameter; the first and visible are the ones kept. The first flag, named
+// isReadOnly, is true for exactly what a user sets (message, ranges, damping, unit codes, alarm settings, HART switch
+// mode) and false for measured, identity and action values: those are the read-only ones.
 using System.Collections.Generic;
 using MmSoftware.DtmManager.Globalization;
 using MmSoftware.DtmManager.Parameter.Types;
@@ -35,7 +37,7 @@ namespace MmSoftware.DtmManager.Parameter
         private static T Flags<T>(T parameter, bool isReadOnly, bool isVisible)
             where T : ParameterWithBaseProperties
         {
-            parameter.IsReadOnly = isReadOnly;
+            parameter.IsReadOnly = !isReadOnly;
             parameter.Visible = isVisible;
             return parameter;
         }

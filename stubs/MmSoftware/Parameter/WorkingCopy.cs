@@ -1,5 +1,6 @@
-// Stand-in for the DTM framework (MmSoftware.DtmManager.Parameter): a working copy of a dataset. It reads through to
-// the dataset until a value is changed in it; ApplyChanges writes the changed values into the dataset.
+// Stand-in for the DTM framework (MmSoftware.DtmManager.Parameter): a working copy of a dataset. It reads values, units
+// and editability through to the dataset until they are set in it; ApplyChanges writes the changed values into the
+// dataset.
 using System.Linq;
 using MmSoftware.DtmManager.Parameter.ParameterAccess;
 using MmSoftware.DtmManager.Parameter.Types;

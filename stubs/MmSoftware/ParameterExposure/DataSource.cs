@@ -15,14 +15,14 @@ namespace MmSoftware.DtmManager.ParameterExposure
 
         /// <summary>The online dataset as it is held, without asking the device.</summary>
         OnlineDevice,
-        OfflineDevice = OnlineDevice,
-        Cache = OnlineDevice,
         DataModel = OnlineDevice,
         Instance = OnlineDevice,
-        DtmItem = OnlineDevice,
 
-        /// <summary>The device, read anew.</summary>
+        /// <summary>The device, read anew: its current values.</summary>
         Device,
+        OfflineDevice = Device,
+        Cache = Device,
+        DtmItem = Device,
 
         DataStream
     }

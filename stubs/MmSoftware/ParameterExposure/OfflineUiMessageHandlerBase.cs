@@ -1,6 +1,6 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.ParameterExposure): base of the handler of the offline user
-// interface. Each registered page edits its own working copy of the offline dataset; a page not registered shares
-// one working copy. It answers GetControlData (values and units from the working copy, or from the online dataset
+// interface. Each registered page edits its own working copy of the offline dataset (kept under its PageId); a page
+// not registered shares one working copy. It answers GetControlData (values and units from the working copy, or from the online dataset
 // for the other data sources), SetControlData (a value into the working copy), ApplyChanges (Guided: the page's
 // working copy, otherwise all; applied changes are saved) and RegisterPage.
 using System;
@@ -71,7 +71,7 @@ namespace MmSoftware.DtmManager.ParameterExposure
         private DtmResponseMessage GetControlData(GetControlDataRequest request)
         {
             IParameterAccess access = request.DataSource == DataSource.Offline
-                ? (this.GetWorkingCopy(request.InvokeId.ToString()) ?? this.SharedWorkingCopy()).ParameterAccess
+                ? (this.GetWorkingCopy(request.PageId) ?? this.SharedWorkingCopy()).ParameterAccess
                 : this.DeviceModel.OnlineDataset.ParameterAccess;
             var response = new GetControlDataResponse();
             foreach (ParameterLookingInfo looking in request.ParameterLookings)
@@ -95,7 +95,7 @@ namespace MmSoftware.DtmManager.ParameterExposure
         /// <summary>Sets the value in the page's working copy and answers with the value as the copy now holds it.</summary>
         private DtmResponseMessage SetControlData(SetControlDataRequest request)
         {
-            IParameter parameter = (this.GetWorkingCopy(request.InvokeId.ToString()) ?? this.SharedWorkingCopy()).ParameterAccess.GetParameter(request.ParameterId);
+            IParameter parameter = (this.GetWorkingCopy(request.PageId) ?? this.SharedWorkingCopy()).ParameterAccess.GetParameter(request.ParameterId);
             if (parameter == null || !((IBaseProperties)parameter).IsEditable)
             {
                 return new ErrorResponse("The parameter " + request.ParameterId + " cannot be set.");
@@ -105,7 +105,7 @@ namespace MmSoftware.DtmManager.ParameterExposure
             ((IValueProperties)parameter).SetValue(request.Value is string text && type != typeof(string)
                                                       ? TypeDescriptor.GetConverter(type).ConvertFromInvariantString(text)
                                                       : request.Value);
-            var looking = new GetControlDataRequest(request.InvokeId) { DataSource = DataSource.Offline };
+            var looking = new GetControlDataRequest(request.InvokeId) { DataSource = DataSource.Offline, PageId = request.PageId };
             looking.ParameterLookings.Add(new ParameterLookingInfo(request.ParameterId));
             return this.GetControlData(looking);
         }

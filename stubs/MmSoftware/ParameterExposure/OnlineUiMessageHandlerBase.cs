@@ -4,6 +4,8 @@
 // the device; RegisterPage and ApplyChanges, which keep nothing online. Device access runs as a communication job; a
 // job that fails is answered with an ErrorResponse.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Fdt;
 using Fdt.Dtm;
 using Fdt.Dtm.CommonComponent.Contract.DtmOperations;
@@ -77,6 +79,8 @@ namespace MmSoftware.DtmManager.ParameterExposure
             return new ErrorResponse("The request " + request.GetType().Name + " is not handled.");
         }
 
+        /// <summary>Values, units, editability (a read-only online parameter is not editable) and enumeration entries, as
+        /// the offline handler answers them.</summary>
         private GetControlDataResponse GetControlData(GetControlDataRequest request)
         {
             IParameterAccess access = request.DataSource == DataSource.Offline ? this.DeviceModel.OfflineDataset.ParameterAccess : this.DeviceModel.OnlineDataset.ParameterAccess;
@@ -88,7 +92,10 @@ namespace MmSoftware.DtmManager.ParameterExposure
                     response.ParameterInfos[looking] = new ParameterUiInfo
                     {
                         Value = parameter.GetProperty((ushort)PropertyNames.VALUE),
-                        Unit = this.DeviceModel.ResourceProvider.TranslateToken((parameter as IBaseProperties)?.Unit)
+                        Unit = this.DeviceModel.ResourceProvider.TranslateToken((parameter as IBaseProperties)?.Unit),
+                        IsEditable = ((IBaseProperties)parameter).IsEditable && !((ParameterWithBaseProperties)parameter).IsReadOnly,
+                        Entries = (parameter as EnumerationTypeParameter)?.Entries
+                            .Select(e => new KeyValuePair<int, string>(e.Value, this.DeviceModel.ResourceProvider.TranslateToken(e.Caption))).ToList()
                     };
                 }
             }

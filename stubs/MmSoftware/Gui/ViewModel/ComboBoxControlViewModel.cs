@@ -36,13 +36,7 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
         public ComboBoxItemViewModel SelectedValue
         {
             get { return this.selectedValue; }
-            set
-            {
-                if (this.Select(value))
-                {
-                    this.OnEdited();
-                }
-            }
+            set { this.Select(value, true); }
         }
 
         /// <summary>The selected item.</summary>
@@ -71,19 +65,26 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
             if (info.Value != null)
             {
                 int value = System.Convert.ToInt32(info.Value, CultureInfo.InvariantCulture);
-                this.Select(this.items.FirstOrDefault(i => i.Value == value));
+                this.Select(this.items.FirstOrDefault(i => i.Value == value), false);
             }
         }
 
-        private bool Select(ComboBoxItemViewModel item)
+        /// <summary>Selects the item; a user's edit is marked and sent before the change is announced.</summary>
+        private void Select(ComboBoxItemViewModel item, bool edited)
         {
-            if (!this.SetProperty(ref this.selectedValue, item, nameof(this.SelectedValue)))
+            if (this.selectedValue == item)
             {
-                return false;
+                return;
             }
 
+            this.selectedValue = item;
+            if (edited)
+            {
+                this.OnEdited();
+            }
+
+            this.OnPropertyChanged(nameof(this.SelectedValue));
             this.OnPropertyChanged(nameof(this.Value));
-            return true;
         }
     }
 }

@@ -111,8 +111,13 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
             this.dtmUiMessaging.DtmSpecificEventOccured -= this.HandleDtmSpecificEvent;
         }
 
+        /// <summary>The pages leave the DTM's events.</summary>
         public void Dispose()
         {
+            foreach (PageSelectorItemViewModel node in this.PageSelector.Nodes)
+            {
+                node.PageViewModel?.LeaveDtmEvents();
+            }
         }
 
         /// <summary>Sends the requests to the DTM; each answer goes to ProcessMessages.</summary>

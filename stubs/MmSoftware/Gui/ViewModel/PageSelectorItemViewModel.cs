@@ -20,6 +20,7 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
         {
             this.viewType = viewType;
             this.PageViewModel = pageViewModel;
+            pageViewModel.PageId = id;
             pageViewModel.Initialize(owner);
         }
 

@@ -25,6 +25,9 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
 
         public DtmUiViewModel DtmUiViewModel { get; private set; }
 
+        /// <summary>The id of the page's node, under which the user interface registers the page; null for a popup.</summary>
+        public string PageId { get; internal set; }
+
         public ObservableCollection<ControlViewModel> ControlData { get; } = new ObservableCollection<ControlViewModel>();
 
         /// <summary>Joins the page to its user interface and its DTM's events, then builds its controls and runs its
@@ -35,6 +38,12 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
             this.GetDtmUiMessaging().DtmSpecificEventOccured += this.HandleDtmSpecificEvent;
             this.CreateControlData();
             this.CustomInitialize();
+        }
+
+        /// <summary>The page of a closed user interface stops listening to the DTM's events.</summary>
+        internal void LeaveDtmEvents()
+        {
+            this.GetDtmUiMessaging().DtmSpecificEventOccured -= this.HandleDtmSpecificEvent;
         }
 
         protected virtual void CreateControlData()
@@ -95,7 +104,7 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
         /// <summary>Asks the DTM for the values of the parameter controls that pass <paramref name="filter"/>.</summary>
         public void RefreshControlData(DataSource dataSource, CancellableUiRequest cancellable, Predicate<ControlViewModel> filter, Action<IEnumerable<DtmResponseMessage>> callback)
         {
-            var request = new GetControlDataRequest(this.GetInvokeId()) { DataSource = dataSource };
+            var request = new GetControlDataRequest(this.GetInvokeId()) { DataSource = dataSource, PageId = this.PageId };
             foreach (ParameterControlViewModel control in this.ControlData.Where(c => filter(c)).OfType<ParameterControlViewModel>())
             {
                 request.ParameterLookings.Add(new ParameterLookingInfo(control.Id));
@@ -157,7 +166,7 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
             var control = (ParameterControlViewModel)sender;
             this.SendRequestMessages(new FdtList<DtmRequestMessage>
             {
-                new SetControlDataRequest(this.GetInvokeId()) { ParameterId = control.Id, Value = control.EditedValue }
+                new SetControlDataRequest(this.GetInvokeId()) { ParameterId = control.Id, Value = control.EditedValue, PageId = this.PageId }
             });
         }
     }

@@ -1,7 +1,7 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.Gui.ViewModel): a control that shows a parameter of the
 // DTM, with its unit. A value set from outside (by the user through the view, or by page code) is an edit: the
-// control is Modified, raises EditStarted, ValueEdited (the page sends it to the DTM) and EditFinished. Values the
-// DTM answers are taken over without an edit.
+// control raises EditStarted, ValueEdited (the page sends it to the DTM) and EditFinished, is then Modified, and only
+// then announces the new value. Values the DTM answers are taken over without an edit.
 using System;
 using MmSoftware.DtmManager.DtmUiMessages;
 
@@ -71,12 +71,14 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
             this.Modified = false;
         }
 
+        /// <summary>Sends the edit to the DTM, then marks the control Modified (the edit's own answer does not clear
+        /// it); the control announces the new value after this.</summary>
         protected void OnEdited()
         {
-            this.Modified = true;
             this.EditStarted?.Invoke(this, EventArgs.Empty);
             this.ValueEdited?.Invoke(this, EventArgs.Empty);
             this.EditFinished?.Invoke(this, EventArgs.Empty);
+            this.Modified = true;
         }
     }
 }

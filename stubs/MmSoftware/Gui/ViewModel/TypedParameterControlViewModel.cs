@@ -1,6 +1,8 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.Gui.ViewModel): a parameter control holding a value of
-// type T, shown in a culture.
+// type T, shown in a culture. Text is formatted and parsed in that culture: an edited text goes to the DTM as a value
+// of the type the DTM answered with.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using MmSoftware.DtmManager.DtmUiMessages;
 
@@ -9,6 +11,7 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
     public class TypedParameterControlViewModel<T> : ParameterControlViewModel
     {
         private T value;
+        private Type dtmType;
         private CultureInfo currentCulture = CultureInfo.CurrentUICulture;
 
         public TypedParameterControlViewModel(string id) : base(id)
@@ -21,9 +24,11 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
             get { return this.value; }
             set
             {
-                if (this.SetProperty(ref this.value, value))
+                if (!EqualityComparer<T>.Default.Equals(this.value, value))
                 {
+                    this.value = value;
                     this.OnEdited();
+                    this.OnPropertyChanged(nameof(this.Value));
                 }
             }
         }
@@ -34,11 +39,14 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
             set { this.SetProperty(ref this.currentCulture, value); }
         }
 
-        internal override object EditedValue => this.value;
+        internal override object EditedValue => this.value is string text && this.dtmType != null && this.dtmType != typeof(string)
+                                                     ? Convert.ChangeType(text, this.dtmType, this.CurrentCulture)
+                                                     : this.value;
 
         internal override void Apply(ParameterUiInfo info)
         {
             base.Apply(info);
+            this.dtmType = info.Value?.GetType() ?? this.dtmType;
             if (info.Value is T typed)
             {
                 this.SetProperty(ref this.value, typed, nameof(this.Value));

@@ -1,6 +1,6 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.Parameter.Types): the common part of every parameter:
 // label, unit, editable, visible, validity, extra properties by id, and the value (property 17). A parameter of a
-// working copy reads its value through to the dataset's parameter until it is set in the copy.
+// working copy reads its value, unit and editability through to the dataset's parameter until it is set in the copy.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -13,6 +13,9 @@ namespace MmSoftware.DtmManager.Parameter.Types
     {
         private Dictionary<ushort, object> properties = new Dictionary<ushort, object>();
         private ResourceToken unit;
+        private bool isEditable = true;
+        private bool unitSet;
+        private bool isEditableSet;
 
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -20,17 +23,28 @@ namespace MmSoftware.DtmManager.Parameter.Types
 
         public ResourceToken Label { get; set; }
 
+        /// <summary>In a working copy, the dataset's unit until the copy sets its own.</summary>
         public ResourceToken Unit
         {
-            get => this.unit;
+            get => this.Source == null || this.unitSet ? this.unit : this.Source.Unit;
             set
             {
                 this.unit = value;
+                this.unitSet = true;
                 this.OnPropertyChanged((ushort)PropertyNames.UNIT, nameof(this.Unit));
             }
         }
 
-        public bool IsEditable { get; set; } = true;
+        /// <summary>In a working copy, the dataset's editability until the copy sets its own.</summary>
+        public bool IsEditable
+        {
+            get => this.Source == null || this.isEditableSet ? this.isEditable : this.Source.IsEditable;
+            set
+            {
+                this.isEditable = value;
+                this.isEditableSet = true;
+            }
+        }
 
         public bool Visible { get; set; } = true;
 
@@ -117,6 +131,7 @@ namespace MmSoftware.DtmManager.Parameter.Types
             var copy = (ParameterWithBaseProperties)this.MemberwiseClone();
             copy.Source = this;
             copy.IsDirty = false;
+            copy.unitSet = copy.isEditableSet = false;
             copy.PropertyChanged = null;
             copy.Changed = null;
             copy.properties = new Dictionary<ushort, object>(this.properties);
