@@ -1,7 +1,8 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.Gui): base of a user interface function of the DTM. The
-// frame creates it through the DTM's user interface adapter (ExecuteUiFunction), hands it the channel to the
-// function's message handler (the adapter's CreateUiMessaging) and the device type name, then asks for its control,
-// initializes it, tells it when the control has loaded, and passes on Apply and Close; a closed function is released.
+// frame creates it through the DTM's user interface adapter (ExecuteUiFunction), which hands it the channel to the
+// function's message handler (the adapter's CreateUiMessaging) and the device type name; the frame then asks for its
+// control, initializes it, tells it when the control has loaded, and passes on Apply and Close; a closed function is
+// released in the adapter.
 using System;
 using Fdt;
 using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
