@@ -5,6 +5,8 @@
 // job that fails, and a value outside the parameter's limits, that no command wrote or that the device refused, is
 // answered with an ErrorResponse.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Fdt;
 using Fdt.Dtm;
 using Fdt.Dtm.CommonComponent.Contract.DtmOperations;
@@ -88,6 +90,8 @@ namespace MmSoftware.DtmManager.ParameterExposure
             return new ErrorResponse("The request " + request.GetType().Name + " is not handled.");
         }
 
+        /// <summary>Values, units, editability (a read-only online parameter is not editable) and enumeration entries, as
+        /// the offline handler answers them.</summary>
         private GetControlDataResponse GetControlData(GetControlDataRequest request)
         {
             IParameterAccess access = request.DataSource == DataSource.Offline ? this.DeviceModel.OfflineDataset.ParameterAccess : this.DeviceModel.OnlineDataset.ParameterAccess;
@@ -101,7 +105,10 @@ namespace MmSoftware.DtmManager.ParameterExposure
                         Value = parameter.GetProperty((ushort)PropertyNames.VALUE),
                         Label = this.DeviceModel.ResourceProvider.TranslateToken((parameter as IBaseProperties)?.Label),
                         Unit = this.DeviceModel.ResourceProvider.TranslateToken((parameter as IBaseProperties)?.Unit),
-                        Visible = (parameter as ParameterWithBaseProperties)?.Visible != false
+                        Visible = (parameter as ParameterWithBaseProperties)?.Visible != false,
+                        IsEditable = ((IBaseProperties)parameter).IsEditable && !((ParameterWithBaseProperties)parameter).IsReadOnly,
+                        Entries = (parameter as EnumerationTypeParameter)?.Entries
+                            .Select(e => new KeyValuePair<int, string>(e.Value, this.DeviceModel.ResourceProvider.TranslateToken(e.Caption))).ToList()
                     };
                 }
             }
