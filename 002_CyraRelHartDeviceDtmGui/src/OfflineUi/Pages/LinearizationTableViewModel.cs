@@ -148,16 +148,17 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages
         {
             base.PageControlLoaded();
 
-            RefreshControlData(DataSource.OFFLINE_DATA);
-
             // The combo box is looked up and subscribed only once, on the first load of an input
-            // type page, so later loads add no further handlers.
+            // type page, so later loads add no further handlers. It is known before the refresh,
+            // whose answer may come at once and needs it for the limits of an empty table.
             if (InputRanges == null && IsInputType)
 
             {
                 InputRanges = GetControlById<ComboBoxControlViewModel>(ParameterIds.InputRangesId);
                 InputRanges.PropertyChanged += InputRanges_PropertyChanged;
             }
+
+            RefreshControlData(DataSource.OFFLINE_DATA);
         }
 
         public double MinX
