@@ -37,6 +37,22 @@ namespace CyraRel.HartDevice.Dtm.Tests
         }
 
         /// <summary>
+        /// The revision decides whether the inverted status bits are inverted: Mpc3's does, Mpt5's doesn't; the
+        /// transmitter's bits are all clear.
+        /// </summary>
+        [Theory]
+        [InlineData("Mpc3", true)]
+        [InlineData("Mpt5", false)]
+        public void TheRevisionSwitchesTheInversionOfTheSensorModuleBits(string deviceType, bool inverted)
+        {
+            DtmUiMessaging messaging = Initialized(new TestDtm(deviceType));
+
+            var bits = (GetControlDataResponse)OfflineUiMessageHandlerTests.Send(messaging, Read(DataSource.DataModel, "SSmodInversion", "Fld_dev_stat2_3"));
+
+            Assert.Equal(new object[] { inverted, inverted }, bits.ParameterInfos.Values.Select(info => info.Value));
+        }
+
+        /// <summary>
         /// The page raises an alarm for a bit that is set: its token is the bit's unit, its level that of the first
         /// FlagsConfig entry holding that token (the page's view model, which maps level 1 to "L", is WPF).
         /// </summary>

@@ -202,20 +202,25 @@ namespace CyraRel.HartDevice.Dtm.Tests
             Assert.Equal(4, pdf.PdfDocument.Sections[0].Elements.Count);
         }
 
+        /// <summary>Slide 2 of the MPT temperature test prepares again when it is shown again.</summary>
         [Fact]
-        public void TheTemperatureTestBacksUpThePvUnitAndRestoresIt()
+        public void TheTemperatureTestBacksUpThePvUnitOnceAndRestoresIt()
         {
+            var mpt = new TestDtm("Mpt10Sil");
+            DtmUiMessaging messaging = mpt.Model.UserInterfaceAdapter.CreateUiMessaging(6);
+            mpt.Connect();
             bool? ready = null;
-            int before = this.ReadPvUnit();
+            int before = ReadPvUnit(messaging);
             var prepare = new PrepBackupTempSilTestRequest(Guid.Empty) { Dispatcher = Dispatcher.CurrentDispatcher, CallbackAction = (isReady, message) => ready = isReady };
-            this.Send(prepare);
-            int duringTest = this.ReadPvUnit();
-            this.Send(new RestoreBackupTempSilTestRequest(Guid.Empty));
+            OfflineUiMessageHandlerTests.Send(messaging, prepare);
+            OfflineUiMessageHandlerTests.Send(messaging, prepare);
+            int duringTest = ReadPvUnit(messaging);
+            OfflineUiMessageHandlerTests.Send(messaging, new RestoreBackupTempSilTestRequest(Guid.Empty));
 
             Assert.True(ready);
             Assert.Equal(32, duringTest);
             Assert.NotEqual(32, before);
-            Assert.Equal(before, this.ReadPvUnit());
+            Assert.Equal(before, ReadPvUnit(messaging));
         }
 
         /// <summary>The export of the user log names WPF types (its error message box), so it is not run here.</summary>
@@ -259,9 +264,9 @@ namespace CyraRel.HartDevice.Dtm.Tests
             return ((GetControlDataResponse)this.Send(request)).ParameterInfos.ToDictionary(i => i.Key.ParameterId, i => i.Value);
         }
 
-        private int ReadPvUnit()
+        private static int ReadPvUnit(DtmUiMessaging messaging)
         {
-            var read = (ReadParametersResponse)this.Send(new ReadParametersRequest(Guid.Empty) { ParameterIds = { "PVUnitsCode" } });
+            var read = (ReadParametersResponse)OfflineUiMessageHandlerTests.Send(messaging, new ReadParametersRequest(Guid.Empty) { ParameterIds = { "PVUnitsCode" } });
             return (int)read.ParameterUiInfos.Single().Value;
         }
 

@@ -272,7 +272,7 @@ namespace CyraRel.HartDevice.Dtm.ParameterExposure
         /// Names the status bits Fld_dev_stat{byte}_{bit} with the flags of the family's IDeviceRevision for the
         /// device's revisions: a named bit is shown with the flag's name as its unit, the others are hidden. MSP names
         /// every byte itself; MPC and MPT name the sensor-module word of bytes 2 (high half) and 3 (low half), the
-        /// word whose top five bits the SSmodInversion rules of the online set-up invert.
+        /// word whose top five bits the SSmodInversion rules of the online set-up invert where the revision says so.
         /// </summary>
         private void NameStatusBits(HartRevision revision)
         {
@@ -282,6 +282,7 @@ namespace CyraRel.HartDevice.Dtm.ParameterExposure
                 : electronicType == "Mpc5" ? new CyraRel.MpcSpecific.Dtm.Mpc5.StatusFlags.DeviceRevision()
                 : (IDeviceRevision)new CyraRel.MptSpecific.Dtm.Mpt.StatusFlags.DeviceRevision();
             deviceRevision.Initialize(revision.DeviceSoftRevision, revision.DeviceHardRevision, revision.DeviceTypeCode, revision.DeviceCpuSoftRevision);
+            ((BoolOnlineParameter)this.DeviceModel.OnlineDataset.ParameterAccess.GetParameter("SSmodInversion")).Value = deviceRevision.IsBitInversion;
             Type sensorModuleFlags = deviceRevision.GetSSmodFlagsEnumArray();
             for (int i = 0; i < 25; i++)
             {
@@ -363,13 +364,14 @@ namespace CyraRel.HartDevice.Dtm.ParameterExposure
 
         /// <summary>
         /// The temperature test reads the dynamic variables in °C: the PV unit is read and kept, then set to °C
-        /// (unit code 32) until RestoreBackupTempSilTestRequest writes it back.
+        /// (unit code 32) until RestoreBackupTempSilTestRequest writes it back. A backup is kept until it is restored, so
+        /// preparing again keeps the first one.
         /// </summary>
         private DtmResponseMessage HandlePrepBackupTempSilTestRequest(PrepBackupTempSilTestRequest request)
         {
             Dictionary<string, ParameterUiInfo> values = this.GetValues(DataSource.Device, new[] { ParameterIds.PVUnitsCodeId });
             bool isReady = values != null && this.SetValue(ParameterIds.PVUnitsCodeId, 32) != null;
-            if (isReady)
+            if (isReady && _temperatureTestBackup.Count == 0)
             {
                 _temperatureTestBackup = values;
             }
@@ -379,7 +381,8 @@ namespace CyraRel.HartDevice.Dtm.ParameterExposure
 
         /// <summary>
         /// The report of the registered SIL tests: the device, then each test's result tables (a test without
-        /// results shows its default result). The report's own entry, named by the request, is done with it.
+        /// results shows its default result, with its own result once it is completed). The report's own entry, named
+        /// by the request, is done with it.
         /// </summary>
         private DtmResponseMessage HandleGeneratePdfRequest(GeneratePdfRequest request)
         {
@@ -403,7 +406,10 @@ namespace CyraRel.HartDevice.Dtm.ParameterExposure
                 }
                 foreach (ISilTestResultModel result in test.ResultTables.Count > 0 ? test.ResultTables : new List<ISilTestResultModel> { test.DefaultEmptyResult })
                 {
-                    Paragraph title = section.AddParagraph(result.TestName + ": " + result.ResultStatus);
+                    string status = test.ResultTables.Count == 0 && test.TestCompleted
+                        ? this.DeviceModel.ResourceProvider.TranslateToken(new MmSoftware.DtmManager.Globalization.ResourceToken("", test.TestStatus ? "Positive" : "Negative"))
+                        : result.ResultStatus;
+                    Paragraph title = section.AddParagraph(result.TestName + ": " + status);
                     title.Format.Font.Bold = true;
                     title.Format.SpaceBefore = "0.5cm";
                     if (result.CommentTable.CommentHeader != null)
