@@ -12,6 +12,7 @@ using Fdt.Dtm.IO.Hart;
 using Fdt.Dtm.Network;
 using Fdt.Dtm.Network.Hart;
 using Fdt.Hart;
+using MmSoftware.DtmManager.Communication.Hart;
 using MmSoftware.DtmManager.DtmUiMessages;
 using MmSoftware.DtmManager.Parameter.Interfaces.Base;
 using Xunit;
@@ -136,6 +137,20 @@ namespace CyraRel.HartDevice.Dtm.Tests
 
             Assert.Equal(1.25f, dtm.Offline("BiasChan0"));
             Assert.Equal(3u, dtm.Offline("LcdMeterDisplayReadedConst"));
+        }
+
+        /// <summary>
+        /// A command that sends parameter data reads only where its kind is Read: MPT's 220 (ReadWrite) would trim the
+        /// sensor each time the trim wizard reads its trim point.
+        /// </summary>
+        [Fact]
+        public void AReadSendsNoParameterDataUnlessItsCommandIsARead()
+        {
+            var mapping = new TestDtm("Mpt5").Model.GetBusMapping(HartBasicInfo.ProtocolId);
+
+            var readers = mapping.Commands.SelectMany(c => c.ResponseData.OfType<HartParameterCommandData>()).Select(f => mapping.GetReadCommand(f.ParameterId)).Where(c => c != null);
+            Assert.All(readers, c => Assert.True(c.CommandType == CommandType.Read || !c.RequestData.OfType<HartParameterCommandData>().Any(), c.GetType().Name));
+            Assert.Null(mapping.GetReadCommand("SensorLowerTrimPointInput1"));
         }
 
         /// <summary>A blank device holds 0 as the start point, below the DTM's limit of 0.2.</summary>

@@ -131,6 +131,20 @@ namespace CyraRel.HartDevice.Dtm.Tests
             Assert.Equal(0f, Assert.Single(((GetControlDataResponse)Send(messaging, shared)).ParameterInfos).Value.Value);
         }
 
+        /// <summary>A range of the other input makes the rule pick that input; the page hears of both.</summary>
+        [Fact]
+        public void AnEditIsAnsweredWithWhatItsRulesChanged()
+        {
+            var dtm = new TestDtm("Mpt5");
+            DtmUiMessaging messaging = dtm.Model.UserInterfaceAdapter.CreateUiMessaging(5);
+            Send(messaging, new RegisterPageRequest(Guid.Empty) { PageId = "InputType" });
+
+            var edited = (GetControlDataResponse)Send(messaging, new SetControlDataRequest(Guid.Empty) { PageId = "InputType", ParameterId = "InputRanges", Value = -128 });
+
+            Assert.Equal(new[] { "InputRanges", "InputNames" }, edited.ParameterInfos.Keys.Select(k => k.ParameterId));
+            Assert.Equal(0, edited.ParameterInfos.Values.Last().Value);
+        }
+
         [Fact]
         public void TheInputTypeRelabelsTheInputTable()
         {

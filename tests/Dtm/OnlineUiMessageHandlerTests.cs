@@ -123,12 +123,14 @@ namespace CyraRel.HartDevice.Dtm.Tests
             Assert.DoesNotContain(logs, l => l.Contains("Date"));
         }
 
+        /// <summary>No command writes the analog output's trim points nor the working temperatures.</summary>
         [Fact]
         public void ControlDataCarriesEditabilityAndEnumerationEntries()
         {
-            Dictionary<string, ParameterUiInfo> infos = this.ControlData(DataSource.OnlineDevice, "PVUnitsCode", "SoftwareRevision");
+            Dictionary<string, ParameterUiInfo> infos = this.ControlData(DataSource.OnlineDevice, "PVUnitsCode", "SoftwareRevision", "CurrentLowerTrimPoint", "MinWorkTemperature");
 
             Assert.True(infos["PVUnitsCode"].IsEditable);
+            Assert.False(infos["CurrentLowerTrimPoint"].IsEditable || infos["MinWorkTemperature"].IsEditable);
             Assert.NotEmpty(infos["PVUnitsCode"].Entries);
             Assert.False(infos["SoftwareRevision"].IsEditable);
             Assert.Null(infos["SoftwareRevision"].Entries);

@@ -93,21 +93,26 @@ namespace MmSoftware.DtmManager.ParameterExposure
             return response;
         }
 
-        /// <summary>Sets the value in the page's working copy and answers with the value as the copy now holds it.</summary>
+        /// <summary>Sets the value in the page's working copy and answers with the value as the copy now holds it, then
+        /// with every other parameter of the copy whose value the edit's rules changed.</summary>
         private DtmResponseMessage SetControlData(SetControlDataRequest request)
         {
-            IParameter parameter = (this.GetWorkingCopy(request.PageId) ?? this.SharedWorkingCopy()).ParameterAccess.GetParameter(request.ParameterId);
+            IParameterAccess access = (this.GetWorkingCopy(request.PageId) ?? this.SharedWorkingCopy()).ParameterAccess;
+            IParameter parameter = access.GetParameter(request.ParameterId);
             if (parameter == null || !((IBaseProperties)parameter).IsEditable)
             {
                 return new ErrorResponse("The parameter " + request.ParameterId + " cannot be set.");
             }
 
+            Dictionary<IParameter, object> before = access.AllParameters.ToDictionary(p => p, p => p.GetProperty((ushort)PropertyNames.VALUE));
             Type type = parameter.GetPropertyType((ushort)PropertyNames.VALUE);
             ((IValueProperties)parameter).SetValue(request.Value is string text && type != typeof(string)
                                                       ? TypeDescriptor.GetConverter(type).ConvertFromInvariantString(text)
                                                       : request.Value);
             var looking = new GetControlDataRequest(request.InvokeId) { DataSource = DataSource.Offline, PageId = request.PageId };
             looking.ParameterLookings.Add(new ParameterLookingInfo(request.ParameterId));
+            looking.ParameterLookings.AddRange(before.Where(b => b.Key != parameter && !Equals(b.Value, b.Key.GetProperty((ushort)PropertyNames.VALUE)))
+                                                     .Select(b => new ParameterLookingInfo(b.Key.Id)));
             return this.GetControlData(looking);
         }
 

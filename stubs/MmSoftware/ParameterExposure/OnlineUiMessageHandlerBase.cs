@@ -90,8 +90,8 @@ namespace MmSoftware.DtmManager.ParameterExposure
             return new ErrorResponse("The request " + request.GetType().Name + " is not handled.");
         }
 
-        /// <summary>Values, units, editability (a read-only online parameter is not editable) and enumeration entries, as
-        /// the offline handler answers them.</summary>
+        /// <summary>Values, units, editability (a read-only online parameter, or one that no command writes, is not
+        /// editable) and enumeration entries, as the offline handler answers them.</summary>
         private GetControlDataResponse GetControlData(GetControlDataRequest request)
         {
             IParameterAccess access = request.DataSource == DataSource.Offline ? this.DeviceModel.OfflineDataset.ParameterAccess : this.DeviceModel.OnlineDataset.ParameterAccess;
@@ -106,7 +106,8 @@ namespace MmSoftware.DtmManager.ParameterExposure
                         Label = this.DeviceModel.ResourceProvider.TranslateToken((parameter as IBaseProperties)?.Label),
                         Unit = this.DeviceModel.ResourceProvider.TranslateToken((parameter as IBaseProperties)?.Unit),
                         Visible = (parameter as ParameterWithBaseProperties)?.Visible != false,
-                        IsEditable = ((IBaseProperties)parameter).IsEditable && !((ParameterWithBaseProperties)parameter).IsReadOnly,
+                        IsEditable = ((IBaseProperties)parameter).IsEditable && !((ParameterWithBaseProperties)parameter).IsReadOnly
+                                     && this.DeviceModel.GetBusMapping(this.DeviceModel.CommunicationProvider.ProtocolId)?.GetWriteCommand(looking.ParameterId) != null,
                         Entries = (parameter as EnumerationTypeParameter)?.Entries
                             .Select(e => new KeyValuePair<int, string>(e.Value, this.DeviceModel.ResourceProvider.TranslateToken(e.Caption))).ToList()
                     };

@@ -1,7 +1,7 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.Communication.BusMapping): which HART command reads and which
 // writes each parameter. A command writes the parameters that it carries in its request data, whatever its kind says,
 // and reads those that it carries in its response: a read prefers a command that sends no parameter data, and takes
-// one that sends data only when its kind says it reads (so never an action such as a trim, nor a write).
+// one that sends data only when its kind is Read (so never an action such as a trim, nor a write or read-write).
 // When several commands qualify, the first in the command list is taken.
 using System.Collections.Generic;
 using System.Linq;
@@ -30,7 +30,7 @@ namespace MmSoftware.DtmManager.Communication.BusMapping
 
             // Commands that send no parameter data first, so that a read does not write what it sends.
             foreach (HartCommand command in this.Commands.Where(c => !SendsData(c))
-                                                 .Concat(this.Commands.Where(c => SendsData(c) && (c.CommandType == CommandType.Read || c.CommandType == CommandType.ReadWrite))))
+                                                 .Concat(this.Commands.Where(c => SendsData(c) && c.CommandType == CommandType.Read)))
             {
                 Map(this.readCommands, command, command.ResponseData);
             }

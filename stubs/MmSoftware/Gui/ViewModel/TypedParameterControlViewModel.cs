@@ -1,6 +1,6 @@
 // Stand-in for the DTM framework (MmSoftware.DtmManager.Gui.ViewModel): a parameter control holding a value of
-// type T, shown in a culture. Text is formatted and parsed in that culture: an edited text goes to the DTM as a value
-// of the type the DTM answered with.
+// type T, shown in a culture. Text is formatted and parsed in that culture: a control of strings takes any value as its
+// text, and an edited text goes to the DTM as a value of the type the DTM answered with.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -53,7 +53,8 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
             }
             else if (info.Value != null)
             {
-                this.SetProperty(ref this.value, (T)Convert.ChangeType(info.Value, typeof(T), this.CurrentCulture), nameof(this.Value));
+                object shown = typeof(T) == typeof(string) ? Convert.ToString(info.Value, this.CurrentCulture) : Convert.ChangeType(info.Value, typeof(T), this.CurrentCulture);
+                this.SetProperty(ref this.value, (T)shown, nameof(this.Value));
             }
         }
     }
