@@ -126,8 +126,9 @@ namespace Frame
                 this.PollAddress = data[0];
             }
 
-            new Mirror(description).DecodeResponse(data, (id, value) => this.values[id] = value);
-            return new Mirror(description).EncodeRequest(id => this.values.TryGetValue(id, out object value) ? value : null);
+            var mirror = new Mirror(description);
+            mirror.DecodeResponse(data, (id, value) => this.values[id] = value);
+            return mirror.EncodeRequest(id => this.values.TryGetValue(id, out object value) ? value : null);
         }
 
         /// <summary>A family-specific command: a write puts its bytes into the record that the matching read answers

@@ -30,7 +30,7 @@ namespace CyraRel.HartDevice.Dtm.Tests
             var dtm = new TestDtm(deviceType);
             DtmUiMessaging messaging = Initialized(dtm);
 
-            var bits = (GetControlDataResponse)OfflineUiMessageHandlerTests.Send(messaging, Read(DataSource.Device, namedBit, unnamedBit));
+            var bits = (GetControlDataResponse)OfflineUiMessageHandlerTests.Send(messaging, OfflineUiMessageHandlerTests.Read(DataSource.Device, namedBit, unnamedBit));
 
             Assert.Equal(new[] { flag, "" }, bits.ParameterInfos.Values.Select(info => info.Unit));
             Assert.Equal(new[] { true, false }, bits.ParameterInfos.Values.Select(info => info.Visible));
@@ -47,7 +47,7 @@ namespace CyraRel.HartDevice.Dtm.Tests
         {
             DtmUiMessaging messaging = Initialized(new TestDtm(deviceType));
 
-            var bits = (GetControlDataResponse)OfflineUiMessageHandlerTests.Send(messaging, Read(DataSource.DataModel, "SSmodInversion", "Fld_dev_stat2_3"));
+            var bits = (GetControlDataResponse)OfflineUiMessageHandlerTests.Send(messaging, OfflineUiMessageHandlerTests.Read(DataSource.DataModel, "SSmodInversion", "Fld_dev_stat2_3"));
 
             Assert.Equal(new object[] { inverted, inverted }, bits.ParameterInfos.Values.Select(info => info.Value));
         }
@@ -61,10 +61,10 @@ namespace CyraRel.HartDevice.Dtm.Tests
         {
             var dtm = new TestDtm("Msp1");
             DtmUiMessaging messaging = Initialized(dtm);
-            OfflineUiMessageHandlerTests.Send(messaging, Read(DataSource.Device, "Fld_dev_stat8_7"));
+            OfflineUiMessageHandlerTests.Send(messaging, OfflineUiMessageHandlerTests.Read(DataSource.Device, "Fld_dev_stat8_7"));
             ((BoolOnlineParameter)dtm.Model.OnlineDataset.ParameterAccess.GetParameter("Fld_dev_stat8_7")).Value = true;
 
-            ParameterUiInfo bit = ((GetControlDataResponse)OfflineUiMessageHandlerTests.Send(messaging, Read(DataSource.DataModel, "Fld_dev_stat8_7"))).ParameterInfos.Values.Single();
+            ParameterUiInfo bit = ((GetControlDataResponse)OfflineUiMessageHandlerTests.Send(messaging, OfflineUiMessageHandlerTests.Read(DataSource.DataModel, "Fld_dev_stat8_7"))).ParameterInfos.Values.Single();
 
             Assert.Equal(true, bit.Value);
             Assert.Equal("DeviceConfigurationLocked", bit.Unit);
@@ -82,13 +82,6 @@ namespace CyraRel.HartDevice.Dtm.Tests
                 new ExecuteCommandRequest(Guid.Empty) { CommandId = 48, DisplayAlarm = false }
             }, responses => { });
             return messaging;
-        }
-
-        private static GetControlDataRequest Read(DataSource dataSource, params string[] ids)
-        {
-            var request = new GetControlDataRequest(Guid.Empty) { DataSource = dataSource };
-            request.ParameterLookings.AddRange(ids.Select(id => new ParameterLookingInfo(id)));
-            return request;
         }
     }
 }

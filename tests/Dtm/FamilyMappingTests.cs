@@ -33,7 +33,7 @@ namespace CyraRel.HartDevice.Dtm.Tests
 
             Assert.Equal(35f, (float)dtm.Offline("LinearX_7"), 3);
             Assert.Equal(80f, (float)dtm.Offline("LinearY_20"), 3);
-            // An MPC upload runs no MSP mapping, so it logs nothing about missing responses.
+            // The transmitter answers every table read, so nothing is logged about missing responses.
             Assert.DoesNotContain(dtm.Component.Logger.Entries, e => e.Contains("Not enough responses"));
         }
 

@@ -123,12 +123,10 @@ namespace CyraRel.HartDevice.Dtm.Tests
             Send(messaging, new UpdateLinearParametersRequest(Guid.Empty) { OnlyUnitUpdate = true, InputType = 1 });
 
             var edited = (GetControlDataResponse)Send(messaging, new SetControlDataRequest(Guid.Empty) { PageId = "InputLinearization", ParameterId = "InputLinearX_59", Value = "1.5" });
-            var shared = new GetControlDataRequest(Guid.Empty) { DataSource = DataSource.Offline };
-            shared.ParameterLookings.Add(new ParameterLookingInfo("InputLinearX_59"));
 
             ParameterUiInfo info = Assert.Single(edited.ParameterInfos).Value;
             Assert.Equal(new object[] { 1.5f, true, "mV" }, new[] { info.Value, info.IsEditable, info.Unit });
-            Assert.Equal(0f, Assert.Single(((GetControlDataResponse)Send(messaging, shared)).ParameterInfos).Value.Value);
+            Assert.Equal(0f, Assert.Single(((GetControlDataResponse)Send(messaging, Read(DataSource.Offline, "InputLinearX_59"))).ParameterInfos).Value.Value);
         }
 
         /// <summary>A range of the other input makes the rule pick that input; the page hears of both.</summary>
@@ -164,12 +162,17 @@ namespace CyraRel.HartDevice.Dtm.Tests
             return answer;
         }
 
+        internal static GetControlDataRequest Read(DataSource dataSource, params string[] ids)
+        {
+            var request = new GetControlDataRequest(Guid.Empty) { DataSource = dataSource };
+            request.ParameterLookings.AddRange(ids.Select(id => new ParameterLookingInfo(id)));
+            return request;
+        }
+
         /// <summary>The value the offline handler holds for the user interface's requests.</summary>
         private static object Offline(DtmUiViewModel root, string id)
         {
-            var request = new GetControlDataRequest(Guid.Empty) { DataSource = DataSource.Offline };
-            request.ParameterLookings.Add(new ParameterLookingInfo(id));
-            return ((GetControlDataResponse)Send(root.GetDtmUiMessaging(), request)).ParameterInfos.Single().Value.Value;
+            return ((GetControlDataResponse)Send(root.GetDtmUiMessaging(), Read(DataSource.Offline, id))).ParameterInfos.Single().Value.Value;
         }
 
         /// <summary>The DTM's user interface connector with function 5 bound to a class that loads here (those of the

@@ -261,9 +261,7 @@ namespace CyraRel.HartDevice.Dtm.Tests
 
         private Dictionary<string, ParameterUiInfo> ControlData(DataSource dataSource, params string[] ids)
         {
-            var request = new GetControlDataRequest(Guid.Empty) { DataSource = dataSource };
-            request.ParameterLookings.AddRange(ids.Select(id => new ParameterLookingInfo(id)));
-            return ((GetControlDataResponse)this.Send(request)).ParameterInfos.ToDictionary(i => i.Key.ParameterId, i => i.Value);
+            return ((GetControlDataResponse)this.Send(OfflineUiMessageHandlerTests.Read(dataSource, ids))).ParameterInfos.ToDictionary(i => i.Key.ParameterId, i => i.Value);
         }
 
         private static int ReadPvUnit(DtmUiMessaging messaging)

@@ -22,7 +22,6 @@ namespace CyraRel.HartDevice.Dtm.Tests
     /// Job 7: a command's response bytes decode into the parameters of the family's online dataset, and the request
     /// encoded from those parameters gives the same bytes back (each chosen command has the same fields both ways).
     /// </summary>
-    [Collection("HART libraries")]
     public class HartCommandTests
     {
         [Fact]

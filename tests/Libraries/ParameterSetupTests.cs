@@ -20,7 +20,6 @@ namespace CyraRel.HartDevice.Dtm.Tests
     /// Job 2 (library part): each family's offline and online set-up, called in the order of the DTM's datasets,
     /// gives its parameters with their defaults, and a reference rule of the family follows a change.
     /// </summary>
-    [Collection("HART libraries")]
     public class ParameterSetupTests
     {
         [Fact]

@@ -12,7 +12,6 @@ namespace CyraRel.HartDevice.Dtm.Tests
     /// "Error_Code_n" (bracketed, as no resource has it); asked by command number or by the id of a parameter that a
     /// write command carries.
     /// </summary>
-    [Collection("HART libraries")]
     public class ResponseCodeTests
     {
         [Fact]

@@ -793,7 +793,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi
         /// holds. Each field is copied one at a time, and Layout is the theme index that
         /// CustomInitialize uses next.
         /// </summary>
-        private void LoadPreferences()
+        internal static void LoadPreferences()
         {
             if (File.Exists(Preferences.DtmsTempPath + @"\UserPreferences.xml"))
             {

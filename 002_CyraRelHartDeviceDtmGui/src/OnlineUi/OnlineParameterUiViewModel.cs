@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -184,7 +183,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi
             HartCommandExtensions.SetReferenceToDtmUiVm(this);
             AlarmsViewerViewModel = new AlarmListViewerViewModel(this);
             PreferencesCommand = new CommandHandler(OpenPreferences, true);
-            LoadPreferences();
+            OfflineUi.OfflineParameterUiViewModel.LoadPreferences();
             // The field, not the property: the theme is applied when the control has loaded.
             _selectedTheme = ThemeCollections[Preferences.Layout];
 
@@ -323,12 +322,6 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi
             if (dtmResponseMessage is InitDeviceRevisionResponse revisionResponse)
             {
                 DeviceHartRevision = revisionResponse.HartRevision;
-                if (DeviceHartRevision != null)
-                {
-                    DeviceHartRevision.DeviceCpuSoftRevision = revisionResponse.DeviceCpuSoftRevision ?? DeviceHartRevision.DeviceCpuSoftRevision;
-                    DeviceHartRevision.DeviceCpuHardRevision = revisionResponse.DeviceCpuHardRevision ?? DeviceHartRevision.DeviceCpuHardRevision;
-                }
-
                 DeviceCpuRevision = revisionResponse.DeviceCpuSoftRevision;
                 InsertMpc5SilPage();
                 return;
@@ -379,21 +372,6 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi
                         SendRequestMessages(new FdtList<DtmRequestMessage> { new SavePreferencesRequest(InvokeId) });
                     }
                 });
-            }
-        }
-
-        private void LoadPreferences()
-        {
-            if (File.Exists(Preferences.DtmsTempPath + @"\UserPreferences.xml"))
-            {
-                var loadedPreferences = new XmlOperations().LoadPreferences();
-                Preferences.SignificantPrecision = loadedPreferences.SignificantPrecision;
-                Preferences.ValuePrecision = loadedPreferences.ValuePrecision;
-                Preferences.SelectedPrecision = loadedPreferences.SelectedPrecision;
-                Preferences.FontTextSize = loadedPreferences.FontTextSize;
-                Preferences.FontValueSize = loadedPreferences.FontValueSize;
-                Preferences.GaugePrecision = loadedPreferences.GaugePrecision;
-                Preferences.Layout = loadedPreferences.Layout;
             }
         }
 

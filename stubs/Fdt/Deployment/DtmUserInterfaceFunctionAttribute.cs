@@ -18,9 +18,6 @@ namespace Fdt.Deployment
 
         public DtmUserInterfaceFunctionAttribute(int functionId)
         {
-            this.FunctionId = functionId;
         }
-
-        public int FunctionId { get; }
     }
 }

@@ -30,8 +30,6 @@ namespace MmSoftware.DtmManager.Parameter
 
         public ResourceToken C(string constant) => new ResourceToken(constant);
 
-        public ResourceToken T(string key) => new ResourceToken(string.Empty, key);
-
         /// <summary>Sets every parameter to its default value.</summary>
         public void ApplyDefaultValues()
         {

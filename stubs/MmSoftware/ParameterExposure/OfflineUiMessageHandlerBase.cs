@@ -78,15 +78,7 @@ namespace MmSoftware.DtmManager.ParameterExposure
             {
                 if (access.GetParameter(looking.ParameterId) is IParameter parameter)
                 {
-                    response.ParameterInfos[looking] = new ParameterUiInfo
-                    {
-                        Value = parameter.GetProperty((ushort)PropertyNames.VALUE),
-                        Label = this.DeviceModel.ResourceProvider.TranslateToken((parameter as IBaseProperties)?.Label),
-                        Unit = this.DeviceModel.ResourceProvider.TranslateToken((parameter as IBaseProperties)?.Unit),
-                        IsEditable = ((IBaseProperties)parameter).IsEditable,
-                        Entries = (parameter as EnumerationTypeParameter)?.Entries
-                            .Select(e => new KeyValuePair<int, string>(e.Value, this.DeviceModel.ResourceProvider.TranslateToken(e.Caption))).ToList()
-                    };
+                    response.ParameterInfos[looking] = this.UiInfo(parameter);
                 }
             }
 

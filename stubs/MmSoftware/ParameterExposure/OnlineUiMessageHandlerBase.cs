@@ -90,8 +90,8 @@ namespace MmSoftware.DtmManager.ParameterExposure
             return new ErrorResponse("The request " + request.GetType().Name + " is not handled.");
         }
 
-        /// <summary>Values, units, editability (a read-only online parameter, or one that no command writes, is not
-        /// editable) and enumeration entries, as the offline handler answers them.</summary>
+        /// <summary>As the offline handler answers them, with visibility; a read-only online parameter, or one that no
+        /// command writes, is not editable.</summary>
         private GetControlDataResponse GetControlData(GetControlDataRequest request)
         {
             IParameterAccess access = request.DataSource == DataSource.Offline ? this.DeviceModel.OfflineDataset.ParameterAccess : this.DeviceModel.OnlineDataset.ParameterAccess;
@@ -100,17 +100,11 @@ namespace MmSoftware.DtmManager.ParameterExposure
             {
                 if (access.GetParameter(looking.ParameterId) is IParameter parameter)
                 {
-                    response.ParameterInfos[looking] = new ParameterUiInfo
-                    {
-                        Value = parameter.GetProperty((ushort)PropertyNames.VALUE),
-                        Label = this.DeviceModel.ResourceProvider.TranslateToken((parameter as IBaseProperties)?.Label),
-                        Unit = this.DeviceModel.ResourceProvider.TranslateToken((parameter as IBaseProperties)?.Unit),
-                        Visible = (parameter as ParameterWithBaseProperties)?.Visible != false,
-                        IsEditable = ((IBaseProperties)parameter).IsEditable && !((ParameterWithBaseProperties)parameter).IsReadOnly
-                                     && this.DeviceModel.GetBusMapping(this.DeviceModel.CommunicationProvider.ProtocolId)?.GetWriteCommand(looking.ParameterId) != null,
-                        Entries = (parameter as EnumerationTypeParameter)?.Entries
-                            .Select(e => new KeyValuePair<int, string>(e.Value, this.DeviceModel.ResourceProvider.TranslateToken(e.Caption))).ToList()
-                    };
+                    ParameterUiInfo info = this.UiInfo(parameter);
+                    info.Visible = (parameter as ParameterWithBaseProperties)?.Visible != false;
+                    info.IsEditable &= !((ParameterWithBaseProperties)parameter).IsReadOnly
+                                       && this.DeviceModel.GetBusMapping(this.DeviceModel.CommunicationProvider.ProtocolId)?.GetWriteCommand(looking.ParameterId) != null;
+                    response.ParameterInfos[looking] = info;
                 }
             }
 

@@ -30,13 +30,10 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
         public override void PageControlLoaded()
         {
             base.PageControlLoaded();
-            MptAOLoopTestCommand = new CommandHandler(() => OpenTest(TestIds[1]), true);
             MptTemperatureTestCommand = new CommandHandler(() => OpenTest(TestIds[2]), true);
             MptAlarmModulesTestCommand = new CommandHandler(() => OpenTest(TestIds[3]), true);
             SensorDisconnectTestCommand = new CommandHandler(() => OpenTest(TestIds[4]), true);
         }
-
-        public CommandHandler MptAOLoopTestCommand { get; set; }
 
         public CommandHandler MptTemperatureTestCommand { get; set; }
 

@@ -9,7 +9,6 @@ namespace Fdt.Dtm.Network
             this.Label = label;
             this.Name = name;
             this.PortType = portType;
-            this.Number = number;
             this.PhysicalLayers = physicalLayers;
             this.DataLinkLayers = dataLinkLayers;
         }
@@ -21,8 +20,6 @@ namespace Fdt.Dtm.Network
         public string Name { get; }
 
         public string PortType { get; }
-
-        public int Number { get; }
 
         public FdtList<PhysicalLayer> PhysicalLayers { get; }
 

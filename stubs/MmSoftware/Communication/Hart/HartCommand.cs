@@ -85,14 +85,10 @@ namespace MmSoftware.DtmManager.Communication.Hart
             {
                 case HartCommandDataFormat.Float:
                     return BitConverter.ToSingle(BitConverter.GetBytes((uint)bits), 0);
-                case HartCommandDataFormat.Double:
-                    return BitConverter.Int64BitsToDouble((long)bits);
                 case HartCommandDataFormat.Enum:
                     return field.Length == 8 ? (int)(sbyte)bits : (int)bits;
                 case HartCommandDataFormat.Ascii:
                     return DecodeText(data, field, 8, b => (char)b);
-                case HartCommandDataFormat.PACKED_ASCII:
-                    return DecodeText(data, field, 6, b => (char)(b < 32 ? b + 64 : b));
                 case HartCommandDataFormat.DATE:
                     return new DateTime((int)(bits & 0xFF) + 1900, (int)((bits >> 8) & 0xFF), (int)(bits >> 16));
                 case HartCommandDataFormat.Time:
@@ -120,14 +116,8 @@ namespace MmSoftware.DtmManager.Communication.Hart
                 case HartCommandDataFormat.Float:
                     WriteBits(data, field.Offset, field.Length, BitConverter.ToUInt32(BitConverter.GetBytes(Convert.ToSingle(value)), 0));
                     break;
-                case HartCommandDataFormat.Double:
-                    WriteBits(data, field.Offset, field.Length, (ulong)BitConverter.DoubleToInt64Bits(Convert.ToDouble(value)));
-                    break;
                 case HartCommandDataFormat.Ascii:
                     EncodeText(data, field, Convert.ToString(value), 8, c => c);
-                    break;
-                case HartCommandDataFormat.PACKED_ASCII:
-                    EncodeText(data, field, Convert.ToString(value).ToUpperInvariant(), 6, c => c & 0x3F);
                     break;
                 case HartCommandDataFormat.DATE:
                     var date = Convert.ToDateTime(value);

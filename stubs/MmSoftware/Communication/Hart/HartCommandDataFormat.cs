@@ -43,12 +43,6 @@ namespace MmSoftware.DtmManager.Communication.Hart
         String = Ascii,
         ExtendedAsciiText = Ascii,
 
-        /// <summary>HART packed ASCII, four 6-bit characters in three bytes.</summary>
-        PACKED_ASCII = 5,
-
-        /// <summary>IEEE-754 double precision, most significant byte first.</summary>
-        Double = 6,
-
         /// <summary>HART date: day, month, year - 1900.</summary>
         DATE = 7,
 

@@ -12,7 +12,7 @@ using MmSoftware.DtmManager.Globalization;
 
 namespace MmSoftware.DtmManager.Gui.ViewModel
 {
-    public partial class DtmUiViewModel : ViewModelBase, IDtmUiViewModel, ICurrentCultureInfo, IResourceProvider
+    public class DtmUiViewModel : ViewModelBase, IDtmUiViewModel, ICurrentCultureInfo, IResourceProvider
     {
         private DtmUiMessaging dtmUiMessaging = new DtmUiMessaging();
         private string deviceName;
@@ -40,8 +40,6 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
 
         public PageSelectorViewModel PageSelector { get; } = new PageSelectorViewModel();
 
-        public Fdt.Dtm.Ui.DataSource FdtDataSource { get; private set; }
-
         /// <summary>The name of the device type the DTM runs for.</summary>
         public string DeviceName
         {
@@ -68,6 +66,12 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
             ResourceProvider.Culture = culture;
             this.CurrentCultureChanged?.Invoke(this, EventArgs.Empty);
             AnyCultureChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>Translates a token through the translators that the loaded DTM registered.</summary>
+        public string TranslateToken(ResourceToken token)
+        {
+            return ResourceProvider.Default.TranslateToken(token);
         }
 
         public string TranslateToken(ResourceToken token, CultureInfo culture)
@@ -144,7 +148,6 @@ namespace MmSoftware.DtmManager.Gui.ViewModel
 
         protected void SetFdtDataSource(Fdt.Dtm.Ui.DataSource dataSource)
         {
-            this.FdtDataSource = dataSource;
         }
 
         protected virtual void CreateResourceTranslators()

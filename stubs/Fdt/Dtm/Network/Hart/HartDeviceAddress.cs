@@ -8,7 +8,6 @@ namespace Fdt.Dtm.Network.Hart
         {
             this.PollAddress = pollAddress;
             this.Tag = tag;
-            this.LongTag = longTag;
             this.AddressingMode = addressingMode;
         }
 
@@ -20,8 +19,6 @@ namespace Fdt.Dtm.Network.Hart
         public int PollAddress { get; }
 
         public string Tag { get; }
-
-        public string LongTag { get; }
 
         public AddressingModeSelection AddressingMode { get; }
     }
