@@ -226,25 +226,20 @@ namespace CyraRel.HartDevice.Dtm.ParameterExposure
         }
 
         /// <summary>
-        /// Writes each value to the device and logs it as a user change; a parameter that cannot be written is left
-        /// out of the answer.
+        /// Writes each value to the device and logs it as a user change, as a page edit is; a parameter that cannot be
+        /// written is left out of the answer.
         /// </summary>
         private DtmResponseMessage HandleWriteParametersRequest(WriteParametersRequest request)
         {
             WriteParametersResponse response = new WriteParametersResponse();
-            List<ParamChangeLog> logs = new List<ParamChangeLog>();
             foreach (ParameterDescription description in request.ParameterChangeDesc)
             {
-                IParameter parameter = this.DeviceModel.OnlineDataset.ParameterAccess.GetParameter(description.ParameterId);
-                object oldValue = (parameter as IValueProperties)?.GetValue();
-                ParameterUiInfo written = this.SetValue(description.ParameterId, description.Value);
-                if (written != null)
+                SetControlDataRequest write = new SetControlDataRequest(Guid.Empty) { ParameterId = description.ParameterId, Value = description.Value };
+                if (this.HandleSetControlDataRequest(write, null) is GetControlDataResponse written)
                 {
-                    response.ParameterUiInfos.Add(written);
-                    logs.Add(new ParamChangeLog(parameter) { OldValue = Convert.ToString(oldValue), NewValue = Convert.ToString(written.Value) });
+                    response.ParameterUiInfos.Add(written.ParameterInfos.Values.Single());
                 }
             }
-            _offlineHandler.AddUserLogs(logs);
             return response;
         }
 

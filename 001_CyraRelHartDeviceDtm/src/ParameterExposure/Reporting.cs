@@ -2,8 +2,6 @@ using MmSoftware.DtmManager.ParameterExposure;
 using MmSoftware.DtmManager.FdtIntegration;
 
 using Fdt.Dtm.CommonComponent.Contract.DtmOperations;
-using Fdt.Dtm.CommonComponent.Infrastructure.DtmOperations;
-using Fdt;
 
 
 namespace CyraRel.HartDevice.Dtm.ParameterExposure
@@ -14,26 +12,12 @@ namespace CyraRel.HartDevice.Dtm.ParameterExposure
     public class Reporting : ReportingBase
     {
         /// <summary>
-        /// Mirrors InstanceData for the report: operations run on the calling thread and the override defers to the
-        /// base class.
+        /// Mirrors InstanceData for the report: operations run on the calling thread, and the base class reports the
+        /// device type and the offline parameters.
         /// </summary>
         public Reporting(DeviceModelBase deviceModel)
             : base(deviceModel, DtmOperationExecutionType.CallingThread)
         {
-        }
-
-        /// <summary>
-        /// Reports the device type and the offline parameters exactly as the base class writes them.
-        /// </summary>
-        protected override void GetReport(
-            ManualDtmOperation<string> operation,
-            DtmOperationCancellationToken cancellationToken,
-            ProgressCallback progress)
-        {
-            base.GetReport(
-                operation,
-                cancellationToken,
-                progress);
         }
     }
 }
