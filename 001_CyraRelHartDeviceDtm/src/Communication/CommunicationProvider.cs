@@ -197,12 +197,18 @@ namespace CyraRel.HartDevice.Dtm.Communication
                                         if (deviceIdentInfo.HardwareRevision.Value == "1")
                                             return true;
                                     }
-                                    return ((deviceIdentInfo.SoftwareRevision.Value == transmitterSoftwareRevision.ToString()) && (deviceIdentInfo.HardwareRevision.Value == transmitterHardwareRevision.ToString()));
+                                    if ((deviceIdentInfo.SoftwareRevision.Value == transmitterSoftwareRevision.ToString()) && (deviceIdentInfo.HardwareRevision.Value == transmitterHardwareRevision.ToString()))
+                                        return true;
+                                    continue;
                                 }
                                 // Outside device types 122 and 119, only hardware revision 2 is
                                 // compared. Every other revision matches on vendor and type alone.
                                 if ((transmitterHardwareRevision == 2) && (deviceTypeId != 119))
-                                    return (deviceIdentInfo.HardwareRevision.Value == transmitterHardwareRevision.ToString());
+                                {
+                                    if (deviceIdentInfo.HardwareRevision.Value == transmitterHardwareRevision.ToString())
+                                        return true;
+                                    continue;
+                                }
 
                                 return true;
                             }
