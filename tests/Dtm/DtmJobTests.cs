@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -120,6 +121,16 @@ namespace CyraRel.HartDevice.Dtm.Tests
             Assert.Equal("TO DEVICE", dtm.Offline("Message"));
             Assert.Equal(1.5f, dtm.Offline("DampingValue"));
             Assert.Equal("TO DEVICE", dtm.Model.DeviceData.Read(new FdtList<ReadRequest>(new ReadRequest("Message")))[0].Value);
+        }
+
+        [Fact]
+        public void AnUploadWhoseLinearisationReadFailsFails()
+        {
+            var dtm = new TestDtm("Mpc3");
+            dtm.Component.CommunicationChannel = new DeviceTypeCheckTests.PatchingChannel(dtm.Channel, 136, data => throw new IOException("no answer"));
+            dtm.Connect();
+
+            Assert.Equal("no answer", Assert.Throws<InvalidOperationException>(() => dtm.Upload()).Message);
         }
 
         /// <summary>MPT writes these through commands typed Command (144) and typed Read but sending data (132).</summary>

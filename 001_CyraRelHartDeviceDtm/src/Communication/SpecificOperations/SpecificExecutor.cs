@@ -80,7 +80,7 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
                                null);
 
                 // EndExecute blocks until the transaction completes and rethrows its failure here;
-                // the exception is logged and not rethrown, so callers cannot tell a failed read
+                // the exception is logged and rethrown, so callers can tell a failed read
                 // from a successful one.
                 try
                 {
@@ -97,6 +97,7 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
                 catch (Exception e)
                 {
                     this._deviceModel.DtmComponent.Logger.LogError(this, e, "An exception occured during specific operations reading");
+                    throw;
                 }
             }
         }
@@ -126,7 +127,7 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
                                },
                                null);
 
-                // A write failure is only logged, so the caller gets no signal that the device was
+                // A write failure is logged and rethrown, so the caller learns that the device was
                 // not updated.
                 try
                 {
@@ -136,6 +137,7 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
                 catch (Exception e)
                 {
                     this._deviceModel.DtmComponent.Logger.LogError(this, e, "An exception occured during specific operations writing");
+                    throw;
                 }
             }
         }
