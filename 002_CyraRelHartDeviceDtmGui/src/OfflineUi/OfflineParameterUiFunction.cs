@@ -17,7 +17,7 @@ using MmSoftware.DtmManager.Utils;
 namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi
 {
     [DtmUserInterfaceFunction(DtmUserInterfaceFunctionTypeId.ConfigurationUi)]
-    [DtmUserInterfaceFunctionControl(UiControlType.Html)]
+    [DtmUserInterfaceFunctionControl(UiControlType.Wpf)]
     public class OfflineParameterUiFunction : UiFunctionBase
     {
         private readonly OfflineParameterUiViewModel _viewModel;

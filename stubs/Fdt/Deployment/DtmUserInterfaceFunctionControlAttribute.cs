@@ -7,6 +7,7 @@ namespace Fdt.Deployment
     public enum UiControlType
     {
         Html,
+        Wpf,
         FramePlugin
     }
 
