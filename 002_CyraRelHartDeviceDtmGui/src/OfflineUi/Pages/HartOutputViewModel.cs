@@ -44,7 +44,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages {
         public override void PageControlLoaded() {
             base.PageControlLoaded();
             if (IsCurrentModeAvailable() && !_currentModeLoaded) {
-                ControlData.Add(new ComboBoxControlViewModel(HartUniversal.Dtm.ParameterIds.LoopCurrentModeId));
+                if (LoopCurrentMode == null)
+                    ControlData.Add(new ComboBoxControlViewModel(HartUniversal.Dtm.ParameterIds.LoopCurrentModeId));
                 LoopCurrentMode = GetControlById<ComboBoxControlViewModel>(HartUniversal.Dtm.ParameterIds.LoopCurrentModeId);
                 CurrentModeVisibility = Visibility.Visible;
                 PollAddress.EditFinished += PollAddress_EditFinished;
