@@ -62,6 +62,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages
         private Control _dynamicControlX;
         private Control _dynamicControlY;
 
+        private bool _cultureChangedSubscribed;
+
         public LinearizationTableViewModel(int numberOfLinearPoints, string PointsHeadParamId)
             : base()
         {
@@ -131,17 +133,21 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages
             PointsCollection = pointsCollection;
             // The thumb bindings made on selection fix ConverterCulture when they are created, so
             // a culture change removes them. Selecting a point binds again with the new culture.
-            DtmUiViewModel.CurrentCultureChanged += (sender, e) =>
+            if (!_cultureChangedSubscribed)
             {
-                foreach (var item in this.PointsCollection)
+                _cultureChangedSubscribed = true;
+                DtmUiViewModel.CurrentCultureChanged += (sender, e) =>
                 {
-                    if (item.Thumb != null)
+                    foreach (var item in this.PointsCollection)
                     {
-                        BindingOperations.ClearBinding(item.Thumb, ThumbPoint.XProperty);
-                        BindingOperations.ClearBinding(item.Thumb, ThumbPoint.YProperty);
+                        if (item.Thumb != null)
+                        {
+                            BindingOperations.ClearBinding(item.Thumb, ThumbPoint.XProperty);
+                            BindingOperations.ClearBinding(item.Thumb, ThumbPoint.YProperty);
+                        }
                     }
-                }
-            };
+                };
+            }
         }
 
         public override void PageControlLoaded()
@@ -452,6 +458,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages
 
         protected override void ProcessMessage(DtmResponseMessage dtmResponseMessage)
         {
+            bool baseProcessed = false;
             try
             {
                 // The base class processes the response before the handler reads the controls'
@@ -459,18 +466,22 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages
                 if (dtmResponseMessage is GetControlDataResponse)
                 {
                     base.ProcessMessage(dtmResponseMessage);
+                    baseProcessed = true;
                     HandleCustomGetControlDataResponse();
                     return;
                 }
             }
             catch (Exception ex)
             {
-                // After the exception is logged, the message still goes to the base handling
-                // below.
+                // After the exception is logged, the message goes to the base handling below
+                // unless the base class has already processed it.
                 LogException("ProcessMessages", ex);
             }
 
-            base.ProcessMessage(dtmResponseMessage);
+            if (!baseProcessed)
+            {
+                base.ProcessMessage(dtmResponseMessage);
+            }
         }
 
 
