@@ -194,9 +194,9 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages
                     SelectedNameIndex = InputNames.SelectedValue.Value;
                     if (SelectedNameIndex == 0)
                     {
-                        // A stored -1, as left by InitRanges, picks the first allowed range.
-                        // Otherwise the index is looked up again from the control's current value.
-                        Range0SelectedIndex = Range0SelectedIndex == -1 ? 0 : InputRanges0ItemsSource.IndexOf(InputRanges0ItemsSource.FirstOrDefault(i => i.Value == InputRanges.SelectedValue.Value));
+                        // The index is looked up again from the control's current value. A value
+                        // not allowed here picks the first allowed range.
+                        Range0SelectedIndex = Math.Max(0, InputRanges0ItemsSource.IndexOf(InputRanges0ItemsSource.FirstOrDefault(i => i.Value == InputRanges.SelectedValue.Value)));
                         var sensorTypes0SelectedIndex =
                             SensorTypes0ItemsSource.IndexOf(
                             SensorTypes0ItemsSource.FirstOrDefault(i => i.Value == SensorTypes.SelectedValue.Value));
@@ -208,7 +208,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages
                     }
                     else
                     {
-                        Range1SelectedIndex = Range1SelectedIndex == -1 ? 0 : InputRanges1ItemsSource.IndexOf(InputRanges1ItemsSource.FirstOrDefault(i => i.Value == InputRanges.SelectedValue.Value));
+                        Range1SelectedIndex = Math.Max(0, InputRanges1ItemsSource.IndexOf(InputRanges1ItemsSource.FirstOrDefault(i => i.Value == InputRanges.SelectedValue.Value)));
                         var sensorTypes1SelectedIndex = SensorTypes1ItemsSource.IndexOf(
                             SensorTypes1ItemsSource.FirstOrDefault(i => i.Value == SensorTypes.SelectedValue.Value));
                         SensorTypes1SelectedIndex = sensorTypes1SelectedIndex == -1 ? 0 :
