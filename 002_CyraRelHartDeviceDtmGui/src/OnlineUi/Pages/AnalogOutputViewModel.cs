@@ -211,7 +211,14 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
             }
             catch
             {
-                //ignore for now
+                // No reply will re-arm the timer, so schedule the next tick here.
+                lock (_cyclicReadTimer)
+                {
+                    if (_pageLoaded)
+                    {
+                        _cyclicReadTimer.Change(_timerTick, Timeout.Infinite);
+                    }
+                }
             }
         }
 
