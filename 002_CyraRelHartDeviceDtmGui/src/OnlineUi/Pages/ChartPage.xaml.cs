@@ -16,6 +16,12 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
         public ChartPage()
         {
             CompositionTarget.Rendering += CompositionTargetRendering;
+            Loaded += (s, e) =>
+            {
+                CompositionTarget.Rendering -= CompositionTargetRendering;
+                CompositionTarget.Rendering += CompositionTargetRendering;
+            };
+            Unloaded += (s, e) => CompositionTarget.Rendering -= CompositionTargetRendering;
             stopwatch.Start();
 
             InitializeComponent(); 
