@@ -178,7 +178,13 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
         {
             // Re-resolved on every response, because the response names which parameter currently
             // plays the secondary variable.
-            SecondaryVariable = GetControlById<TextBoxControlViewModel>(dtmResponseMessage.SecondaryVariableId);
+            var newSecondaryVariable = GetControlById<TextBoxControlViewModel>(dtmResponseMessage.SecondaryVariableId);
+            if (_additionalParamsInitialized && newSecondaryVariable != SecondaryVariable)
+            {
+                SecondaryVariable.PropertyChanged -= VariablesUnit_PropertyChanged;
+                newSecondaryVariable.PropertyChanged += VariablesUnit_PropertyChanged;
+            }
+            SecondaryVariable = newSecondaryVariable;
             // Runs only for the first response: later ones arrive because of the handlers hooked
             // here, and hooking them again would send repeated range requests for each change.
             if (!_additionalParamsInitialized)
