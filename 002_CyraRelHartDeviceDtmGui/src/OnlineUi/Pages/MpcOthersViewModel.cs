@@ -191,8 +191,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
 
     /// <summary>
     /// Runs on a thread-pool thread. Only ParameterControlViewModel instances with Refreshing true
-    /// are read from the device. If RefreshControlData throws, the exception is swallowed and the
-    /// handler is never called, so the timer is not re-armed until the page loads again.
+    /// are read from the device. If RefreshControlData throws, the handler is never called, so the
+    /// exception is logged and the timer is re-armed here while the page is loaded.
     /// </summary>
     private void CyclicTimerTick(object state)
     {
@@ -205,13 +205,19 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
           return false;
         }), new Action<IEnumerable<DtmResponseMessage>>(this.CyclicReadMessageHandler));
       }
-      catch
+      catch (Exception ex)
       {
+        this.LogException("CyclicTimerTick", ex);
+        lock (this._cyclicReadTimer)
+        {
+          if (this._pageLoaded)
+            this._cyclicReadTimer.Change(this._timerTick, -1);
+        }
       }
     }
 
     /// <summary>
-    /// Completion callback of a cyclic read. Re-arming only here keeps reads from overlapping and
+    /// Completion callback of a cyclic read. Re-arming here, after the read, keeps reads from overlapping and
     /// measures the 2000 ms from the end of a read. For example, a read that takes 500 ms makes
     /// reads start about 2.5 s apart.
     /// </summary>
