@@ -68,6 +68,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
             lock (_cyclicReadTimer)
             {
                 _pageLoaded = false;
+                _cyclicReadTimer.Change(Timeout.Infinite, Timeout.Infinite);
             }
         }
 
@@ -111,6 +112,13 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
             }
             catch
             {
+                lock (_cyclicReadTimer)
+                {
+                    if (_pageLoaded)
+                    {
+                        _cyclicReadTimer.Change(_timerTick, -1);
+                    }
+                }
             }
         }
 
