@@ -100,9 +100,9 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
 		{
 			try
 			{
-				// Reads from the cache only those controls whose Refreshing is true, and routes
+				// Reads from the device only those controls whose Refreshing is true, and routes
 				// the responses to CyclicReadMessageHandler.
-				RefreshControlData(DataSource.Cache, CancellableUiRequest.OnlineData, (ControlViewModel model) => model is ParameterControlViewModel && ((ParameterControlViewModel)(object)model).Refreshing, CyclicReadMessageHandler);
+				RefreshControlData(DataSource.Device, CancellableUiRequest.OnlineData, (ControlViewModel model) => model is ParameterControlViewModel && ((ParameterControlViewModel)(object)model).Refreshing, CyclicReadMessageHandler);
 			}
 			catch
 			{
