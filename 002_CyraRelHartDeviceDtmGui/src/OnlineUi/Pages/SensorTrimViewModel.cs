@@ -147,8 +147,16 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
                             model is ParameterControlViewModel && (model as ParameterControlViewModel).Refreshing,
                         CyclicReadMessageHandler);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogException("CyclicTimerTick", ex);
+                lock (_cyclicReadTimer)
+                {
+                    if (_pageLoaded)
+                    {
+                        _cyclicReadTimer.Change(_timerTick, Timeout.Infinite);
+                    }
+                }
             }
         }
 
