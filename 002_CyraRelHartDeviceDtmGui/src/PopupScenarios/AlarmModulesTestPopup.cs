@@ -120,6 +120,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
                     slide2.TextLine1.SetBinding(TextBlock.TextProperty, GenerateTranslationBindingSource(
                       slide2.TextLine1, slide2, Title + "_Executing"));
                     _canGoNext = false;
+                    ResultValues[0].Result = false;
                     _executeTestDone.RaiseCanExecuteChanged();
                     WriteToDacForSpecificAmountOfTime();
                 };
