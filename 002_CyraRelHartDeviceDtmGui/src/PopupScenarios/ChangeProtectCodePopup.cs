@@ -177,8 +177,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
 
             // For example, "1A-2B-3C-4D" splits into four parts that parse as hex to 0x1A, 0x2B,
             // 0x3C and 0x4D. A part that is not valid hex throws FormatException. More than four
-            // parts throws IndexOutOfRangeException. In either case the catch below swallows the
-            // exception, so nothing is sent and the wizard stays open. Fewer than four parts
+            // parts throws IndexOutOfRangeException. In either case the catch below shows the
+            // exception message, so nothing is sent and the wizard stays open. Fewer than four parts
             // leaves the trailing bytes at zero.
             string[] strArray1 = EnterOldCode.Split('-');
             string[] strArray2 = EnterNewCode.Split('-');
@@ -232,9 +232,9 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
 
                 WizardScenarios.ExecuteAndClose(messages);
             }
-            catch
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
         }
 
