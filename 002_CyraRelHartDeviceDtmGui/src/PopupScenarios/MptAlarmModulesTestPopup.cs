@@ -102,6 +102,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
 
                 _canGoNext = false;
                 _executeTestDone.RaiseCanExecuteChanged();
+                ResultValues[0].Result = false;
                 WriteToDacForSpecificAmountOfTime();
             };
 
@@ -338,8 +339,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
                 }
                 else
                 {
-                    // Other codes keep the previous outcome, which is Negative unless it was set
-                    // to true before, and show the translated device response instead.
+                    // Other codes keep the outcome Negative, as set when the execution slide
+                    // loaded, and show the translated device response instead.
                     WizardScenarios.WizardPopupViewModel.DeviceResponse =
                         HartUniversal.Dtm.Commands.HartCommandExtensions.GetTranlatatedTextForResponseCode
                             (cmd, code);
