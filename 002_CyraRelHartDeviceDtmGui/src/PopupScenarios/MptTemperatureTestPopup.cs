@@ -37,6 +37,11 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
         /// </summary>
         private string _paramValue;
 
+        /// <summary>
+        /// Reference temperature parsed when the read is sent, used by the read response.
+        /// </summary>
+        private double _refValue;
+
         private StandardWriteParamPopup slideRead1Value;
 
         private ResultTablePopup slideResult;
@@ -253,10 +258,11 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
 
         /// <summary>
         /// Sends the read whose response is handled under case 3 in ExecutionResponseAction. It
-        /// carries no data, so the reference value is applied only when the response arrives.
+        /// carries no data. The reference value is parsed here and applied when the response arrives.
         /// </summary>
         private void SetRefAndGetTemps(object obj)
         {
+            _refValue = Convert.ToDouble(ParamValue, cultureInfo);
             WizardScenarios.WizardPopupViewModel.InProgress = Visibility.Visible;
             var list = new FdtList<DtmRequestMessage>();
 
@@ -364,9 +370,9 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
                 {
                     case 3:
 
-                        // The reference is parsed when the response arrives, with the culture in
+                        // The reference was parsed when the read was sent, with the culture in
                         // effect at that moment.
-                        double refValue = Convert.ToDouble(ParamValue, cultureInfo);
+                        double refValue = _refValue;
 				//T_PV
                         ResultValues[0].RightDouble = Conversion.GetFloat(resposneBuffer, 5);
                         ResultValues[0].Right = ResultValues[0].RightDouble.ToString("F3", cultureInfo) + "°C";
