@@ -63,6 +63,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
         /// same culture; it is refreshed whenever the UI culture changes.
         /// </summary>
         CultureInfo cultureInfo;
+        string _sentRefText;
+        double _sentRefValue;
 
         public TemperatureTestPopup(WizardScenarios wizardScenarios)
         {
@@ -175,7 +177,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
                 {
                     WizardScenarios.WizardPopupViewModel.CloseBtnVisible = Visibility.Hidden;
 
-                    slideResult.TextTitleLeft.Text = "T ref=" + ParamValue + "°C";
+                    slideResult.TextTitleLeft.Text = "T ref=" + _sentRefText + "°C";
                     slideResult.TextLine1Right.Text = ResultValues[0].Right;
                     slideResult.TextLine2Right.Text = ResultValues[1].Right;
                     slideResult.TextLine3Right.Text = ResultValues[2].Right;
@@ -229,6 +231,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
         /// </summary>
         void SetRefAndGetTemps(object obj)
         {
+            _sentRefValue = Convert.ToDouble(ParamValue, cultureInfo);
+            _sentRefText = ParamValue;
             WizardScenarios.WizardPopupViewModel.InProgress = Visibility.Visible;
             FdtList<DtmRequestMessage> requests = new FdtList<DtmRequestMessage>();
 
@@ -325,7 +329,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
                 {
                     case (byte)HartCommandNumber.HART_get_temp_ref:
                         {
-                            double x = Convert.ToDouble(ParamValue, cultureInfo);
+                            double x = _sentRefValue;
                             // Reads three floats at byte offsets 10, 15 and 20 of the response;
                             // "F3" keeps three decimals, so 23.4567 is shown as "23.457°C" under
                             // en-US.
