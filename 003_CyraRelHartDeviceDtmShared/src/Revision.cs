@@ -172,12 +172,13 @@ namespace CyraRel.HartDevice.Dtm.Shared
         /// </summary>
         public static bool operator ==(Revision a, Revision b)
         {
+            if (ReferenceEquals(a, null) || ReferenceEquals(b, null)) return ReferenceEquals(a, b);
             return a.CompareTo(b) == 0;
         }
 
         public static bool operator !=(Revision a, Revision b)
         {
-            return a.CompareTo(b) != 0;
+            return !(a == b);
         }
 
         public static bool operator <=(Revision a, Revision b)

@@ -156,6 +156,7 @@ namespace CyraRel.HartDevice.Dtm.Tests
             this.dtm.Model.CommunicationProvider.Disconnect();
 
             Assert.Equal("2.2", revision.DeviceCpuSoftRevision.ToString());
+            Assert.True(revision.DeviceCpuSoftRevision != null);
             Assert.Equal("2.1", revision.HartRevision.DeviceCpuHardRevision.ToString());
             Assert.True(diagnostic.Success);
             Assert.Equal("2.2", diagnostic.DeviceCpuRevision.ToString());
