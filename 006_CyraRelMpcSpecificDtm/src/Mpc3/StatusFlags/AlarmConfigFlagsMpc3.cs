@@ -36,18 +36,18 @@ namespace CyraRel.MpcSpecific.Dtm.Mpc3.StatusFlags
   }
 
   /// <summary>
-  /// Uses the same bit values 8, 4, 2 and 1 with different member names, but the Description texts
-  /// are the same as in the other variants, so displayed text does not follow the new names.
+  /// Uses the same bit values 8, 4, 2 and 1 with different member names, and the Description texts
+  /// follow those names.
   /// </summary>
   public enum AlarmConfigFlagsMpc3_v7
   {
     [Description("Oscillator error")]
     OSCILLATOR_ERROR = 8,
-    [Description("EEPROM error")]
+    [Description("Memory error")]
     MEMORY_ERROR = 4,
-    [Description("ADC7794 error")]
+    [Description("BUFC2 error")]
     BUFC2_ERROR = 2,
-    [Description("ADC7794 dyn error")]
+    [Description("BUFC0 error")]
     BUFC0_ERROR = 1
   }
 }
