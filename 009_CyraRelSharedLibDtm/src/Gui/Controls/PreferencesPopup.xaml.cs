@@ -63,7 +63,7 @@ namespace CyraRel.SharedLib.Dtm.Gui.Controls
 
         public static readonly DependencyProperty PopupViewModelProperty =
             DependencyProperty.Register("PopupViewModel", typeof(Object), typeof(PreferencesPopup),
-            new PropertyMetadata(""));
+            new PropertyMetadata(null));
 
         public PreferencesViewModel PopupViewModel
         {
