@@ -234,6 +234,8 @@ namespace CyraRel.SharedLib.Dtm.Gui.Controls
             // Stops the cyclic reads from being re-armed before the popup content is removed from
             // the shared collection.
             PageControlUnloaded();
+            _cyclicReadTimer.Dispose();
+            _uiViewModel.CurrentCultureChanged -= CurrentCultureChanged;
 
             PopupContent.Clear();
         }
@@ -267,7 +269,7 @@ namespace CyraRel.SharedLib.Dtm.Gui.Controls
 
         /// <summary>
         /// Runs on a thread-pool thread and reads only ParameterControlViewModel instances whose
-        /// Refreshing flag is set. Exceptions are discarded.
+        /// Refreshing flag is set. An exception re-arms the timer while the popup is loaded.
         /// </summary>
         private void CyclicTimerTick(object state)
         {
@@ -283,6 +285,13 @@ namespace CyraRel.SharedLib.Dtm.Gui.Controls
             }
             catch
             {
+                lock (_cyclicReadTimer)
+                {
+                    if (_pageLoaded)
+                    {
+                        _cyclicReadTimer.Change(_timerTick, Timeout.Infinite);
+                    }
+                }
             }
         }
         /// <summary>
