@@ -60,7 +60,7 @@ namespace CyraRel.SharedLib.Dtm.Gui.Controls
 
         public static readonly DependencyProperty PopupViewModelProperty =
             DependencyProperty.Register("PopupViewModel", typeof(Object), typeof(WizardPopup),
-            new PropertyMetadata(""));
+            new PropertyMetadata((object)null));
 
         public WizardPopupViewModel PopupViewModel
         {
