@@ -368,6 +368,7 @@ namespace CyraRel.SharedLib.Dtm.Gui.Controls
         public void ClosePopup()
         {
             PageControlUnloaded();
+            _onlineVM.CurrentCultureChanged -= CurrentCultureChanged;
             _onlinePopupContent.Clear();
             
         }
@@ -433,6 +434,13 @@ namespace CyraRel.SharedLib.Dtm.Gui.Controls
             }
             catch
             {
+                lock (_cyclicReadTimer)
+                {
+                    if (_pageLoaded)
+                    {
+                        _cyclicReadTimer.Change(_timerTick, Timeout.Infinite);
+                    }
+                }
             }
         }
 
