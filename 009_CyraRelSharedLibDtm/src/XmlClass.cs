@@ -36,11 +36,15 @@ namespace CyraRel.SharedLib.Dtm
         }
         public void WriteToXml(string selection, string name, string value)
         {
-            // Creating the file here does not load it. The in-memory document must already be
-            // loaded, or DocumentElement is null when a section is appended.
+            // Creating the file here also loads it when the in-memory document is still empty,
+            // so DocumentElement is present when a section is appended.
             if (!File.Exists(FileName))
             {
                 NewXmlDocument();
+                if (xmlDocument.DocumentElement == null)
+                {
+                    LoadXml();
+                }
             }
             if (xmlDocument.SelectSingleNode(Root+"/"+selection) == null)
             {
