@@ -278,8 +278,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
                 foreach (string item in param)
                 {
                     // A group that is not hex, or that is above FF, throws here. Any exception in
-                    // this block goes to the empty catch, so nothing is sent and the wizard stays
-                    // open.
+                    // this block goes to the catch, which shows its message, so nothing is sent and the
+                    // wizard stays open.
                     bytelist[i] = byte.Parse(item, NumberStyles.HexNumber);
                     i++;
                 }
@@ -315,7 +315,10 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
                 // request was built.
                 WizardScenarios.ExecuteAndClose(requests);
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
 
         }
     }
