@@ -226,6 +226,13 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
             }
             catch
             {
+                lock (_cyclicReadTimer)
+                {
+                    if (_pageLoaded)
+                    {
+                        _cyclicReadTimer.Change(_timerTick, -1);
+                    }
+                }
             }
         }
 

@@ -127,8 +127,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
 
         private void CyclicTimerTick(object state)
         {
-            // Any exception from either request is discarded so it does not escape the timer
-            // callback; such a tick rearms nothing itself.
+            // An exception from either request does not escape the timer callback; it re-arms
+            // the timer while the page is loaded.
             try
             {
                 RefreshControlData(DataSource.Cache, CancellableUiRequest.RequestCanBeCancelled,
@@ -145,7 +145,13 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
             }
             catch (Exception)
             {
-                // ignored
+                lock (_cyclicReadTimer)
+                {
+                    if (_pageLoaded)
+                    {
+                        _cyclicReadTimer.Change(_timerTick, -1);
+                    }
+                }
             }
         }
 

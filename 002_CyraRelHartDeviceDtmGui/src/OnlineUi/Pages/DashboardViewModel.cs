@@ -112,7 +112,13 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
             }
             catch
             {
-                //ignore for now
+                lock (_cyclicReadTimer)
+                {
+                    if (_pageLoaded)
+                    {
+                        _cyclicReadTimer.Change(_timerTick, Timeout.Infinite);
+                    }
+                }
             }
         }
         /// <summary>

@@ -261,7 +261,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
         /// Runs on a thread-pool thread. Before initialization, and only when no init is pending,
         /// it clears every checkbox and then sends the init request together with a status read
         /// (HartUniversalCommand.ReadOutputDevicesStatus, with alarm display off). Every tick then
-        /// starts the cyclic device read; any exception is swallowed.
+        /// starts the cyclic device read; an exception re-arms the timer while the page is loaded.
         /// </summary>
         private void CyclicTimerTick(object state)
         {
@@ -295,6 +295,13 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
             }
             catch (Exception exception)
             {
+                lock (_cyclicReadTimer)
+                {
+                    if (_pageLoaded)
+                    {
+                        _cyclicReadTimer.Change(_timerTick, Timeout.Infinite);
+                    }
+                }
             }
         }
 

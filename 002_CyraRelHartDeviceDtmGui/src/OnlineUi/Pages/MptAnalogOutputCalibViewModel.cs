@@ -106,6 +106,13 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
 			}
 			catch
 			{
+				lock (this._cyclicReadTimer)
+				{
+					if (this._pageLoaded)
+					{
+						this._cyclicReadTimer.Change(this._timerTick, -1);
+					}
+				}
 			}
 		}
 

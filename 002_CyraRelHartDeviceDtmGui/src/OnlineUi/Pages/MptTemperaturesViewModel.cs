@@ -102,6 +102,13 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
             }
             catch
             {
+                lock (_cyclicReadTimer)
+                {
+                    if (_pageLoaded)
+                    {
+                        _cyclicReadTimer.Change(_timerTick, System.Threading.Timeout.Infinite);
+                    }
+                }
             }
         }
         /// <summary>
