@@ -144,6 +144,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
                 // With the flag cleared under the lock, the next response handler does not re-arm
                 // the timer, so polling stops.
                 _pageLoaded = false;
+                _cyclicReadTimer.Change(Timeout.Infinite, Timeout.Infinite);
             }
         }
 

@@ -93,6 +93,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
                 // Clearing the flag under the lock stops the next response handler from re-arming
                 // the timer, so at most the read already in flight finishes after unload.
                 _pageLoaded = false;
+                _cyclicReadTimer.Change(Timeout.Infinite, Timeout.Infinite);
             }
         }
 

@@ -194,6 +194,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
                 // Clearing the flag under the timer lock ensures that the reply to a read still in
                 // flight will not re-arm the timer.
                 _pageLoaded = false;
+                _cyclicReadTimer.Change(Timeout.Infinite, Timeout.Infinite);
             }
         }
 

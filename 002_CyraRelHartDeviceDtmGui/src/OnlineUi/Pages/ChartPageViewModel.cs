@@ -79,6 +79,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
                 // The timer is not stopped here; clearing the flag only makes later responses skip
                 // the rearm, so a tick that is already scheduled can still fire once.
                 _pageLoaded = false;
+                _cyclicReadTimer.Change(Timeout.Infinite, Timeout.Infinite);
             }
         }
 

@@ -85,6 +85,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
                 // Once this flag is false under the same lock that guards re-arming, the reply to
                 // any read still in flight will not schedule another tick, so the chain stops.
                 _pageLoaded = false;
+                _cyclicReadTimer.Change(Timeout.Infinite, Timeout.Infinite);
             }
         }
 

@@ -134,6 +134,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
             lock (_cyclicReadTimer)
             {
                 _pageLoaded = false;
+                _cyclicReadTimer.Change(Timeout.Infinite, Timeout.Infinite);
             }
         }
 

@@ -179,14 +179,17 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
     }
 
     /// <summary>
-    /// Only clears the flag; the timer is not cancelled. If it is armed, it still fires once, and
-    /// CyclicReadMessageHandler then sees _pageLoaded false and does not re-arm.
+    /// Clears the flag and cancels an armed tick; CyclicReadMessageHandler then sees _pageLoaded
+    /// false and does not re-arm.
     /// </summary>
     public override void PageControlUnloaded()
     {
       base.PageControlUnloaded();
       lock (this._cyclicReadTimer)
+      {
         this._pageLoaded = false;
+        this._cyclicReadTimer.Change(-1, -1);
+      }
     }
 
     /// <summary>

@@ -88,6 +88,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
 			lock (_cyclicReadTimer)
 			{
 				this._pageLoaded = false;
+				this._cyclicReadTimer.Change(Timeout.Infinite, Timeout.Infinite);
 			}
 		}
 

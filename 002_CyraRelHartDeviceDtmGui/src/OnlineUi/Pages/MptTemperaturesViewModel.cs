@@ -61,6 +61,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
                 // Clearing the flag does not cancel a shot that is already armed; that shot still
                 // reads once, but its handler will not arm the timer again.
                 _pageLoaded = false;
+                _cyclicReadTimer.Change(System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
             }
         }
 

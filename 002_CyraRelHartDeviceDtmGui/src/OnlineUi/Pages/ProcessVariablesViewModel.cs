@@ -68,6 +68,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
                 // Only clears the flag; an outstanding read still finishes, and its handler then
                 // leaves the timer unarmed.
                 _pageLoaded = false;
+                _cyclicReadTimer.Change(Timeout.Infinite, Timeout.Infinite);
             }
         }
 

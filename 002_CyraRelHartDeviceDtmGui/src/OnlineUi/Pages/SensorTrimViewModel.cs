@@ -106,6 +106,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
                 // Only clears the flag; a read already in flight still completes, and its handler
                 // then sees false and leaves the timer unarmed.
                 _pageLoaded = false;
+                _cyclicReadTimer.Change(Timeout.Infinite, Timeout.Infinite);
             }
         }
 

@@ -208,7 +208,7 @@ namespace CyraRel.SharedLib.Dtm.Gui.Controls
 
         /// <summary>
         /// Clearing the flag under the lock means a response handler that runs afterwards cannot
-        /// re-arm the timer. A tick that is already armed still fires once.
+        /// re-arm the timer. A tick that is already armed is cancelled.
         /// </summary>
         public override void PageControlUnloaded()
         {
@@ -216,6 +216,7 @@ namespace CyraRel.SharedLib.Dtm.Gui.Controls
             lock (_cyclicReadTimer)
             {
                 _pageLoaded = false;
+                _cyclicReadTimer.Change(Timeout.Infinite, Timeout.Infinite);
             }
         }
 

@@ -162,8 +162,8 @@ namespace CyraRel.SharedLib.Dtm.Gui.Controls
 
 
         /// <summary>
-        /// The timer is not stopped here. A tick that is already armed still fires once, but its
-        /// response handler sees _pageLoaded as false and does not rearm.
+        /// An armed tick is cancelled here, and a response handler that runs afterwards sees
+        /// _pageLoaded as false and does not rearm.
         /// </summary>
         public override void PageControlUnloaded()
         {
@@ -172,6 +172,7 @@ namespace CyraRel.SharedLib.Dtm.Gui.Controls
             lock (_cyclicReadTimer)
             {
                 _pageLoaded = false;
+                _cyclicReadTimer.Change(Timeout.Infinite, Timeout.Infinite);
             }
         }
         #endregion
