@@ -42,6 +42,11 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
         /// </summary>
         private double _refValue;
 
+        /// <summary>
+        /// Reference temperature as typed when the read is sent, shown on the result slide.
+        /// </summary>
+        private string _refText;
+
         private StandardWriteParamPopup slideRead1Value;
 
         private ResultTablePopup slideResult;
@@ -181,7 +186,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
                 // Hides the window's close button so the only way out of the results page is Done,
                 // which records the status.
                 WizardScenarios.WizardPopupViewModel.CloseBtnVisible = Visibility.Hidden;
-                slideResult.TextTitleLeft.Text = $"T ref={ParamValue}°C";
+                slideResult.TextTitleLeft.Text = $"T ref={_refText}°C";
                 slideResult.TextLine1Right.Text = ResultValues[0].Right;
                 slideResult.TextLine2Right.Text = ResultValues[1].Right;
                 slideResult.TextLine3Right.Text = ResultValues[2].Right;
@@ -263,6 +268,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
         private void SetRefAndGetTemps(object obj)
         {
             _refValue = Convert.ToDouble(ParamValue, cultureInfo);
+            _refText = ParamValue;
             WizardScenarios.WizardPopupViewModel.InProgress = Visibility.Visible;
             var list = new FdtList<DtmRequestMessage>();
 
