@@ -399,6 +399,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
 
         protected override void ProcessMessage(DtmResponseMessage dtmResponseMessage)
         {
+            bool baseProcessed = false;
             try
             {
                 // Updates the init status text and stores the response's Success flag. It also
@@ -460,6 +461,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
                         if (!_readyToSetValues)
                         {
                             base.ProcessMessage(dtmResponseMessage);
+                            baseProcessed = true;
                             _readyToSetValues = true;
                             foreach (ControlViewModel control in ControlData)
                             {
@@ -477,7 +479,10 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
             {
                 LogException("ProcessMessages", exception);
             }
-            base.ProcessMessage(dtmResponseMessage);
+            if (!baseProcessed)
+            {
+                base.ProcessMessage(dtmResponseMessage);
+            }
         }
 
         /// <summary>
