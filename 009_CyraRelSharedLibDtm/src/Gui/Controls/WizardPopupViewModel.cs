@@ -369,6 +369,7 @@ namespace CyraRel.SharedLib.Dtm.Gui.Controls
         public void ClosePopup()
         {
             PageControlUnloaded();
+            _cyclicReadTimer.Dispose();
             _onlineVM.CurrentCultureChanged -= CurrentCultureChanged;
             _onlinePopupContent.Clear();
             
