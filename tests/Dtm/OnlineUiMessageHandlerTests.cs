@@ -20,7 +20,7 @@ using Xunit;
 namespace CyraRel.HartDevice.Dtm.Tests
 {
     /// <summary>
-    /// Job 10: the online user interface's requests, sent as function 6 sends them, answered through the stand-in
+    /// The online user interface's requests, sent as function 6 sends them, answered through the stand-in
     /// transmitter.
     /// </summary>
     public class OnlineUiMessageHandlerTests

@@ -9,7 +9,7 @@ using Msp = CyraRel.MspSpecific.Dtm.Msp.Flags;
 namespace CyraRel.HartDevice.Dtm.Tests
 {
     /// <summary>
-    /// Job 8: each IDeviceRevision picks the flag layouts of the device revision it is initialised with (the status
+    /// Each IDeviceRevision picks the flag layouts of the device revision it is initialised with (the status
     /// bits the connected device types name are DiagnosticInitTests').
     /// </summary>
     public class DeviceRevisionTests

@@ -19,7 +19,7 @@ using Universal = CyraRel.HartUniversal.Dtm.ParameterIds;
 namespace CyraRel.HartDevice.Dtm.Tests
 {
     /// <summary>
-    /// Job 7: a command's response bytes decode into the parameters of the family's online dataset, and the request
+    /// A command's response bytes decode into the parameters of the family's online dataset, and the request
     /// encoded from those parameters gives the same bytes back (each chosen command has the same fields both ways).
     /// </summary>
     public class HartCommandTests

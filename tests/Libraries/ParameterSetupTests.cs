@@ -17,7 +17,7 @@ using static CyraRel.HartDevice.Dtm.Tests.HartCommandTests;
 namespace CyraRel.HartDevice.Dtm.Tests
 {
     /// <summary>
-    /// Job 2 (library part): each family's offline and online set-up, called in the order of the DTM's datasets,
+    /// Each family's offline and online set-up, called in the order of the DTM's datasets,
     /// gives its parameters with their defaults, and a reference rule of the family follows a change.
     /// </summary>
     public class ParameterSetupTests

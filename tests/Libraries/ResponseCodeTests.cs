@@ -8,7 +8,7 @@ using Universal = CyraRel.HartUniversal.Dtm.ParameterIds;
 namespace CyraRel.HartDevice.Dtm.Tests
 {
     /// <summary>
-    /// Job 7: a response code gives the translated text of its command's token, else of the generic HART code, else
+    /// A response code gives the translated text of its command's token, else of the generic HART code, else
     /// "Error_Code_n" (bracketed, as no resource has it); asked by command number or by the id of a parameter that a
     /// write command carries.
     /// </summary>

@@ -10,7 +10,7 @@ using Xunit;
 namespace CyraRel.HartDevice.Dtm.Tests
 {
     /// <summary>
-    /// Job 9: a change log entry keeps its old and new value on the user changes page, where its
+    /// A change log entry keeps its old and new value on the user changes page, where its
     /// parameter name is translated, again after a culture change.
     /// </summary>
     public class ParamChangeLogTests

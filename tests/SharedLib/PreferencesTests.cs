@@ -6,7 +6,7 @@ using Xunit;
 namespace CyraRel.HartDevice.Dtm.Tests
 {
     /// <summary>
-    /// Job 11: the display preferences are saved as XML under the DTM's temp folder and loaded back.
+    /// The display preferences are saved as XML under the DTM's temp folder and loaded back.
     /// </summary>
     public class PreferencesTests : IDisposable
     {
