@@ -36,11 +36,11 @@ namespace CyraRel.HartDevice.Dtm.Shared
         public static void SetUInt32Value(uint value, byte[] buffer, int index)
         {
             // Same reversal as SetFloat; 0x01020304 is written as 01 02 03 04.
-            var floatAry = BitConverter.GetBytes(value);
-            buffer[index++] = floatAry[3];
-            buffer[index++] = floatAry[2];
-            buffer[index++] = floatAry[1];
-            buffer[index] = floatAry[0];
+            var valueBytes = BitConverter.GetBytes(value);
+            buffer[index++] = valueBytes[3];
+            buffer[index++] = valueBytes[2];
+            buffer[index++] = valueBytes[1];
+            buffer[index] = valueBytes[0];
         }
 
         /// <summary>
@@ -144,17 +144,17 @@ namespace CyraRel.HartDevice.Dtm.Shared
         /// </summary>
         private static byte[] BigEndian(byte[] dword)
         {
-            var l = new byte[4];
+            var swapped = new byte[4];
             if (dword.Length < 4)
             {
-                return l;
+                return swapped;
             }
 
-            l[0] = dword[1];
-            l[1] = dword[0];
-            l[2] = dword[3];
-            l[3] = dword[2];
-            return l;
+            swapped[0] = dword[1];
+            swapped[1] = dword[0];
+            swapped[2] = dword[3];
+            swapped[3] = dword[2];
+            return swapped;
         }
 
         /// <summary>
@@ -241,12 +241,12 @@ namespace CyraRel.HartDevice.Dtm.Shared
             }
 
             // Both bits are read before the shift below changes buf[0].
-            var collumShiftL = ((buf[1] & 0x80) == 0x80);
-            var collumCopy = ((buf[0] & 0x01) == 0x01);
+            var signBit = ((buf[1] & 0x80) == 0x80);
+            var exponentLowBit = ((buf[0] & 0x01) == 0x01);
 
             buf[0] = (byte)(buf[0] >> 1);
 
-            if (collumCopy)
+            if (exponentLowBit)
             {
                 buf[1] = (byte)(buf[1] | 0x80);
             }
@@ -255,7 +255,7 @@ namespace CyraRel.HartDevice.Dtm.Shared
                 buf[1] = (byte)(buf[1] & 0x7F);
             }
 
-            if (collumShiftL)
+            if (signBit)
             {
                 buf[0] = (byte)(buf[0] | 0x80);
             }

@@ -64,30 +64,30 @@ namespace CyraRel.HartDevice.Dtm.Communication
         /// </summary>
         protected override void CheckDeviceType(ManualDtmOperation<DeviceTypeCheckResult> operation, Guid communicationReference)
         {
-            FdtList<TransactionRequest> FdtListReq1 = new FdtList<TransactionRequest>();
-            FdtList<TransactionRequest> FdtListReq2 = new FdtList<TransactionRequest>();
+            FdtList<TransactionRequest> identificationRequests = new FdtList<TransactionRequest>();
+            FdtList<TransactionRequest> additionalRequests = new FdtList<TransactionRequest>();
 
             new TransactionJob(DeviceModel.CommunicationProvider, DeviceModel.DtmComponent, DtmOperationExecutionType.Asynchronous);
 
-            HartTransactionRequest md48Request = new HartTransactionRequest(0);
-            HartTransactionRequest md63Request = new HartTransactionRequest(0x0F);
+            HartTransactionRequest command0Request = new HartTransactionRequest(0);
+            HartTransactionRequest command15Request = new HartTransactionRequest(0x0F);
 
-            FdtListReq1.Add(md48Request);
-            FdtListReq1.Add(md63Request);
-            IAsyncResult md48Result = base.BeginCommunicationRequest(FdtListReq1, communicationReference, null, null, null);
+            identificationRequests.Add(command0Request);
+            identificationRequests.Add(command15Request);
+            IAsyncResult identificationResult = base.BeginCommunicationRequest(identificationRequests, communicationReference, null, null, null);
 
-            HartTransactionRequest md200Request = new HartTransactionRequest(0xE6);
-            FdtListReq2.Add(md200Request);
-            IAsyncResult md200Result = base.BeginCommunicationRequest(FdtListReq2, communicationReference, null, null, null);
-            FdtList<TransactionResponse> resultMd200;
+            HartTransactionRequest command230Request = new HartTransactionRequest(0xE6);
+            additionalRequests.Add(command230Request);
+            IAsyncResult additionalResult = base.BeginCommunicationRequest(additionalRequests, communicationReference, null, null, null);
+            FdtList<TransactionResponse> additionalResponses;
 
             try
             {
-                resultMd200 = base.EndCommunicationRequest(md200Result);
+                additionalResponses = base.EndCommunicationRequest(additionalResult);
             }
             catch
             {
-                resultMd200 = null;
+                additionalResponses = null;
             }
 
 
@@ -96,8 +96,8 @@ namespace CyraRel.HartDevice.Dtm.Communication
             DeviceTypeCheckResult checkResult = DeviceTypeCheckResult.Unknown;
             try
             {
-                FdtList<TransactionResponse> resultMd48MD63 = base.EndCommunicationRequest(md48Result);
-                if (IsMatchedDeviceType(resultMd48MD63, resultMd200))
+                FdtList<TransactionResponse> identificationResponses = base.EndCommunicationRequest(identificationResult);
+                if (IsMatchedDeviceType(identificationResponses, additionalResponses))
                 {
                     checkResult = DeviceTypeCheckResult.Matched;
                 }
@@ -130,7 +130,7 @@ namespace CyraRel.HartDevice.Dtm.Communication
                 {
                     foreach (Fdt.Dtm.DeviceIdentInfo deviceIdentInfo in deviceType.GetDeviceIdentInfos(busCategory))
                     {
-                        var res = this.DeviceModel as DeviceModel;
+                        var deviceModel = this.DeviceModel as DeviceModel;
                         // Bytes are read by fixed position; a shorter CommunicationData array
                         // throws IndexOutOfRangeException.
                         byte? vendorId = (deviceIdentificationResponses[0] as HartTransactionResponse)?.CommunicationData[1];
@@ -149,7 +149,7 @@ namespace CyraRel.HartDevice.Dtm.Communication
 
                                 // The HartRevision object is replaced before the revision fields
                                 // are filled, so values from an earlier check never carry over.
-                                res.HartRevision = new Shared.HartRevision((int)universalRevision.Value);
+                                deviceModel.HartRevision = new Shared.HartRevision((int)universalRevision.Value);
 
                                 if (additionalResponses != null && additionalResponses.Count > 0)
                                 {
@@ -162,7 +162,7 @@ namespace CyraRel.HartDevice.Dtm.Communication
                                         // becomes "1.2".
                                         if (deviceTypeId == 115)  // deviceTypeID=115 слэйв сообщает о программных и аппаратных ревизиях в строковом формате
                                         {
-                                            res.HartRevision.DeviceCpuSoftRevision = Shared.Revision.Parse(System.Text.Encoding.UTF8.GetString(additionalData, 0, additionalData.Length).Replace("\0", "").Replace("v", ""));
+                                            deviceModel.HartRevision.DeviceCpuSoftRevision = Shared.Revision.Parse(System.Text.Encoding.UTF8.GetString(additionalData, 0, additionalData.Length).Replace("\0", "").Replace("v", ""));
                                         }
                                         else
                                         {
@@ -171,8 +171,8 @@ namespace CyraRel.HartDevice.Dtm.Communication
                                             // only four are read.
                                             if (additionalData.Length > 5)
                                             {
-                                                res.HartRevision.DeviceCpuHardRevision = new Shared.Revision((uint)additionalData[0], (uint)additionalData[1]);
-                                                res.HartRevision.DeviceCpuSoftRevision = new Shared.Revision((uint)additionalData[2], (uint)additionalData[3]);
+                                                deviceModel.HartRevision.DeviceCpuHardRevision = new Shared.Revision((uint)additionalData[0], (uint)additionalData[1]);
+                                                deviceModel.HartRevision.DeviceCpuSoftRevision = new Shared.Revision((uint)additionalData[2], (uint)additionalData[3]);
                                             }
                                         }
                                     }
@@ -182,9 +182,9 @@ namespace CyraRel.HartDevice.Dtm.Communication
                                 // 0x10 >> 3 gives 2.
                                 var transmitterHardwareRevision = (deviceIdentificationResponses[0] as HartTransactionResponse)?.CommunicationData[7] >> 3;
 
-                                res.HartRevision.DeviceHardRevision = (uint)transmitterHardwareRevision;
-                                res.HartRevision.DeviceSoftRevision = (uint)transmitterSoftwareRevision;
-                                res.HartRevision.DeviceTypeCode = (uint)deviceTypeId;
+                                deviceModel.HartRevision.DeviceHardRevision = (uint)transmitterHardwareRevision;
+                                deviceModel.HartRevision.DeviceSoftRevision = (uint)transmitterSoftwareRevision;
+                                deviceModel.HartRevision.DeviceTypeCode = (uint)deviceTypeId;
 
 
                                 // For device type 122, hardware revisions 1 and 2 both match a

@@ -310,8 +310,8 @@ namespace CyraRel.HartUniversal.Dtm.Commands
             : base(49, CommandType.WriteCommand)
         {
             // This field is added to the response only; no request data is defined for this write.
-            HartParameterCommandData transferFunctionCodeId = new HartParameterCommandData(0, 24, HartCommandDataFormat.UINT8, ParameterIds.SensorSerialNumberId);
-            base.ResponseData.Add(transferFunctionCodeId);
+            HartParameterCommandData sensorSerialNumberId = new HartParameterCommandData(0, 24, HartCommandDataFormat.UINT8, ParameterIds.SensorSerialNumberId);
+            base.ResponseData.Add(sensorSerialNumberId);
         }
     }
 

@@ -178,7 +178,7 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
                             for (int j = 0; j < 8; j++)
                             {
                                 var tableInfoStatusEnumName = Enum.GetName(typeof(UserTableInfoStatusFlags), 1 << j);
-                                var tableStatusEnum = Enum.GetName(typeof(UserTableStatusFlags), 1 << j);
+                                var tableStatusEnumName = Enum.GetName(typeof(UserTableStatusFlags), 1 << j);
                                 var tableInfoStatusParameterName = string.Format(parameterHeaderId + ParameterIds.TableInfoStatusId + "{0}", j);
                                 var tableStatusParameterName = string.Format(parameterHeaderId + ParameterIds.TableStatusId + "{0}", j);
 
@@ -191,12 +191,12 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
                                 else
                                 {
                                     tableInfoStatusParameter.Visible = true;
-                                    var Responseuint16 = (responses[index] as HartTransactionResponse).CommunicationData[10];
-                                    tableInfoStatusParameter.Value = (Responseuint16 & (1 << j)) == 0 ? false : true;
+                                    var statusByte = (responses[index] as HartTransactionResponse).CommunicationData[10];
+                                    tableInfoStatusParameter.Value = (statusByte & (1 << j)) == 0 ? false : true;
                                     tableInfoStatusParameter.Label = new ResourceToken(String.Empty,tableInfoStatusEnumName);
                                 }
 
-                                if (tableStatusEnum == null)
+                                if (tableStatusEnumName == null)
                                 {
                                     tableStatusParameter.Visible = false;
                                 }
@@ -204,9 +204,9 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
                                 {
 
                                     tableStatusParameter.Visible = true;
-                                    var Responseuint16 = (responses[index] as HartTransactionResponse).CommunicationData[14];
-                                    tableStatusParameter.Value = (Responseuint16 & (1 << j)) == 0 ? false : true;
-                                    tableStatusParameter.Label = new ResourceToken(String.Empty,tableStatusEnum);
+                                    var statusByte = (responses[index] as HartTransactionResponse).CommunicationData[14];
+                                    tableStatusParameter.Value = (statusByte & (1 << j)) == 0 ? false : true;
+                                    tableStatusParameter.Label = new ResourceToken(String.Empty,tableStatusEnumName);
                                 }
                             }
                         }
@@ -232,8 +232,8 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
         {
             
             FdtList<TransactionRequest> trs = new FdtList<TransactionRequest>();
-            var numbOfRecords = _deviceModel.OfflineDataset.ParameterAccess.GetParameter(parameterHeaderId + ParameterIds.TableNumbOfRecordsId) as IntOfflineParameter;
-            if (numbOfRecords.IsDirty == true)
+            var numbOfRecordsParameter = _deviceModel.OfflineDataset.ParameterAccess.GetParameter(parameterHeaderId + ParameterIds.TableNumbOfRecordsId) as IntOfflineParameter;
+            if (numbOfRecordsParameter.IsDirty == true)
             {
                 return new FdtList<TransactionRequest>();
             }
@@ -243,7 +243,7 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
                     CommunicationData = new byte[] { 5, 120, 0, 0, 0, 0, 0, 0, 0, 0 }
                 };
             trs.Add(tr);
-            for (int i = 0; i < numbOfRecords.Value; i++)
+            for (int i = 0; i < numbOfRecordsParameter.Value; i++)
             {
                 
                 var linearXName = parameterHeaderId == "Input" ? string.Format("{0}LinearX_{1}",parameterHeaderId, i) : string.Format("LinearX_{0}", i);

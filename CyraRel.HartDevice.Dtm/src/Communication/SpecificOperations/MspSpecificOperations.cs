@@ -30,7 +30,7 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
 
         private const int DeviceVariableWriteCmdNr = 53;
 
-        private const int DeviceVariableDelayWriteCmdNr = 55;
+        private const int DeviceVariableDampingWriteCmdNr = 55;
 
         private const int DeviceVariableResponses = 8;
 
@@ -221,8 +221,8 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
                     var transducerId = ParameterIds.TransducerId + index.ToString();
                     var uthId = ParameterIds.UTLId + index.ToString();
                     var lthId = ParameterIds.LTLId + index.ToString();
-                    var temp1Id = ParameterIds.CompTempHiId + index.ToString();
-                    var temp2Id = ParameterIds.CompTempLoId + index.ToString();
+                    var compTempHiId = ParameterIds.CompTempHiId + index.ToString();
+                    var compTempLoId = ParameterIds.CompTempLoId + index.ToString();
                     var dampingId = ParameterIds.DampingId + index.ToString();
                     var delayId = ParameterIds.MbReplyDelayId + index.ToString();
                     var hardVersionId = ParameterIds.HardVerId + index.ToString();
@@ -233,8 +233,8 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
                     var transducer = _deviceModel.OfflineDataset.ParameterAccess.GetParameter(transducerId) as UIntOfflineParameter;
                     var uth = _deviceModel.OfflineDataset.ParameterAccess.GetParameter(uthId) as FloatOfflineParameter;
                     var lth = _deviceModel.OfflineDataset.ParameterAccess.GetParameter(lthId) as FloatOfflineParameter;
-                    var temp1 = _deviceModel.OfflineDataset.ParameterAccess.GetParameter(temp1Id) as FloatOfflineParameter;
-                    var temp2 = _deviceModel.OfflineDataset.ParameterAccess.GetParameter(temp2Id) as FloatOfflineParameter;
+                    var compTempHi = _deviceModel.OfflineDataset.ParameterAccess.GetParameter(compTempHiId) as FloatOfflineParameter;
+                    var compTempLo = _deviceModel.OfflineDataset.ParameterAccess.GetParameter(compTempLoId) as FloatOfflineParameter;
                     var damping = _deviceModel.OfflineDataset.ParameterAccess.GetParameter(dampingId) as FloatOfflineParameter;
                     var delay = _deviceModel.OfflineDataset.ParameterAccess.GetParameter(delayId) as UIntOfflineParameter;
                     var hardVersion = _deviceModel.OfflineDataset.ParameterAccess.GetParameter(hardVersionId) as UIntOfflineParameter;
@@ -245,8 +245,8 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
                     transducer.Value = (responses[index] as HartTransactionResponse).CommunicationData[0];
                     uth.Value = Conversion.GetFloat((responses[index] as HartTransactionResponse).CommunicationData, 1);
                     lth.Value = Conversion.GetFloat((responses[index] as HartTransactionResponse).CommunicationData, 5);
-                    temp1.Value = Conversion.GetFloat((responses[index] as HartTransactionResponse).CommunicationData, 9);
-                    temp2.Value = Conversion.GetFloat((responses[index] as HartTransactionResponse).CommunicationData, 13);
+                    compTempHi.Value = Conversion.GetFloat((responses[index] as HartTransactionResponse).CommunicationData, 9);
+                    compTempLo.Value = Conversion.GetFloat((responses[index] as HartTransactionResponse).CommunicationData, 13);
                     damping.Value = Conversion.GetFloat((responses[index] as HartTransactionResponse).CommunicationData, 17);
                     // The 16-bit values are widened to uint to fit UIntOfflineParameter, and their
                     // range stays 0 to 65535.
@@ -338,7 +338,7 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
             for (int deviceVariableIndex = 0; deviceVariableIndex < DeviceVariableResponses; deviceVariableIndex++)
             {
                 var writeUnitsRequest = new HartTransactionRequest() { CommandNumber = DeviceVariableWriteCmdNr, CommunicationData = new byte[2] };
-                var writeDampigRequest = new HartTransactionRequest() { CommandNumber = DeviceVariableDelayWriteCmdNr, CommunicationData = new byte[5] };
+                var writeDampigRequest = new HartTransactionRequest() { CommandNumber = DeviceVariableDampingWriteCmdNr, CommunicationData = new byte[5] };
 
                 var unitId = string.Format("DeviceVariableUnit{0}", deviceVariableIndex);
                 var dampingId = string.Format("DeviceVariableDamping{0}", deviceVariableIndex);

@@ -9,18 +9,18 @@ namespace CyraRel.HartLcd.Dtm.Mpt.Commands
         {
             // Same layout as the other variant's write, under command 242. It must stay identical
             // to Command243.
-            var p50 = new HartParameterCommandData(0, 56, HartCommandDataFormat.ASCII, ParameterIds.LcdUserUnitId);
-            var p51 = new HartParameterCommandData(56, 32, HartCommandDataFormat.FLOAT, ParameterIds.LcdRearrangeShiftId);
-            var p52 = new HartParameterCommandData(88, 32, HartCommandDataFormat.FLOAT, ParameterIds.LcdRearrangeAmplId);
+            var lcdUserUnitData = new HartParameterCommandData(0, 56, HartCommandDataFormat.ASCII, ParameterIds.LcdUserUnitId);
+            var lcdRearrangeShiftData = new HartParameterCommandData(56, 32, HartCommandDataFormat.FLOAT, ParameterIds.LcdRearrangeShiftId);
+            var lcdRearrangeAmplData = new HartParameterCommandData(88, 32, HartCommandDataFormat.FLOAT, ParameterIds.LcdRearrangeAmplId);
 
             // The same objects go into both lists, so the device's reply is decoded into the very
             // parameters that were written.
-            ResponseData.Add(p50);
-            ResponseData.Add(p51);
-            ResponseData.Add(p52);
-            RequestData.Add(p50);
-            RequestData.Add(p51);
-            RequestData.Add(p52);
+            ResponseData.Add(lcdUserUnitData);
+            ResponseData.Add(lcdRearrangeShiftData);
+            ResponseData.Add(lcdRearrangeAmplData);
+            RequestData.Add(lcdUserUnitData);
+            RequestData.Add(lcdRearrangeShiftData);
+            RequestData.Add(lcdRearrangeAmplData);
         }
     }
 }

@@ -9,13 +9,13 @@ namespace CyraRel.HartLcd.Dtm.Mpt.Commands
         {
             // Read counterpart of Command242. Offsets and lengths must match it, or values read
             // back will not line up with values written.
-            var p50 = new HartParameterCommandData(0, 56, HartCommandDataFormat.ASCII, ParameterIds.LcdUserUnitId);
-            var p51 = new HartParameterCommandData(56, 32, HartCommandDataFormat.FLOAT, ParameterIds.LcdRearrangeShiftId);
-            var p52 = new HartParameterCommandData(88, 32, HartCommandDataFormat.FLOAT, ParameterIds.LcdRearrangeAmplId);
+            var lcdUserUnitData = new HartParameterCommandData(0, 56, HartCommandDataFormat.ASCII, ParameterIds.LcdUserUnitId);
+            var lcdRearrangeShiftData = new HartParameterCommandData(56, 32, HartCommandDataFormat.FLOAT, ParameterIds.LcdRearrangeShiftId);
+            var lcdRearrangeAmplData = new HartParameterCommandData(88, 32, HartCommandDataFormat.FLOAT, ParameterIds.LcdRearrangeAmplId);
 
-            ResponseData.Add(p50);
-            ResponseData.Add(p51);
-            ResponseData.Add(p52);
+            ResponseData.Add(lcdUserUnitData);
+            ResponseData.Add(lcdRearrangeShiftData);
+            ResponseData.Add(lcdRearrangeAmplData);
         }
     }
 }
