@@ -315,15 +315,15 @@ namespace CyraRel.HartDevice.Dtm
             {
                 FunctionItems = new FdtList<FunctionItem>()
             };
-            // Function ids 5 and 6 are repeated in the audit trail registration and passed to the
+            // The function ids are repeated in the audit trail registration and passed to the
             // state getters. They must stay in step with each other there.
-            UiFunction offlineUiFunction = new UiFunction( 5, "Offline Parameters", GetOfflineUiFunctionState(5), false )
+            UiFunction offlineUiFunction = new UiFunction( Constants.OfflineParameterUiFunctionId, "Offline Parameters", GetOfflineUiFunctionState(Constants.OfflineParameterUiFunctionId), false )
             {
                 Descriptor    = "Editor for offline parameters.", 
                 ApplicationId = ApplicationId.HartOfflineParameter
             };
 
-            UiFunction onlineUiFunction = new UiFunction( 6, "Online Parameters", GetOnlineUiFunctionState(6), false )
+            UiFunction onlineUiFunction = new UiFunction( Constants.OnlineParameterUiFunctionId, "Online Parameters", GetOnlineUiFunctionState(Constants.OnlineParameterUiFunctionId), false )
             {
                 Descriptor    = "Editor for online parameters.", 
                 ApplicationId = ApplicationId.HartOnlineParameter
@@ -334,8 +334,8 @@ namespace CyraRel.HartDevice.Dtm
 
             // Audit trail support is registered per function here, but CustomInitialize sets
             // SupportedAuditTrail.None overall.
-            AddSupportedAuditTrailFunction(5, false);
-            AddSupportedAuditTrailFunction(6, true);
+            AddSupportedAuditTrailFunction(Constants.OfflineParameterUiFunctionId, false);
+            AddSupportedAuditTrailFunction(Constants.OnlineParameterUiFunctionId, true);
 
             // The default function is chosen once from the connection state at initialization. It
             // does not follow later online or offline changes unless this method runs again.

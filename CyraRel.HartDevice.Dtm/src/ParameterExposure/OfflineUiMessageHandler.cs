@@ -246,7 +246,7 @@ namespace CyraRel.HartDevice.Dtm.ParameterExposure
                         {
                             ParamChangeLog pLog = new ParamChangeLog(parameter);
                             ids.Add(parameter.Id);
-                            if(parameter.HasProperty(17))
+                            if(parameter.HasProperty((ushort)PropertyNames.VALUE))
                             {
                                 // The old value comes from the offline dataset before the base
                                 // applies the change, so it must be read here first.
@@ -262,12 +262,12 @@ namespace CyraRel.HartDevice.Dtm.ParameterExposure
                                         (entries.FirstOrDefault(item => item.Value == enumParam.Value).Caption);
 
                                     pLog.OldValue = base.DeviceModel.ResourceProvider.TranslateToken
-                                    (entries.FirstOrDefault(item => item.Value == OfflineParam.GetProperty<int>(17)).Caption);
+                                    (entries.FirstOrDefault(item => item.Value == OfflineParam.GetProperty<int>((ushort)PropertyNames.VALUE)).Caption);
                                 }
                                 else
                                 {
-                                    pLog.NewValue = parameter.GetProperty<string>(17);
-                                    pLog.OldValue = OfflineParam.GetProperty<string>(17);
+                                    pLog.NewValue = parameter.GetProperty<string>((ushort)PropertyNames.VALUE);
+                                    pLog.OldValue = OfflineParam.GetProperty<string>((ushort)PropertyNames.VALUE);
                                 }
 
                             }

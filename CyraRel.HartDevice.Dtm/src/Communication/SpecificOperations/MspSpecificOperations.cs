@@ -314,10 +314,10 @@ namespace CyraRel.HartDevice.Dtm.Communication.SpecificOperations
                     minSpan.Value = Conversion.GetFloat((responses[deviceVariableIndex] as HartTransactionResponse).CommunicationData, 13);
                     damping.Value = Conversion.GetFloat((responses[deviceVariableIndex] as HartTransactionResponse).CommunicationData, 17);
 
-                    classification.Value = (byte)(responses[deviceVariableIndex] as HartTransactionResponse).CommunicationData[21];
-                    family.Value = (byte)(responses[deviceVariableIndex] as HartTransactionResponse).CommunicationData[22];
+                    classification.Value = (responses[deviceVariableIndex] as HartTransactionResponse).CommunicationData[21];
+                    family.Value = (responses[deviceVariableIndex] as HartTransactionResponse).CommunicationData[22];
                     acqPeriod.Value = Conversion.GetUInt32Value((responses[deviceVariableIndex] as HartTransactionResponse).CommunicationData, 23);
-                    properties.Value = (byte)(responses[deviceVariableIndex] as HartTransactionResponse).CommunicationData[27];
+                    properties.Value = (responses[deviceVariableIndex] as HartTransactionResponse).CommunicationData[27];
                 }
             }
             catch (Exception e)
