@@ -34,10 +34,10 @@ namespace CyraRel.HartDevice.Dtm.Gui.Converters
             // code 5.
             if (description.StartsWith("Device reported"))
             {
-                var descriptionWithoutCode = description.Split(new[] { "\r\n" }, StringSplitOptions.None);
+                var descriptionLines = description.Split(new[] { "\r\n" }, StringSplitOptions.None);
 
                 // The word must parse as a 16-bit integer, or Convert.ToInt16 throws.
-                int? code = System.Convert.ToInt16(descriptionWithoutCode[1].Split(' ')[3]);
+                int? code = System.Convert.ToInt16(descriptionLines[1].Split(' ')[3]);
 
                 // For code 5 this returns the translated text followed by "  (Code: 5)".
                 return globalCommand.GetTranlatatedTextForResponseCode(code) + $"  (Code: {code})";

@@ -154,12 +154,10 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi
         protected override void CreateResourceTranslators()
         {
             // Following lines translate all controls in your xaml and code behind 
-            var dtmResourceTranslator = new ResXResourceTranslator(null, typeof(TextResources));
-            AddResourceTranslator(dtmResourceTranslator);
+            AddResourceTranslator(new ResXResourceTranslator(null, typeof(TextResources)));
 
             // Parameter module resources
-            var parameterResourceTranslator = ParameterModuleResourceCreator.CreateResourceTranslator();
-            AddResourceTranslator(parameterResourceTranslator);
+            AddResourceTranslator(ParameterModuleResourceCreator.CreateResourceTranslator());
         }
 
         protected override void InitializeFdtDataSource()
@@ -696,12 +694,12 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi
         /// </summary>
         private void OnSelectedThemeChanged()
         {
-            Uri dictionaryString = null;
+            Uri dictionaryUri = null;
             // A null theme leaves the URI null, and SetCurrentThemeDictionary is then called with
             // null.
             if (SelectedTheme != null)
             {
-                dictionaryString = new Uri($"pack://application:,,,/CyraRel.SharedLib.Dtm;component/Gui/Themes/{_brandingName}{ThemeTokens[ThemeCollections.IndexOf(SelectedTheme)].Token}.xaml",
+                dictionaryUri = new Uri($"pack://application:,,,/CyraRel.SharedLib.Dtm;component/Gui/Themes/{_brandingName}{ThemeTokens[ThemeCollections.IndexOf(SelectedTheme)].Token}.xaml",
                     UriKind.RelativeOrAbsolute);
             }
 
@@ -710,7 +708,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi
                 // The Invoke goes to the control's own (UI) dispatcher and runs synchronously.
                 UiControl.Dispatcher.Invoke(() =>
                 {
-                    ThemeSelector.SetCurrentThemeDictionary(UiControl, dictionaryString);
+                    ThemeSelector.SetCurrentThemeDictionary(UiControl, dictionaryUri);
                     // The index is stored rather than the name, so a saved theme survives a
                     // language change; for example, 1 means the second entry in ThemeTokens.
                     Preferences.Layout = ThemeCollections.IndexOf(SelectedTheme);
@@ -769,9 +767,9 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi
         {
             try
             {
-                if (dtmResponseMessage is InitDeviceModelResourceResponse converterResponse)
+                if (dtmResponseMessage is InitDeviceModelResourceResponse resourceResponse)
                 {
-                    DeviceModelResourceProvider = converterResponse.ParameterResourceProvider;
+                    DeviceModelResourceProvider = resourceResponse.ParameterResourceProvider;
                     return;
                 }
             }

@@ -204,8 +204,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages
 
             foreach (var messgage in eventMessages)
             {
-                var offlineDataUpdateMessage = messgage as OfflineDataUpdateMessage;
-                if (offlineDataUpdateMessage != null)
+                if (messgage is OfflineDataUpdateMessage)
                 {
                     RefreshControlData(DataSource.OfflineData);
                 }

@@ -234,7 +234,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages
             get
             {
                 // it is forbidden to Bind graphic control over an array of parameters, because Fdt parmetrization.
-                // Graph control (OxiPlot Chart) is resize and delete point each time property PointsCollection is changed
+                // Graph control (OxyPlot Chart) is resize and delete point each time property PointsCollection is changed
                 // that make difficulties (slowing down) for smooth editing process
                 return _pointsCollection;
             }
@@ -360,10 +360,10 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages
                 InitGraph();
             }
 
-            // tmpMaxX and tmpMaxY hold the running minimum of X and Y, and currentMaxX and
+            // currentMinX and currentMinY hold the running minimum of X and Y, and currentMaxX and
             // currentMaxY the running maximum. The maximums start from 0, so a table of only
             // negative values yields a maximum of 0.
-            double tmpMaxX = 0, currentMaxX = 0, currentMaxY = 0, tmpMaxY = 0;
+            double currentMinX = 0, currentMaxX = 0, currentMaxY = 0, currentMinY = 0;
             for (int i = 0; i < CurrentUseNumberOfLinearPoints * 2; i++)
             {
                 // An empty Value counts as 0. i is advanced inside the body, so each pass reads
@@ -380,13 +380,13 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages
                 // with the first point.
                 if (i == 0 || i == 1)
                 {
-                    tmpMaxX = this.PointsCollection[i / 2].X;
-                    tmpMaxY = this.PointsCollection[i / 2].Y;
+                    currentMinX = this.PointsCollection[i / 2].X;
+                    currentMinY = this.PointsCollection[i / 2].Y;
                 }
                 else
                 {
-                    tmpMaxX = Math.Min(this.PointsCollection[i / 2].X, tmpMaxX);
-                    tmpMaxY = Math.Min(this.PointsCollection[i / 2].Y, tmpMaxY);
+                    currentMinX = Math.Min(this.PointsCollection[i / 2].X, currentMinX);
+                    currentMinY = Math.Min(this.PointsCollection[i / 2].Y, currentMinY);
                 }
 
                 currentMaxX = Math.Max(this.PointsCollection[i / 2].X, currentMaxX);
@@ -404,10 +404,10 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages
             {
                 // Limits are widened to whole numbers: X values from 0.5 to 98.2 give MinX 0 and
                 // MaxX 99.
-                double minX = Math.Floor(tmpMaxX);
+                double minX = Math.Floor(currentMinX);
                 double maxX = Math.Ceiling(currentMaxX);
 
-                double minY = Math.Floor(tmpMaxY);
+                double minY = Math.Floor(currentMinY);
                 double maxY = Math.Ceiling(currentMaxY);
                 if (this.InputRanges != null)
                 {

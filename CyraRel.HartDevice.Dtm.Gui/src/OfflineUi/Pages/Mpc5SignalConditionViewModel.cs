@@ -122,10 +122,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages
 
 			foreach (var messgage in eventMessages)
 			{
-				// The as-cast yields null for non-update messages, which the check below filters
-				// out.
-				var offlineDataUpdateMessage = messgage as OfflineDataUpdateMessage;
-				if (offlineDataUpdateMessage != null)
+				if (messgage is OfflineDataUpdateMessage)
 				{
 					RefreshControlData(DataSource.OfflineData);
 				}

@@ -101,10 +101,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages
 
             foreach (var messgage in eventMessages)
             {
-                // The as-cast gives null for every other message type, so only offline-data
-                // updates pass the check.
-                var offlineDataUpdateMessage = messgage as OfflineDataUpdateMessage;
-                if (offlineDataUpdateMessage != null)
+                if (messgage is OfflineDataUpdateMessage)
                 {
                     RefreshControlData(DataSource.OfflineData);
                 }

@@ -62,10 +62,10 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages
                 // The prefix and id become part of the format string, and the index replaces {0};
                 // for example, i = 2 gives prefix + TableInfoStatusId + "2".
                 var infoParam = String.Format(this._paramHeaderId + ParameterIds.TableInfoStatusId + "{0}", i);
-                var status = String.Format(this._paramHeaderId + ParameterIds.TableStatusId + "{0}", i);
+                var statusParam = String.Format(this._paramHeaderId + ParameterIds.TableStatusId + "{0}", i);
 
                 this.ControlData.Add(new CheckBoxControlViewModel(infoParam));
-                this.ControlData.Add(new CheckBoxControlViewModel(status));
+                this.ControlData.Add(new CheckBoxControlViewModel(statusParam));
             }
         }
 
@@ -84,12 +84,12 @@ namespace CyraRel.HartDevice.Dtm.Gui.OfflineUi.Pages
             for (int i = 0; i < 8; ++i)
             {
                 var infoParam = String.Format(this._paramHeaderId + ParameterIds.TableInfoStatusId + "{0}", i);
-                var status = String.Format(this._paramHeaderId + ParameterIds.TableStatusId + "{0}", i);
+                var statusParam = String.Format(this._paramHeaderId + ParameterIds.TableStatusId + "{0}", i);
 
 
                 // Position i in both collections refers to status bit pair i.
                 TableInfoStatusParameters.Add(this.GetControlById<CheckBoxControlViewModel>(infoParam));
-                TableStatusParameters.Add(this.GetControlById<CheckBoxControlViewModel>(status));
+                TableStatusParameters.Add(this.GetControlById<CheckBoxControlViewModel>(statusParam));
             }
 
             // Subscribes to the control itself, so any later property change on it reaches
