@@ -25,7 +25,7 @@ namespace CyraRel.MptSpecific.Dtm
             // deviceName. A device name without it makes the barrier and alarm settings below
             // read-only. With the default empty name those settings are always read-only. A null
             // deviceName throws NullReferenceException here, so callers must pass a string.
-            bool MinitelDisable = !deviceName.Contains("SAFETY");
+            bool safetyControl = !deviceName.Contains("SAFETY");
 
             // Тип единиц измерения температуры
             model.AddEnumParameter(ParameterIds.MinWorkTemperatureUnitId,
@@ -82,18 +82,18 @@ namespace CyraRel.MptSpecific.Dtm
                 ParametersEnumeration.IModeEntries,
                 ParametersEnumeration.IModeEntries[0],
                 ExtensionBase.C(String.Empty),
-                isReadOnly: MinitelDisable, isVisible: true, hasBeenMapped: MinitelDisable,
+                isReadOnly: safetyControl, isVisible: true, hasBeenMapped: safetyControl,
                 isSignificant: true,
                 mappable: false);
 
-          // Follows the same safety-model gating as IMode. When MinitelDisable is true, isReadOnly
+          // Follows the same safety-model gating as IMode. When safetyControl is true, isReadOnly
           // and hasBeenMapped are both true, and both become false on a SAFETY device.
           model.AddEnumParameter(ParameterIds.CustomAlarmModeId,
             ExtensionBase.T(ParameterIds.CustomAlarmModeId),
             ParametersEnumeration.CustomAlarmModeEntries,
             ParametersEnumeration.CustomAlarmModeEntries[0],
             ExtensionBase.C(String.Empty),
-            isReadOnly: MinitelDisable, isVisible: true, hasBeenMapped: MinitelDisable,
+            isReadOnly: safetyControl, isVisible: true, hasBeenMapped: safetyControl,
             isSignificant: true,
             mappable: false);
 
@@ -103,7 +103,7 @@ namespace CyraRel.MptSpecific.Dtm
             ExtensionBase.T(ParameterIds.CustomAlarmCurrentId),
             0,
             ExtensionBase.C(String.Empty),
-            isReadOnly: MinitelDisable, isVisible: true, hasBeenMapped: MinitelDisable,
+            isReadOnly: safetyControl, isVisible: true, hasBeenMapped: safetyControl,
             isSignificant: true,
             mappable: false);
             //////////////////////////////////   MPT Status Alarm  Config  /////////////////////
@@ -111,7 +111,7 @@ namespace CyraRel.MptSpecific.Dtm
             ExtensionBase.T(ParameterIds.MptAlarmConfig1Id),
             false,
             ExtensionBase.C(String.Empty),
-            isReadOnly: MinitelDisable, isVisible: true, hasBeenMapped: MinitelDisable,
+            isReadOnly: safetyControl, isVisible: true, hasBeenMapped: safetyControl,
             isSignificant: false,
             mappable: false);
           // The thirteen status-alarm flags share one pattern: default false, not significant, and
@@ -121,84 +121,84 @@ namespace CyraRel.MptSpecific.Dtm
             ExtensionBase.T(ParameterIds.MptAlarmConfig2Id),
             false,
             ExtensionBase.C(String.Empty),
-            isReadOnly: MinitelDisable, isVisible: true, hasBeenMapped: MinitelDisable,
+            isReadOnly: safetyControl, isVisible: true, hasBeenMapped: safetyControl,
             isSignificant: false,
             mappable: false);
           model.AddBoolParameter(ParameterIds.MptAlarmConfig3Id,
             ExtensionBase.T(ParameterIds.MptAlarmConfig3Id),
             false,
             ExtensionBase.C(String.Empty),
-            isReadOnly: MinitelDisable, isVisible: true, hasBeenMapped: MinitelDisable,
+            isReadOnly: safetyControl, isVisible: true, hasBeenMapped: safetyControl,
             isSignificant: false,
             mappable: false);
           model.AddBoolParameter(ParameterIds.MptAlarmConfig4Id,
             ExtensionBase.T(ParameterIds.MptAlarmConfig4Id),
             false,
             ExtensionBase.C(String.Empty),
-            isReadOnly: MinitelDisable, isVisible: true, hasBeenMapped: MinitelDisable,
+            isReadOnly: safetyControl, isVisible: true, hasBeenMapped: safetyControl,
             isSignificant: false,
             mappable: false);
           model.AddBoolParameter(ParameterIds.MptAlarmConfig5Id,
             ExtensionBase.T(ParameterIds.MptAlarmConfig5Id),
             false,
             ExtensionBase.C(String.Empty),
-            isReadOnly: MinitelDisable, isVisible: true, hasBeenMapped: MinitelDisable,
+            isReadOnly: safetyControl, isVisible: true, hasBeenMapped: safetyControl,
             isSignificant: false,
             mappable: false);
           model.AddBoolParameter(ParameterIds.MptAlarmConfig6Id,
             ExtensionBase.T(ParameterIds.MptAlarmConfig6Id),
             false,
             ExtensionBase.C(String.Empty),
-            isReadOnly: MinitelDisable, isVisible: true, hasBeenMapped: MinitelDisable,
+            isReadOnly: safetyControl, isVisible: true, hasBeenMapped: safetyControl,
             isSignificant: false,
             mappable: false);
           model.AddBoolParameter(ParameterIds.MptAlarmConfig7Id,
             ExtensionBase.T(ParameterIds.MptAlarmConfig7Id),
             false,
             ExtensionBase.C(String.Empty),
-            isReadOnly: MinitelDisable, isVisible: true, hasBeenMapped: MinitelDisable,
+            isReadOnly: safetyControl, isVisible: true, hasBeenMapped: safetyControl,
             isSignificant: false,
             mappable: false);
           model.AddBoolParameter(ParameterIds.MptAlarmConfig8Id,
             ExtensionBase.T(ParameterIds.MptAlarmConfig8Id),
             false,
             ExtensionBase.C(String.Empty),
-            isReadOnly: MinitelDisable, isVisible: true, hasBeenMapped: MinitelDisable,
+            isReadOnly: safetyControl, isVisible: true, hasBeenMapped: safetyControl,
             isSignificant: false,
             mappable: false);
           model.AddBoolParameter(ParameterIds.MptAlarmConfig9Id,
             ExtensionBase.T(ParameterIds.MptAlarmConfig9Id),
             false,
             ExtensionBase.C(String.Empty),
-            isReadOnly: MinitelDisable, isVisible: true, hasBeenMapped: MinitelDisable,
+            isReadOnly: safetyControl, isVisible: true, hasBeenMapped: safetyControl,
             isSignificant: false,
             mappable: false);
           model.AddBoolParameter(ParameterIds.MptAlarmConfig10Id,
             ExtensionBase.T(ParameterIds.MptAlarmConfig10Id),
             false,
             ExtensionBase.C(String.Empty),
-            isReadOnly: MinitelDisable, isVisible: true, hasBeenMapped: MinitelDisable,
+            isReadOnly: safetyControl, isVisible: true, hasBeenMapped: safetyControl,
             isSignificant: false,
             mappable: false);
             model.AddBoolParameter(ParameterIds.MptAlarmConfig11Id,
               ExtensionBase.T(ParameterIds.MptAlarmConfig11Id),
               false,
               ExtensionBase.C(String.Empty),
-              isReadOnly: MinitelDisable, isVisible: true, hasBeenMapped: MinitelDisable,
+              isReadOnly: safetyControl, isVisible: true, hasBeenMapped: safetyControl,
               isSignificant: false,
               mappable: false);
             model.AddBoolParameter(ParameterIds.MptAlarmConfig12Id,
               ExtensionBase.T(ParameterIds.MptAlarmConfig12Id),
               false,
               ExtensionBase.C(String.Empty),
-              isReadOnly: MinitelDisable, isVisible: true, hasBeenMapped: MinitelDisable,
+              isReadOnly: safetyControl, isVisible: true, hasBeenMapped: safetyControl,
               isSignificant: false,
               mappable: false);
             model.AddBoolParameter(ParameterIds.MptAlarmConfig13Id,
               ExtensionBase.T(ParameterIds.MptAlarmConfig13Id),
               false,
               ExtensionBase.C(String.Empty),
-              isReadOnly: MinitelDisable, isVisible: true, hasBeenMapped: MinitelDisable,
+              isReadOnly: safetyControl, isVisible: true, hasBeenMapped: safetyControl,
               isSignificant: false,
               mappable: false);
             /////////////////////////////   Sensor Trim Point  /////////////////////////////////////

@@ -84,11 +84,11 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
 
         private void Execute(object arg)
         {
-            var callbackList = new FdtList<DtmRequestMessage>();
+            var requests = new FdtList<DtmRequestMessage>();
 
             // The request carries the wizard's view model and its invoke id, so the command is
             // tied to this popup's page.
-            callbackList.Add(new ExecuteCommandRequest(WizardScenarios.WizardPopupViewModel.GetCustomPageInvokeId())
+            requests.Add(new ExecuteCommandRequest(WizardScenarios.WizardPopupViewModel.GetCustomPageInvokeId())
             {
                 ParameterIds = new List<string>() { "SPAN" },
                 PageVM = WizardScenarios.WizardPopupViewModel,
@@ -98,7 +98,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
 
             // One request goes to ExecuteAndClose. It matches the zero popup except for command id
             // 36 and the "SPAN" names.
-            WizardScenarios.ExecuteAndClose(callbackList);
+            WizardScenarios.ExecuteAndClose(requests);
         }
 
         #endregion Private Helpers

@@ -84,11 +84,11 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
 
         private void Execute(object arg)
         {
-            var callbackList = new FdtList<DtmRequestMessage>();
+            var requests = new FdtList<DtmRequestMessage>();
 
             // The request carries the wizard's view model and its invoke id, so the command is
             // tied to this popup's page.
-            callbackList.Add(new ExecuteCommandRequest(WizardScenarios.WizardPopupViewModel.GetCustomPageInvokeId())
+            requests.Add(new ExecuteCommandRequest(WizardScenarios.WizardPopupViewModel.GetCustomPageInvokeId())
             {
                 ParameterIds = new List<string>() { "ZERO" },
                 PageVM = WizardScenarios.WizardPopupViewModel,
@@ -98,7 +98,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
 
             // The list holds exactly one request. The span popup builds the same request with
             // command id 36 and "SPAN".
-            WizardScenarios.ExecuteAndClose(callbackList);
+            WizardScenarios.ExecuteAndClose(requests);
         }
 
         #endregion Private Helpers

@@ -99,17 +99,17 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
 
         private void Execute(object arg)
         {
-            var callbackList = new FdtList<DtmRequestMessage>();
+            var requests = new FdtList<DtmRequestMessage>();
 
             // The command has no request data; the empty parameter id asks for no read afterwards.
-            callbackList.Add(new ExecuteCommandRequest(WizardScenarios.WizardPopupViewModel.GetCustomPageInvokeId())
+            requests.Add(new ExecuteCommandRequest(WizardScenarios.WizardPopupViewModel.GetCustomPageInvokeId())
             {
                 ParameterIds = new List<string>() { "" },
                 PageVM = WizardScenarios.WizardPopupViewModel,
                 CommandId = 43
             });
 
-            WizardScenarios.ExecuteAndClose(callbackList);
+            WizardScenarios.ExecuteAndClose(requests);
         }
 
         #endregion Private Helpers

@@ -74,8 +74,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
         /// </summary>
         private CultureInfo cultureInfo;
 
-        private string parameter1Id;
-        private string parameter2Id;
+        private string lowerTrimPointId;
+        private string upperTrimPointId;
         /// <summary>
         /// Chosen once in the constructor; when true, commands 222 and 223 are used instead of 220
         /// and 221.
@@ -88,16 +88,16 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
             WizardScenarios = wizardScenarios;
             // A missing Param2 gives an empty id, which contains no "2" and so leaves the wizard
             // on input 1.
-            parameter1Id = WizardScenarios.WizardPopupViewModel.Param2 != null ? WizardScenarios.WizardPopupViewModel.Param2.Id : "";
+            lowerTrimPointId = WizardScenarios.WizardPopupViewModel.Param2 != null ? WizardScenarios.WizardPopupViewModel.Param2.Id : "";
 
             AdditionalTitle = "Input_1";
             // Any "2" anywhere in the id selects input 2, for example an id ending in "_2".
-            if (parameter1Id.Contains("2"))
+            if (lowerTrimPointId.Contains("2"))
             {
                 inputChannel2 = true;
                 AdditionalTitle = "Input_2";
             }
-            parameter2Id = WizardScenarios.WizardPopupViewModel.Param3 != null ? WizardScenarios.WizardPopupViewModel.Param3.Id : "";
+            upperTrimPointId = WizardScenarios.WizardPopupViewModel.Param3 != null ? WizardScenarios.WizardPopupViewModel.Param3.Id : "";
             IDtmUiViewModel dtmVM = wizardScenarios.GetDtmUiViewModel();
             cultureInfo = ((ICurrentCultureInfo)dtmVM).CurrentCulture;
             // Both entries are cleared so text typed with the old decimal separator is never

@@ -24,10 +24,10 @@ namespace CyraRel.MpcSpecific.Dtm.Commands
             var filling = new HartParameterCommandData(32, 8, HartCommandDataFormat.Enumeration,
                 ParameterIds.SensorFillingFluidId);
 
-            var nml = new HartParameterCommandData(40, 8, HartCommandDataFormat.Enumeration,
+            var nominalMeasuringRange = new HartParameterCommandData(40, 8, HartCommandDataFormat.Enumeration,
                 ParameterIds.NominalMeasuringRangeId);
 
-            var nsp = new HartParameterCommandData(48, 8, HartCommandDataFormat.Enumeration,
+            var staticPressure = new HartParameterCommandData(48, 8, HartCommandDataFormat.Enumeration,
                 ParameterIds.StaticPressureId);
 
             var diaphragmSealSize = new HartParameterCommandData(64, 8, HartCommandDataFormat.Enumeration,
@@ -60,8 +60,8 @@ namespace CyraRel.MpcSpecific.Dtm.Commands
             ResponseData.Add(processConnectionMaterial);
             ResponseData.Add(OringMaterial);
             ResponseData.Add(filling);
-            ResponseData.Add(nml);
-            ResponseData.Add(nsp);
+            ResponseData.Add(nominalMeasuringRange);
+            ResponseData.Add(staticPressure);
             ResponseData.Add(diaphragmSealSize);
             ResponseData.Add(flangeType);
             ResponseData.Add(sealDiaphragmMaterial);

@@ -10,10 +10,10 @@ namespace CyraRel.MpcSpecific.Dtm.Commands
         public Command20()
             : base(20, CommandType.Read)
         {
-            var writeWithPhysicalConfirm = new HartParameterCommandData(0, 256, HartCommandDataFormat.Ascii,
+            var deviceLongTag32 = new HartParameterCommandData(0, 256, HartCommandDataFormat.Ascii,
                 ParameterIds.DeviceLongTag32Id);
 
-            ResponseData.Add(writeWithPhysicalConfirm);
+            ResponseData.Add(deviceLongTag32);
         }
     }
 }

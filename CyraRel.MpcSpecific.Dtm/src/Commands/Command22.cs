@@ -11,11 +11,11 @@ namespace CyraRel.MpcSpecific.Dtm.Commands
         public Command22()
             : base(22, CommandType.ReadWrite)
         {
-            var writeWithPhysicalConfirm = new HartParameterCommandData(0, 256, HartCommandDataFormat.Ascii,
+            var deviceLongTag32 = new HartParameterCommandData(0, 256, HartCommandDataFormat.Ascii,
                 ParameterIds.DeviceLongTag32Id);
 
-            RequestData.Add(writeWithPhysicalConfirm);
-            ResponseData.Add(writeWithPhysicalConfirm);
+            RequestData.Add(deviceLongTag32);
+            ResponseData.Add(deviceLongTag32);
         }
     }
 }

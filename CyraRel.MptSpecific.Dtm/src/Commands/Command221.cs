@@ -17,15 +17,14 @@ namespace CyraRel.MptSpecific.Dtm.Commands
     public Command221() : base(221, (byte)CommandType.Command)
     {
         HartParameterCommandData sensorUpperTrimPointUnitInput1ParameterCommandData = new HartParameterCommandData(0,8,HartCommandDataFormat.Enum,ParameterIds.SensorUpperTrimPointUnitInput1Id);
-        // Despite the "0" in its name, this field carries the input 1 upper trim ID.
-        HartParameterCommandData sensorUpperTrimPoint0ParameterCommandData = new HartParameterCommandData(8,32,HartCommandDataFormat.Float,ParameterIds.SensorUpperTrimPointInput1Id);
+        HartParameterCommandData sensorUpperTrimPointInput1ParameterCommandData = new HartParameterCommandData(8,32,HartCommandDataFormat.Float,ParameterIds.SensorUpperTrimPointInput1Id);
         
         // The request and response share these objects, so both layouts are the same 5 bytes.
         RequestData.Add(sensorUpperTrimPointUnitInput1ParameterCommandData);
-        RequestData.Add(sensorUpperTrimPoint0ParameterCommandData);
+        RequestData.Add(sensorUpperTrimPointInput1ParameterCommandData);
         
         ResponseData.Add(sensorUpperTrimPointUnitInput1ParameterCommandData);
-        ResponseData.Add(sensorUpperTrimPoint0ParameterCommandData);
+        ResponseData.Add(sensorUpperTrimPointInput1ParameterCommandData);
         
       
      

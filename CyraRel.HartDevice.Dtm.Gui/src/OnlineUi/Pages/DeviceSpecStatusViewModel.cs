@@ -505,7 +505,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
             }
             if (deviceDtmType == "Mpc5")
             {
-                if (((OnlineParameterUiViewModel)DtmUiViewModel).DeviceHartRevision.Revision < 7)
+                if (((OnlineParameterUiViewModel)DtmUiViewModel).DeviceHartRevision.Revision < CyraRel.HartDevice.Dtm.Shared.Constants.Hart7)
                 {
                     Mpc5TabsVisibility = Visibility.Visible;
                 }
