@@ -63,20 +63,20 @@ namespace CyraRel.MpcSpecific.Dtm
             // its own reference rule, so this rule and the one after the upper trim point both
             // name SensorTrimPointUnitId as the source and as the final argument. Adding a third
             // value in that unit means adding a third rule with the same numeric arguments.
-            model.AddReferenceRule(ParameterIds.SensorTrimPointUnitId, (UInt16)17, ParameterIds.SensorLowerTrimPointId, (UInt16)3, ExtensionBase.UpdateUnit, ParameterIds.SensorTrimPointUnitId);
+            model.AddReferenceRule(ParameterIds.SensorTrimPointUnitId, (ushort)ParameterAccessMode.read, ParameterIds.SensorLowerTrimPointId, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.SensorTrimPointUnitId);
 
             model.AddFloatParameter(ParameterIds.SensorUpperTrimPointId, ExtensionBase.T(ParameterIds.SensorUpperTrimPointId), 0, ExtensionBase.C(String.Empty), true, true, true, true, false);
-            model.AddReferenceRule(ParameterIds.SensorTrimPointUnitId, (UInt16)17, ParameterIds.SensorUpperTrimPointId, (UInt16)3, ExtensionBase.UpdateUnit, ParameterIds.SensorTrimPointUnitId);
+            model.AddReferenceRule(ParameterIds.SensorTrimPointUnitId, (ushort)ParameterAccessMode.read, ParameterIds.SensorUpperTrimPointId, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.SensorTrimPointUnitId);
 
             model.AddFloatParameter(ParameterIds.CurrentLowerTrimPointId, ExtensionBase.T(ParameterIds.CurrentLowerTrimPointId), 0, ExtensionBase.C(String.Empty), true, true, true, true, false);
             model.AddEnumParameter(ParameterIds.CurrentTrimPointUnitId, ExtensionBase.T("Enum_Parameter"), UnitsEnumeration.Entries, UnitsEnumeration.Entries[0], ExtensionBase.C(String.Empty), false, true, true, false, false);
             // The current trim points repeat the sensor trim-point pattern with a separate unit
             // parameter. Changing the current unit affects only the current lower and upper
             // points, never the sensor points.
-            model.AddReferenceRule(ParameterIds.CurrentTrimPointUnitId, (UInt16)17, ParameterIds.CurrentLowerTrimPointId, (UInt16)3, ExtensionBase.UpdateUnit, ParameterIds.CurrentTrimPointUnitId);
+            model.AddReferenceRule(ParameterIds.CurrentTrimPointUnitId, (ushort)ParameterAccessMode.read, ParameterIds.CurrentLowerTrimPointId, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.CurrentTrimPointUnitId);
 
             model.AddFloatParameter(ParameterIds.CurrentUpperTrimPointId, ExtensionBase.T(ParameterIds.CurrentUpperTrimPointId), 0, ExtensionBase.C(String.Empty), true, true, true, true, false);
-            model.AddReferenceRule(ParameterIds.CurrentTrimPointUnitId, (UInt16)17, ParameterIds.CurrentUpperTrimPointId, (UInt16)3, ExtensionBase.UpdateUnit, ParameterIds.CurrentTrimPointUnitId);
+            model.AddReferenceRule(ParameterIds.CurrentTrimPointUnitId, (ushort)ParameterAccessMode.read, ParameterIds.CurrentUpperTrimPointId, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.CurrentTrimPointUnitId);
 
 
             model.AddEnumParameter(ParameterIds.MaxWorkPressureUnitId, ExtensionBase.T("Enum_Parameter"), UnitsEnumeration.Entries, UnitsEnumeration.Entries[0], ExtensionBase.C(String.Empty), false, true, false, true, false);
@@ -84,10 +84,10 @@ namespace CyraRel.MpcSpecific.Dtm
             // Every unit/value pair in this file uses the same numbers 17 and 3 and the same
             // UpdateUnit handler. A new pair should copy those arguments as they stand and name
             // its own unit parameter twice, as the source and as the last argument.
-            model.AddReferenceRule(ParameterIds.MaxWorkPressureUnitId, (UInt16)17, ParameterIds.MaxWorkPressureId, (UInt16)3, ExtensionBase.UpdateUnit, ParameterIds.MaxWorkPressureUnitId);
+            model.AddReferenceRule(ParameterIds.MaxWorkPressureUnitId, (ushort)ParameterAccessMode.read, ParameterIds.MaxWorkPressureId, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.MaxWorkPressureUnitId);
             model.AddEnumParameter(ParameterIds.MaxWorkTemperatureUnitId, ExtensionBase.T("Enum_Parameter"), UnitsEnumeration.Entries, UnitsEnumeration.Entries[0], ExtensionBase.C(String.Empty), false, true, false, true, false);
             model.AddFloatParameter(ParameterIds.MaxWorkTemperatureId, ExtensionBase.T(ParameterIds.MaxWorkTemperatureId), 0, ExtensionBase.C(String.Empty), false, true, false, true, false);
-            model.AddReferenceRule(ParameterIds.MaxWorkTemperatureUnitId, (UInt16)17, ParameterIds.MaxWorkTemperatureId, (UInt16)3, ExtensionBase.UpdateUnit, ParameterIds.MaxWorkTemperatureUnitId);
+            model.AddReferenceRule(ParameterIds.MaxWorkTemperatureUnitId, (ushort)ParameterAccessMode.read, ParameterIds.MaxWorkTemperatureId, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.MaxWorkTemperatureUnitId);
 
 
             // The default equals the minimum, so a fresh model starts exactly at the lower bound
@@ -106,7 +106,7 @@ namespace CyraRel.MpcSpecific.Dtm
             // The minimum work temperature value uses the all-true flag set of the trim points,
             // while its unit and the maximum work temperature pair use the false/true/false/true
             // set. Keep that difference when editing either line.
-            model.AddReferenceRule(ParameterIds.MinWorkTemperatureUnitId, (UInt16)17, ParameterIds.MinWorkTemperatureId, (UInt16)3, ExtensionBase.UpdateUnit, ParameterIds.MinWorkTemperatureUnitId);
+            model.AddReferenceRule(ParameterIds.MinWorkTemperatureUnitId, (ushort)ParameterAccessMode.read, ParameterIds.MinWorkTemperatureId, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.MinWorkTemperatureUnitId);
             
             // The materials, seal and range data below use the false/true/false/true flag set with
             // each list's first entry as default. The process connection, diaphragm, contact-face
@@ -141,7 +141,7 @@ namespace CyraRel.MpcSpecific.Dtm
             // same unit/value/rule pattern as the maximum work pressure in the base setup.
             model.AddEnumParameter(ParameterIds.MinWorkPressureUnitId, ExtensionBase.T("Enum_Parameter"), UnitsEnumeration.Entries, UnitsEnumeration.Entries[0], ExtensionBase.C(String.Empty), false, true, false, true, false);
             model.AddFloatParameter(ParameterIds.MinWorkPressureId, ExtensionBase.T(ParameterIds.MinWorkPressureId), 0, ExtensionBase.C(String.Empty), false, true, false, true, false);
-            model.AddReferenceRule(ParameterIds.MinWorkPressureUnitId, (UInt16)17, ParameterIds.MinWorkPressureId, (UInt16)3, ExtensionBase.UpdateUnit, ParameterIds.MinWorkPressureUnitId);
+            model.AddReferenceRule(ParameterIds.MinWorkPressureUnitId, (ushort)ParameterAccessMode.read, ParameterIds.MinWorkPressureId, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.MinWorkPressureUnitId);
 
             // Each hardware and software revision is a major/minor pair of unsigned values, all
             // starting at 0 with identical flags.

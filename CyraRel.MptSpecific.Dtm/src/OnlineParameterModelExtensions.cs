@@ -50,7 +50,7 @@ namespace CyraRel.MptSpecific.Dtm
             // ExtensionBase.UpdateUnit. The rule names both parameter ids, so both must already be
             // registered above it. The same 17 and 3 pair is passed in every unit rule in this
             // file; keep them matched when adding a new unit/value pair.
-            model.AddReferenceRule(ParameterIds.MinWorkTemperatureUnitId, 17, ParameterIds.MinWorkTemperatureId, 3, ExtensionBase.UpdateUnit, ParameterIds.MinWorkTemperatureUnitId);
+            model.AddReferenceRule(ParameterIds.MinWorkTemperatureUnitId, (ushort)ParameterAccessMode.read, ParameterIds.MinWorkTemperatureId, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.MinWorkTemperatureUnitId);
 
 
             // Тип единицы измерения температуры
@@ -74,7 +74,7 @@ namespace CyraRel.MptSpecific.Dtm
 
             // Same unit link as for the minimum temperature. Each limit has its own unit
             // parameter, so changing one unit does not touch the other limit.
-            model.AddReferenceRule(ParameterIds.MaxWorkTemperatureUnitId, 17, ParameterIds.MaxWorkTemperatureId, 3, ExtensionBase.UpdateUnit, ParameterIds.MaxWorkTemperatureUnitId);
+            model.AddReferenceRule(ParameterIds.MaxWorkTemperatureUnitId, (ushort)ParameterAccessMode.read, ParameterIds.MaxWorkTemperatureId, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.MaxWorkTemperatureUnitId);
 
             ///////////////////////////////////// Параметр для барьеров ///////////////////////////////
             model.AddEnumParameter(ParameterIds.IModeId,
@@ -223,7 +223,7 @@ namespace CyraRel.MptSpecific.Dtm
                mappable: false);
             // Unit link for the input 1 lower trim point. The float above and the enum just before
             // must both exist when this rule is added.
-            model.AddReferenceRule(ParameterIds.SensorLowerTrimPointUnitInput1Id, 17, ParameterIds.SensorLowerTrimPointInput1Id, 3, ExtensionBase.UpdateUnit, ParameterIds.SensorLowerTrimPointUnitInput1Id);
+            model.AddReferenceRule(ParameterIds.SensorLowerTrimPointUnitInput1Id, (ushort)ParameterAccessMode.read, ParameterIds.SensorLowerTrimPointInput1Id, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.SensorLowerTrimPointUnitInput1Id);
 
             // The upper trim point for input 1 uses the shared upper label. Its own unit parameter
             // follows it.
@@ -242,7 +242,7 @@ namespace CyraRel.MptSpecific.Dtm
                isReadOnly: false, isVisible: false, hasBeenMapped: true,
                isSignificant: false,
                mappable: false);
-            model.AddReferenceRule(ParameterIds.SensorUpperTrimPointUnitInput1Id, 17, ParameterIds.SensorUpperTrimPointInput1Id, 3, ExtensionBase.UpdateUnit, ParameterIds.SensorUpperTrimPointUnitInput1Id);
+            model.AddReferenceRule(ParameterIds.SensorUpperTrimPointUnitInput1Id, (ushort)ParameterAccessMode.read, ParameterIds.SensorUpperTrimPointInput1Id, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.SensorUpperTrimPointUnitInput1Id);
 
             // Input 2 copies the input 1 block one for one, with Input2 ids. Keep both blocks in
             // step when one is changed.
@@ -262,7 +262,7 @@ namespace CyraRel.MptSpecific.Dtm
                isSignificant: false,
                mappable: false);
             // Unit link for the input 2 lower trim point, with the same arguments as for input 1.
-            model.AddReferenceRule(ParameterIds.SensorLowerTrimPointUnitInput2Id, 17, ParameterIds.SensorLowerTrimPointInput2Id, 3, ExtensionBase.UpdateUnit, ParameterIds.SensorLowerTrimPointUnitInput2Id);
+            model.AddReferenceRule(ParameterIds.SensorLowerTrimPointUnitInput2Id, (ushort)ParameterAccessMode.read, ParameterIds.SensorLowerTrimPointInput2Id, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.SensorLowerTrimPointUnitInput2Id);
 
             model.AddFloatParameter(ParameterIds.SensorUpperTrimPointInput2Id,
                ExtensionBase.T(ParameterIds.SensorUpperTrimPointId),
@@ -279,7 +279,7 @@ namespace CyraRel.MptSpecific.Dtm
                isReadOnly: false, isVisible: false, hasBeenMapped: true,
                isSignificant: false,
                mappable: false);
-            model.AddReferenceRule(ParameterIds.SensorUpperTrimPointUnitInput2Id, 17, ParameterIds.SensorUpperTrimPointInput2Id, 3, ExtensionBase.UpdateUnit, ParameterIds.SensorUpperTrimPointUnitInput2Id);
+            model.AddReferenceRule(ParameterIds.SensorUpperTrimPointUnitInput2Id, (ushort)ParameterAccessMode.read, ParameterIds.SensorUpperTrimPointInput2Id, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.SensorUpperTrimPointUnitInput2Id);
         }
 
 
@@ -379,7 +379,7 @@ namespace CyraRel.MptSpecific.Dtm
                                             mappable: false);
       // Unit link for the external CJC value, with the same argument pattern as the other unit
       // rules.
-      model.AddReferenceRule(ParameterIds.ExternalCJCUnitId, 17, ParameterIds.ExternalCJCValueId, 3, ExtensionBase.UpdateUnit, ParameterIds.ExternalCJCUnitId);
+      model.AddReferenceRule(ParameterIds.ExternalCJCUnitId, (ushort)ParameterAccessMode.read, ParameterIds.ExternalCJCValueId, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.ExternalCJCUnitId);
 
       // Диагностика каналов
       // Единица измерения смещения
@@ -404,7 +404,7 @@ namespace CyraRel.MptSpecific.Dtm
                                               mappable: false);
       // The first of two rules that start from BiasUnit. Each channel needs its own rule so that
       // both values are covered.
-      model.AddReferenceRule(ParameterIds.BiasUnitId, 17, ParameterIds.BiasChan0Id, 3, ExtensionBase.UpdateUnit, ParameterIds.BiasUnitId);
+      model.AddReferenceRule(ParameterIds.BiasUnitId, (ushort)ParameterAccessMode.read, ParameterIds.BiasChan0Id, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.BiasUnitId);
 
       // The second bias channel has the same settings as channel 0.
       model.AddFloatParameter(ParameterIds.BiasChan1Id,
@@ -415,7 +415,7 @@ namespace CyraRel.MptSpecific.Dtm
                                               isSignificant: true,
                                               mappable: false);
       // The second rule from BiasUnit, covering channel 1.
-      model.AddReferenceRule(ParameterIds.BiasUnitId, 17, ParameterIds.BiasChan1Id, 3, ExtensionBase.UpdateUnit, ParameterIds.BiasUnitId);
+      model.AddReferenceRule(ParameterIds.BiasUnitId, (ushort)ParameterAccessMode.read, ParameterIds.BiasChan1Id, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.BiasUnitId);
 
       // Единица измерения компенсации сопротивления проводов
       model.AddEnumParameter(ParameterIds.WireResCompUnitId,
@@ -437,7 +437,7 @@ namespace CyraRel.MptSpecific.Dtm
                                               isSignificant: true,
                                               mappable: false);
       // Unit link for wire compensation channel 0.
-      model.AddReferenceRule(ParameterIds.WireResCompUnitId, 17, ParameterIds.WireResComp0Id, 3, ExtensionBase.UpdateUnit, ParameterIds.WireResCompUnitId);
+      model.AddReferenceRule(ParameterIds.WireResCompUnitId, (ushort)ParameterAccessMode.read, ParameterIds.WireResComp0Id, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.WireResCompUnitId);
       
 
       // Wire compensation channel 1 mirrors channel 0.
@@ -450,7 +450,7 @@ namespace CyraRel.MptSpecific.Dtm
                                               mappable: false);
       // Unit link for wire compensation channel 1. It is the last registration, and no later step
       // depends on order.
-      model.AddReferenceRule(ParameterIds.WireResCompUnitId, 17, ParameterIds.WireResComp1Id, 3, ExtensionBase.UpdateUnit, ParameterIds.WireResCompUnitId);
+      model.AddReferenceRule(ParameterIds.WireResCompUnitId, (ushort)ParameterAccessMode.read, ParameterIds.WireResComp1Id, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.WireResCompUnitId);
     }
 
   }

@@ -86,7 +86,7 @@ namespace CyraRel.MspSpecific.Dtm
             // passed both as the source and as the last argument. Both parameters are registered
             // above, so they exist when the rule is added. The same 17/3 arguments are repeated
             // for every working-limit pair.
-            model.AddReferenceRule(ParameterIds.MinWorkTemperatureUnitId, 17, ParameterIds.MinWorkTemperatureId, 3, ExtensionBase.UpdateUnit, ParameterIds.MinWorkTemperatureUnitId);
+            model.AddReferenceRule(ParameterIds.MinWorkTemperatureUnitId, (ushort)ParameterAccessMode.read, ParameterIds.MinWorkTemperatureId, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.MinWorkTemperatureUnitId);
 
             model.AddEnumParameter(ParameterIds.MaxWorkTemperatureUnitId, ExtensionBase.T("Enum_Parameter"), UnitsEnumeration.Entries,
                 UnitsEnumeration.Entries[0], ExtensionBase.C(string.Empty), false, true, false, true, false);
@@ -94,21 +94,21 @@ namespace CyraRel.MspSpecific.Dtm
             model.AddFloatParameter(ParameterIds.MaxWorkTemperatureId, ExtensionBase.T(ParameterIds.MaxWorkTemperatureId), 0.0f, ExtensionBase.C(string.Empty),
                 false, true, false, true, false);
 
-            model.AddReferenceRule(ParameterIds.MaxWorkTemperatureUnitId, 17, ParameterIds.MaxWorkTemperatureId, 3, ExtensionBase.UpdateUnit, ParameterIds.MaxWorkTemperatureUnitId);
+            model.AddReferenceRule(ParameterIds.MaxWorkTemperatureUnitId, (ushort)ParameterAccessMode.read, ParameterIds.MaxWorkTemperatureId, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.MaxWorkTemperatureUnitId);
 
             model.AddEnumParameter(ParameterIds.MinWorkPressureUnitId, ExtensionBase.T("Enum_Parameter"), UnitsEnumeration.Entries,
                 UnitsEnumeration.Entries[0], ExtensionBase.C(string.Empty), false, true, false, true, false);
 
             model.AddFloatParameter(ParameterIds.MinWorkPressureId, ExtensionBase.T(ParameterIds.MinWorkPressureId), 0.0f, ExtensionBase.C(string.Empty),
                 false, true, false, true, false);
-            model.AddReferenceRule(ParameterIds.MinWorkPressureUnitId, 17, ParameterIds.MinWorkPressureId, 3, ExtensionBase.UpdateUnit, ParameterIds.MinWorkPressureUnitId);
+            model.AddReferenceRule(ParameterIds.MinWorkPressureUnitId, (ushort)ParameterAccessMode.read, ParameterIds.MinWorkPressureId, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.MinWorkPressureUnitId);
 
             model.AddEnumParameter(ParameterIds.MaxWorkPressureUnitId, ExtensionBase.T("Enum_Parameter"), UnitsEnumeration.Entries,
                 UnitsEnumeration.Entries[0], ExtensionBase.C(string.Empty), false, true, false, true, false);
 
             model.AddFloatParameter(ParameterIds.MaxWorkPressureId, ExtensionBase.T(ParameterIds.MaxWorkPressureId), 0.0f, ExtensionBase.C(string.Empty),
                 false, true, false, true, false);
-            model.AddReferenceRule(ParameterIds.MaxWorkPressureUnitId, 17, ParameterIds.MaxWorkPressureId, 3, ExtensionBase.UpdateUnit, ParameterIds.MaxWorkPressureUnitId);
+            model.AddReferenceRule(ParameterIds.MaxWorkPressureUnitId, (ushort)ParameterAccessMode.read, ParameterIds.MaxWorkPressureId, (ushort)ParameterAccessMode.onlyLiveUpdated, ExtensionBase.UpdateUnit, ParameterIds.MaxWorkPressureUnitId);
 
             // All four variable assignments draw on the same DeviceVariableAssignmentsEntires list
             // that the per-variable loop below indexes.
