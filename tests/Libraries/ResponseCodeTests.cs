@@ -3,6 +3,7 @@ using MmSoftware.DtmManager.Communication.Hart;
 using MmSoftware.DtmManager.Globalization;
 using MmSoftware.DtmManager.Gui.ViewModel;
 using Xunit;
+using Lcd = CyraRel.HartLcd.Dtm.ParameterIds;
 using Universal = CyraRel.HartUniversal.Dtm.ParameterIds;
 
 namespace CyraRel.HartDevice.Dtm.Tests
@@ -27,6 +28,10 @@ namespace CyraRel.HartDevice.Dtm.Tests
             Assert.Equal("In_write_protect_mode", Universal.UpperRangeValueId.GetTranlatatedTextForResponseCode(7));
             Assert.Equal("Lower range 2 high", HartCommandExtensions.GetTranlatatedTextForResponseCode(Universal.LowerRangeValueId, 9));
             Assert.Equal("(Error_Code_99)", 35.GetTranlatatedTextForResponseCode(99));
+
+            // The LCD display settings are written by command 132, so a refused setting gets that command's text.
+            HartCommandExtensions.HartCommands = new[] { (HartCommand)typeof(Lcd).Assembly.CreateInstance("CyraRel.HartLcd.Dtm.Commands.Command132") };
+            Assert.Equal("In_write_protect_mode", Lcd.LcdLocalControlId.GetTranlatatedTextForResponseCode(7));
         }
     }
 }

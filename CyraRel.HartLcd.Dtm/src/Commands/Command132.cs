@@ -3,14 +3,14 @@ using MmSoftware.DtmManager.Communication.Hart;
 namespace CyraRel.HartLcd.Dtm.Commands
 {
 	/// <summary>
-	/// Command 132 - Read LCD display settings
+	/// Command 132 - Write LCD display settings
 	/// </summary>
 	internal class Command132 : HartCommand
 	{
 	    /// <inheritdoc/>
-		public Command132() : base(132, CommandType.Read)
+		public Command132() : base(132, CommandType.Write)
 		{
-			// Response layout used by this read: control bytes 0-7, configuration 8-15, bias ratio
+			// Layout sent and answered: control bytes 0-7, configuration 8-15, bias ratio
 			// 20, test 21, rotation 22, inversion 23, offset count 24-31, read constant 32-35,
 			// unit 36, variable 2 bytes 37-38, variable 1 byte 39, decimal point 40-47. No
 			// parameter here covers bytes 16-19.
