@@ -287,7 +287,8 @@ namespace CyraRel.HartDevice.Dtm.Gui.PopupScenarios
                 
             }, _token.Token);
 
-            
+            // A test that a failed current read cancelled gives Start back, so it can be run again.
+            _testTask.ContinueWith(task => guiDispatcher.Invoke(() => slide2.StartButton.IsEnabled = true), System.Threading.Tasks.TaskContinuationOptions.OnlyOnCanceled);
         }
 
         /// <summary>
