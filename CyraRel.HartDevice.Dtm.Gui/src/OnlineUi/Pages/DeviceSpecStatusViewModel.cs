@@ -134,7 +134,6 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
             lock (_cyclicReadTimer)
             {
                 _pageLoaded = false;
-                _cyclicReadTimer.Change(Timeout.Infinite, Timeout.Infinite);
             }
         }
 
@@ -262,7 +261,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
         /// Runs on a thread-pool thread. Before initialization, and only when no init is pending,
         /// it clears every checkbox and then sends the init request together with a status read
         /// (HartUniversalCommand.ReadOutputDevicesStatus, with alarm display off). Every tick then
-        /// starts the cyclic device read; an exception re-arms the timer while the page is loaded.
+        /// starts the cyclic device read; an exception re-arms the timer, as the read's answer does.
         /// </summary>
         private void CyclicTimerTick(object state)
         {
@@ -298,10 +297,7 @@ namespace CyraRel.HartDevice.Dtm.Gui.OnlineUi.Pages
             {
                 lock (_cyclicReadTimer)
                 {
-                    if (_pageLoaded)
-                    {
-                        _cyclicReadTimer.Change(_timerTick, Timeout.Infinite);
-                    }
+                    _cyclicReadTimer.Change(_timerTick, Timeout.Infinite);
                 }
             }
         }
