@@ -2,8 +2,8 @@ namespace CyraRel.MspSpecific.Dtm.Commands
 {
     using MmSoftware.DtmManager.Communication.Hart;
     /// <summary>
-    /// Response of command 142: three doubles followed by eight one-byte alarm and current
-    /// settings. The fields are contiguous in the offset units used here, 32 in total.
+    /// Response of command 142: three bytes followed by eight one-bit alarm and current
+    /// settings, laid out in bits as in command 141, 32 in total.
     /// </summary>
     public class Command142 : HartCommand
     {
@@ -13,8 +13,8 @@ namespace CyraRel.MspSpecific.Dtm.Commands
         public Command142() : 
                 base(((byte)(142)), MmSoftware.DtmManager.Communication.Hart.CommandType.ConstantLength)
         {
-            // Offsets 24 to 31 each hold a single U8 right after the third double. Config6 sits at
-            // 26 and Config1 at 31, so the config numbers run backwards through the bytes.
+            // Bits 24 to 31 each hold a single setting right after the third byte. Config6 sits at
+            // 26 and Config1 at 31, so the config numbers run backwards through the bits.
             MmSoftware.DtmManager.Communication.Hart.HartParameterCommandData dataCurrentRangeMode = new MmSoftware.DtmManager.Communication.Hart.HartParameterCommandData(24, 1, MmSoftware.DtmManager.Communication.Hart.HartCommandDataFormat.U8, ParameterIds.CurrentRangeModeId);
             MmSoftware.DtmManager.Communication.Hart.HartParameterCommandData dataCurrentAlrarm = new MmSoftware.DtmManager.Communication.Hart.HartParameterCommandData(25, 1, MmSoftware.DtmManager.Communication.Hart.HartCommandDataFormat.U8, ParameterIds.CurrentAlarmId);
             MmSoftware.DtmManager.Communication.Hart.HartParameterCommandData dataConfig6 = new MmSoftware.DtmManager.Communication.Hart.HartParameterCommandData(26, 1, MmSoftware.DtmManager.Communication.Hart.HartCommandDataFormat.U8, ParameterIds.MspAlarmsConfig6Id);
